@@ -1,0 +1,55 @@
+namespace Ralleno
+{
+    /// <summary>
+    /// Values are implicit and follow declaration order, so inserting or reordering entries shifts
+    /// every later number. Each truck has nine entries, so Truck3Missions10 is 2 × 9 = 18.
+    /// </summary>
+    public enum Achievement
+    {
+        Truck1Missions10,
+        Truck1Missions50,
+        Truck1Missions100,
+        Truck1Miles1k,
+        Truck1Miles5k,
+        Truck1Miles10k,
+        Truck1Miles50k,
+        Truck1Miles100k,
+        Truck1AllUpgrades,
+        Truck2Missions10,
+        Truck2Missions50,
+        Truck2Missions100,
+        Truck2Miles1k,
+        Truck2Miles5k,
+        Truck2Miles10k,
+        Truck2Miles50k,
+        Truck2Miles100k,
+        Truck2AllUpgrades,
+        Truck3Missions10,
+        Truck3Missions50,
+        Truck3Missions100,
+        Truck3Miles1k,
+        Truck3Miles5k,
+        Truck3Miles10k,
+        Truck3Miles50k,
+        Truck3Miles100k,
+        Truck3AllUpgrades,
+        Truck4Missions10,
+        Truck4Missions50,
+        Truck4Missions100,
+        Truck4Miles1k,
+        Truck4Miles5k,
+        Truck4Miles10k,
+        Truck4Miles50k,
+        Truck4Miles100k,
+        Truck4AllUpgrades,
+        Truck5Missions10,
+        Truck5Missions50,
+        Truck5Missions100,
+        Truck5Miles1k,
+        Truck5Miles5k,
+        Truck5Miles10k,
+        Truck5Miles50k,
+        Truck5Miles100k,
+        Truck5AllUpgrades,
+    }
+}

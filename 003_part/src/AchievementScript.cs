@@ -1,0 +1,133 @@
+using UnityEngine;
+using System;
+
+using Ralleno;
+
+/// <summary>
+/// Checks truck slots 1 to 5 each frame; slot 0 is never read, and the suffixes B to F map to slots
+/// 1 to 5.
+/// </summary>
+[Serializable()]
+public class AchievementScript : MonoBehaviour
+{
+    private Texture2D	bmpHG;
+	private TruckScript truck_script;
+
+	public void Start()
+	{
+		truck_script = GetComponent( typeof(TruckScript) ) as TruckScript;
+	}
+	
+  /// <summary>
+  /// Runs every frame, so UnlockAchievement is called again on each frame while its condition still
+  /// holds.
+  /// </summary>
+  public void Update()
+	{
+		// truck_data needs at least six entries, or index 5 throws.
+		for( int i = 1; i <= 5; i++){
+			
+			// Trucks not bought (gekauft 0) unlock nothing, whatever their stats.
+			if( truck_script.truck_data[i].gekauft == 0 ) continue;
+			
+			// Integer division truncates: 999999 metres gives 999 km, so the 1000 km step needs a
+			// full 1000000 metres.
+			int fahr_km = truck_script.truck_data[i].fahr_meter / 1000;
+			
+			// Achievement: Alle Upgrades der LKW vollendet
+			if( truck_script.truck_data[i].motor_upgrade == 3 && truck_script.truck_data[i].bremsen_upgrade == 3 && truck_script.truck_data[i].verbrauch_upgrade == 3){
+				// All three upgrades must equal exactly 3; any other level on one of them unlocks
+				// nothing.
+				switch( i ){
+					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_UPGRADE_F ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_UPGRADE_E ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_UPGRADE_D ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_UPGRADE_C ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_UPGRADE_B ); break;
+				}
+			}
+			
+			// Achievement: 5, 10 und 20 Missionen auf allen LKW erledigt
+			if( truck_script.truck_data[i].erledigte_missionen >= 5 ){
+				// The mission thresholds are checked independently, so a truck at 20 missions
+				// unlocks the 5, 10 and 20 achievements in the same frame.
+				switch( i ){
+					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_5_F ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_5_E ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_5_D ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_5_C ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_5_B ); break;
+				}
+			}
+			if( truck_script.truck_data[i].erledigte_missionen >= 10 ){
+				switch( i ){
+					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_10_F ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_10_E ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_10_D ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_10_C ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_10_B ); break;
+				}
+			}
+			if( truck_script.truck_data[i].erledigte_missionen >= 20 ){
+				switch( i ){
+					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_20_F ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_20_E ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_20_D ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_20_C ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_20_B ); break;
+				}
+			}
+			
+			// Achievement: 1, 2.5, 5, 10, 20.000 gefahrene Kilometer
+			if( fahr_km >= 1000 ){
+				// The distance steps work the same way: 12000 km unlocks 1000, 2500, 5000 and
+				// 10000 together, but not 20000.
+				switch( i ){
+					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_KM_1000_F ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_KM_1000_E ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_KM_1000_D ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_KM_1000_C ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_KM_1000_B ); break;
+				}
+			}
+			if( fahr_km >= 2500 ){
+				switch( i ){
+					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_KM_2500_F ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_KM_2500_E ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_KM_2500_D ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_KM_2500_C ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_KM_2500_B ); break;
+				}
+			}
+			if( fahr_km >= 5000 ){
+				switch( i ){
+					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_KM_5000_F ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_KM_5000_E ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_KM_5000_D ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_KM_5000_C ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_KM_5000_B ); break;
+				}
+			}
+			if( fahr_km >= 10000 ){
+				switch( i ){
+					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_KM_10000_F ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_KM_10000_E ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_KM_10000_D ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_KM_10000_C ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_KM_10000_B ); break;
+				}
+			}
+			if( fahr_km >= 20000 ){
+				switch( i ){
+					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_KM_20000_F ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_KM_20000_E ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_KM_20000_D ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_KM_20000_C ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_KM_20000_B ); break;
+				}
+			}
+
+		}
+
+	} // end Update
+}

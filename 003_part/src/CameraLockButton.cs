@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class CameraLockButton : MomentaryMenuButton
+{
+	[SerializeField]
+	private Image buttonImage;
+	[SerializeField]
+	private Sprite orbitLock;
+	[SerializeField]
+	private Sprite orbitUnlock;
+	[SerializeField]
+	private TouchCamera touchCamera;
+
+	public override void Toggle()
+	{
+		touchCamera.orbitIsLocked = !touchCamera.orbitIsLocked;
+	}
+
+	public override void LateUpdate()
+	{
+		// Refreshed every frame so the icon follows the lock state even when something else
+		// changes it.
+		buttonImage.sprite = !touchCamera.orbitIsLocked ? orbitLock : orbitUnlock;
+	}
+}

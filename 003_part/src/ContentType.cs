@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public enum ContentType : int
+{
+	Text,
+	Currency,
+	TimeSpanS,
+	RawText
+}

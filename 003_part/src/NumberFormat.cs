@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public enum NumberFormat : int
+{
+	Integer,
+	Currency,
+	Time
+}

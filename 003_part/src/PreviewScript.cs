@@ -1,0 +1,154 @@
+[System.Serializable]
+public class PreviewScript : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.Camera preview_cam;
+    private UnityEngine.GameObject objTruck;
+    private UnityEngine.GameObject dir_trucks;
+    public UnityEngine.RenderTexture targetTex;
+    public PreviewPair[] truckPreviewPairs;
+    private TruckScript truck_script;
+    private GUIScript gui_script;
+    private UnityEngine.GameObject light1;
+    private UnityEngine.GameObject light2;
+
+    public PreviewScript()
+    {
+    }
+
+    public virtual void Awake()
+    {
+        // The preview renders to a square 512x512 texture, so the aspect is fixed at 1.
+        preview_cam.aspect = 1.0F;
+        if (null != UnityEngine.GameObject.Find("_MAIN"))
+        {
+            targetTex = new UnityEngine.RenderTexture(512, 512, 24, UnityEngine.RenderTextureFormat.ARGB32);
+            targetTex.useMipMap = false;
+            preview_cam.targetTexture = targetTex;
+        }
+    }
+
+    public virtual void Start()
+    {
+        if ((UnityEngine.GameObject.Find("_MAIN") != null))
+        {
+            truck_script = ((TruckScript)(((UnityEngine.GameObject)UnityEngine.GameObject.Find("_MAIN")).GetComponent(typeof(TruckScript))));
+            gui_script = ((GUIScript)(((UnityEngine.GameObject)UnityEngine.GameObject.Find("_MAIN")).GetComponent(typeof(GUIScript))));
+        }
+
+        dir_trucks = UnityEngine.GameObject.Find("PREVIEW/TRUCKS");
+        light1 = UnityEngine.GameObject.Find("PREVIEW/light_1");
+        light2 = UnityEngine.GameObject.Find("PREVIEW/light_2");
+        // The component starts off, which turns the lights and camera off through OnDisable until
+        // something enables it.
+        this.enabled = false;
+    }
+
+    public virtual void Update()
+    {
+        // The camera orbits the world origin at 40 degrees per unscaled second, so the preview
+        // keeps turning while the game is paused.
+        preview_cam.transform.RotateAround(UnityEngine.Vector3.zero, UnityEngine.Vector3.up, (40 * UnityEngine.Time.unscaledDeltaTime));
+    }
+
+    public virtual void OnEnable()
+    {
+        PreviewScript _self = this;
+        _self.SetPreviewEnabled(true);
+    }
+
+    public virtual void OnDisable()
+    {
+        PreviewScript _self = this;
+        _self.SetPreviewEnabled(false);
+    }
+
+    private void SetPreviewEnabled(bool previewEnabled)
+    {
+        // Only light1 is checked; after Start, OnEnable and OnDisable run this toggle, and before
+        // that it does nothing.
+        if ((null != light1))
+        {
+            light1.SetActive(previewEnabled);
+            light2.SetActive(previewEnabled);
+            preview_cam.enabled = previewEnabled;
+        }
+    }
+
+    public virtual void Show_Truck(string wer)
+    {
+        // The "p_" prefix is the cache key for the early return, and the later Substring(2) calls
+        // strip exactly these two characters to recover the id.
+        string filename = ("p_" + wer);
+        if (((objTruck != null) && (objTruck.name == filename)))
+        {
+            return;
+        }
+
+        UnityEngine.Object.Destroy(objTruck);
+        // Every pair whose name contains the id is instantiated, but only the last match stays in
+        // objTruck, so an id that is a substring of another id can replace the intended model.
+        for (
+                var i = 0;
+                ((i < UnityScript.Lang.Extensions.get_length(((System.Array)(truckPreviewPairs)))));
+                i = (i + 1)
+                )
+        {
+            if (truckPreviewPairs[i].name.Contains(wer))
+            {
+                objTruck = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(truckPreviewPairs[i].prefab)))));
+                objTruck.transform.position = dir_trucks.transform.position;
+                objTruck.transform.parent = dir_trucks.transform;
+                objTruck.name = filename;
+                // The layer is set on the whole hierarchy because Unity does not pass a parent's
+                // layer down to its children.
+                SetLayerRecursively(((UnityEngine.GameObject)(objTruck.gameObject)), UnityEngine.LayerMask.NameToLayer("PREVIEW"));
+            }
+        }
+
+        // Paint and mods are applied only after the new model exists and is named. If no pair
+        // matched, objTruck stays destroyed and both calls read a destroyed object.
+        Setze_LackFarbe();
+        Check_Truck_MOD();
+    }
+
+    public virtual void SetLayerRecursively(UnityEngine.GameObject obj, int newLayer)
+    {
+        obj.layer = newLayer;
+        UnityEngine.Transform child;
+        System.Collections.IEnumerator iterator = obj.transform.GetEnumerator();
+        while (iterator.MoveNext())
+        {
+            child = ((UnityEngine.Transform)(iterator.Current));
+            SetLayerRecursively(((UnityEngine.GameObject)(child.gameObject)), newLayer);
+        }
+    }
+
+    public virtual void Set_Camera_Rect(UnityEngine.Rect r)
+    {
+    }
+
+    public virtual void Setze_LackFarbe(UnityEngine.Color col)
+    {
+        truck_script.Setze_Farbe(objTruck.transform, col);
+    }
+
+    public virtual void Setze_LackFarbe()
+    {
+        if ((truck_script == null))
+        {
+            return;
+        }
+
+        TruckScript truck_data = ((TruckScript)(((UnityEngine.GameObject)UnityEngine.GameObject.Find("_MAIN")).GetComponent(typeof(TruckScript))));
+        int nr = utils.GetTruckNr(objTruck.name.Substring(2));
+        UnityEngine.Color farbe = truck_data.truck_data[nr].lack_col;
+        UnityEngine.Debug.Log((((("Setze_LackFarbe() " + nr) + " col: ") + farbe)));
+        truck_data.Setze_Farbe(objTruck.transform, farbe);
+    }
+
+    public virtual void Check_Truck_MOD()
+    {
+        int nr = utils.GetTruckNr(objTruck.name.Substring(2));
+        TruckScript.Check_Truck_MOD(this.gameObject, truck_script.truck_data[nr], ("PREVIEW/TRUCKS/" + objTruck.name));
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public enum achse : int
+{
+	x,
+	y,
+	z
+}
