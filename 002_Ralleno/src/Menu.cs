@@ -93,7 +93,7 @@ public class Menu : MonoBehaviour
 
     protected virtual void OnMenuInit () {}
 
-    protected virtual void OnMenuVisible() {}
+    public virtual void OnMenuVisible() {}
 
     protected virtual void OnMenuHidden() {}
 

@@ -39,11 +39,11 @@ public class AchievementScript : MonoBehaviour
 				// All three upgrades must equal exactly 3; any other level on one of them unlocks
 				// nothing.
 				switch( i ){
-					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_UPGRADE_F ); break;
-					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_UPGRADE_E ); break;
-					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_UPGRADE_D ); break;
-					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_UPGRADE_C ); break;
-					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_UPGRADE_B ); break;
+					case 5: AchievementManager.UnlockAchievement( Achievement.Truck5AllUpgrades ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.Truck4AllUpgrades ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.Truck3AllUpgrades ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.Truck2AllUpgrades ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.Truck1AllUpgrades ); break;
 				}
 			}
 			
@@ -52,29 +52,29 @@ public class AchievementScript : MonoBehaviour
 				// The mission thresholds are checked independently, so a truck at 20 missions
 				// unlocks the 5, 10 and 20 achievements in the same frame.
 				switch( i ){
-					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_5_F ); break;
-					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_5_E ); break;
-					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_5_D ); break;
-					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_5_C ); break;
-					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_5_B ); break;
+					case 5: AchievementManager.UnlockAchievement( Achievement.Truck5Missions10 ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.Truck4Missions10 ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.Truck3Missions10 ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.Truck2Missions10 ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.Truck1Missions10 ); break;
 				}
 			}
 			if( truck_script.truck_data[i].erledigte_missionen >= 10 ){
 				switch( i ){
-					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_10_F ); break;
-					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_10_E ); break;
-					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_10_D ); break;
-					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_10_C ); break;
-					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_10_B ); break;
+					case 5: AchievementManager.UnlockAchievement( Achievement.Truck5Missions50 ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.Truck4Missions50 ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.Truck3Missions50 ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.Truck2Missions50 ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.Truck1Missions50 ); break;
 				}
 			}
 			if( truck_script.truck_data[i].erledigte_missionen >= 20 ){
 				switch( i ){
-					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_20_F ); break;
-					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_20_E ); break;
-					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_20_D ); break;
-					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_20_C ); break;
-					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_MISSION_20_B ); break;
+					case 5: AchievementManager.UnlockAchievement( Achievement.Truck5Missions100 ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.Truck4Missions100 ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.Truck3Missions100 ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.Truck2Missions100 ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.Truck1Missions100 ); break;
 				}
 			}
 			
@@ -83,47 +83,47 @@ public class AchievementScript : MonoBehaviour
 				// The distance steps work the same way: 12000 km unlocks 1000, 2500, 5000 and
 				// 10000 together, but not 20000.
 				switch( i ){
-					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_KM_1000_F ); break;
-					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_KM_1000_E ); break;
-					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_KM_1000_D ); break;
-					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_KM_1000_C ); break;
-					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_KM_1000_B ); break;
+					case 5: AchievementManager.UnlockAchievement( Achievement.Truck5Miles1k ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.Truck4Miles1k ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.Truck3Miles1k ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.Truck2Miles1k ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.Truck1Miles1k ); break;
 				}
 			}
 			if( fahr_km >= 2500 ){
 				switch( i ){
-					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_KM_2500_F ); break;
-					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_KM_2500_E ); break;
-					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_KM_2500_D ); break;
-					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_KM_2500_C ); break;
-					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_KM_2500_B ); break;
+					case 5: AchievementManager.UnlockAchievement( Achievement.Truck5Miles5k ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.Truck4Miles5k ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.Truck3Miles5k ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.Truck2Miles5k ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.Truck1Miles5k ); break;
 				}
 			}
 			if( fahr_km >= 5000 ){
 				switch( i ){
-					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_KM_5000_F ); break;
-					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_KM_5000_E ); break;
-					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_KM_5000_D ); break;
-					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_KM_5000_C ); break;
-					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_KM_5000_B ); break;
+					case 5: AchievementManager.UnlockAchievement( Achievement.Truck5Miles10k ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.Truck4Miles10k ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.Truck3Miles10k ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.Truck2Miles10k ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.Truck1Miles10k ); break;
 				}
 			}
 			if( fahr_km >= 10000 ){
 				switch( i ){
-					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_KM_10000_F ); break;
-					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_KM_10000_E ); break;
-					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_KM_10000_D ); break;
-					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_KM_10000_C ); break;
-					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_KM_10000_B ); break;
+					case 5: AchievementManager.UnlockAchievement( Achievement.Truck5Miles50k ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.Truck4Miles50k ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.Truck3Miles50k ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.Truck2Miles50k ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.Truck1Miles50k ); break;
 				}
 			}
 			if( fahr_km >= 20000 ){
 				switch( i ){
-					case 5: AchievementManager.UnlockAchievement( Achievement.ACH_KM_20000_F ); break;
-					case 4: AchievementManager.UnlockAchievement( Achievement.ACH_KM_20000_E ); break;
-					case 3: AchievementManager.UnlockAchievement( Achievement.ACH_KM_20000_D ); break;
-					case 2: AchievementManager.UnlockAchievement( Achievement.ACH_KM_20000_C ); break;
-					case 1: AchievementManager.UnlockAchievement( Achievement.ACH_KM_20000_B ); break;
+					case 5: AchievementManager.UnlockAchievement( Achievement.Truck5Miles100k ); break;
+					case 4: AchievementManager.UnlockAchievement( Achievement.Truck4Miles100k ); break;
+					case 3: AchievementManager.UnlockAchievement( Achievement.Truck3Miles100k ); break;
+					case 2: AchievementManager.UnlockAchievement( Achievement.Truck2Miles100k ); break;
+					case 1: AchievementManager.UnlockAchievement( Achievement.Truck1Miles100k ); break;
 				}
 			}
 

@@ -13,12 +13,12 @@ public class CameraLockButton : MomentaryMenuButton
 	[SerializeField]
 	private TouchCamera touchCamera;
 
-	public override void Toggle()
+	public void Toggle()
 	{
 		touchCamera.orbitIsLocked = !touchCamera.orbitIsLocked;
 	}
 
-	public override void LateUpdate()
+	public void LateUpdate()
 	{
 		// Refreshed every frame so the icon follows the lock state even when something else
 		// changes it.

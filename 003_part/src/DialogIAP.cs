@@ -21,6 +21,9 @@ public class DialogIAP : Dialog
 
 	public virtual void Start()
 	{
+		StoreEvents.OnMarketPurchase += OnMarketPurchaseComplete;
+		StoreEvents.OnMarketPurchaseCancelled += OnMarketPurchaseCanceled;
+		StoreEvents.OnUnexpectedStoreError += OnMarketPurchaseError;
 	}
 
 	public override void OnEnable()

@@ -9,7 +9,7 @@ public class MenuHelpCategory : Menu
 	public ScrollRect scrollRect;
 
 	#region From GameController (eg, game object hierarchy)
-	public override void OnMenuInit()
+	protected override void OnMenuInit()
 	{
 		// The Text's initial content is used as the help file name, then replaced by that file's
 		// contents.

@@ -36,7 +36,7 @@ public class MenuJobs : Menu
 	#endregion
 	
 	#region From GameController (eg, game object hierarchy)
-	public override void OnMenuInit()
+	protected override void OnMenuInit()
 	{
 		// Includes inactive children, so hidden cargo selectors are refreshed as well.
 		cargoSelectors = GetComponentsInChildren<WidgetTruckCargo>(true);

@@ -20,7 +20,7 @@ public class MenuSettings : Menu
 	#endregion
 
 	#region From IGUIController
-	public override void OnMenuHidden()
+	protected override void OnMenuHidden()
 	{
 		// Options are saved every time the menu is hidden.
 		settingsScript.Save_Options();

@@ -22,13 +22,13 @@ public class MenuSettingsGraphics : MenuSettingsPage
     /// Spinner changes raised while OnRefresh writes the controls do not reveal Apply. Only edits
     /// by the user do.
     /// </summary>
-    public override void OnResolutionChanged()
+    public void OnResolutionChanged()
     {
         if (IsRefreshInProgress() == false)
             buttonApply.gameObject.SetActive(true);
     }
 
-    public override void OnApply()
+    public void OnApply()
     {
         // Apply is ignored while a refresh is writing the controls, or while the button is hidden
         // and so nothing is pending.
@@ -68,13 +68,13 @@ public static  void SetSSAOForQualityLevel(int quality)
         else
             s.enabled = false;
         }
-    public override void OnHorizonDistanceChanged(float distance)
+    public void OnHorizonDistanceChanged(float distance)
     {
         setupScript.show_farclip = (int)distance;
         setupScript.Setze_Weitsicht();
     }
 
-    public override void OnTreesDistanceChanged(float distance)
+    public void OnTreesDistanceChanged(float distance)
     {
         setupScript.show_trees_distance = (int)distance;
         setupScript.Setze_Terrain();
@@ -128,7 +128,7 @@ public static  void SetSSAOForQualityLevel(int quality)
         fullscreenSpinner.gameObject.SetActive(canChangeGraphics);
     }
 
-    protected override void OnMenuVisible()
+    public override void OnMenuVisible()
     {
         base.OnMenuVisible();
         // Apply starts hidden each time the page opens. It reappears only after a resolution

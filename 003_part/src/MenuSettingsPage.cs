@@ -11,7 +11,7 @@ public class MenuSettingsPage : Menu
     /// The flag stops re-entry. Callbacks fired while OnRefresh writes control values may call
     /// Refresh again without recursing.
     /// </summary>
-    public override void Refresh()
+    public void Refresh()
     {
         if (refreshInProgress)
             return;
@@ -20,16 +20,16 @@ public class MenuSettingsPage : Menu
         refreshInProgress = false;
     }
 
-    protected override void OnMenuVisible()
+    public override void OnMenuVisible()
     {
         Refresh();
     }
 
-    protected override void OnRefresh()
+    protected virtual void OnRefresh()
     {
     }
 
-    protected override bool IsRefreshInProgress()
+    protected bool IsRefreshInProgress()
     {
         return refreshInProgress;
     }

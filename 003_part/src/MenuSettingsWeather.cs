@@ -20,53 +20,53 @@ public class MenuSettingsWeather : MenuSettingsPage
     /// Each handler acts only when its toggle turns on, so the toggle switched off by the same
     /// change writes nothing.
     /// </summary>
-    public override void OnWeatherDynamic(bool isOn)
+    public void OnWeatherDynamic(bool isOn)
     {
         // Weather codes are 0 dynamic, 1 sunny, 2 cloudy and 3 snowy. OnRefresh maps them back the
         // same way.
         if (isOn) setupScript.Setze_Day_Weather(0);
     }
 
-    public override void OnWeatherSunny(bool isOn)
+    public void OnWeatherSunny(bool isOn)
     {
         if (isOn) setupScript.Setze_Day_Weather(1);
     }
 
-    public override void OnWeatherCloudy(bool isOn)
+    public void OnWeatherCloudy(bool isOn)
     {
         if (isOn) setupScript.Setze_Day_Weather(2);
     }
     
-    public override void OnWeatherSnowy(bool isOn)
+    public void OnWeatherSnowy(bool isOn)
     {
         if (isOn) setupScript.Setze_Day_Weather(3);
     }
 
     // synchron
-    public override void OnTODDynamicChanged(bool isOn)
+    public void OnTODDynamicChanged(bool isOn)
     {
         // Time-of-day codes are 0 dynamic, 1 morning, 2 afternoon and 3 evening, matching
         // OnRefresh.
         if (isOn) setupScript.Setze_Day_Synchron(0);
     }
 
-    public override void OnTODMorningChanged(bool isOn)
+    public void OnTODMorningChanged(bool isOn)
     {
         if (isOn) setupScript.Setze_Day_Synchron(1);
     }
 
-    public override void OnTODAfternoonChanged(bool isOn)
+    public void OnTODAfternoonChanged(bool isOn)
     {
         if (isOn) setupScript.Setze_Day_Synchron(2);
     }
 
-    public override void OnTODEveningChanged(bool isOn)
+    public void OnTODEveningChanged(bool isOn)
     {
         if (isOn) setupScript.Setze_Day_Synchron(3);
     }
 
     // other
-    public override void OnDayLengthChanged(float minutes)
+    public void OnDayLengthChanged(float minutes)
     {
         // The slider value is truncated, so 12.7 is stored as 12.
         setupScript.day_period = (int)minutes;
@@ -76,7 +76,7 @@ public class MenuSettingsWeather : MenuSettingsPage
         Refresh();
     }
 
-    public override void OnFogChanged(float amount)
+    public void OnFogChanged(float amount)
     {
         setupScript.show_fog = (int)amount;
         setupScript.Setze_Nebel();

@@ -20,25 +20,25 @@ public class MenuTrucksDesign : MenuTrucksPage
     /// </summary>
     private Color truckColorHSV = Color.black;
 
-    public override void SetTruckDoor(string signName)
+    public void SetTruckDoor(string signName)
     {
         truckData.sign_door = signName;
         Refresh();
     }
 
-    public override void SetTruckName(string signName)
+    public void SetTruckName(string signName)
     {
         truckData.sign_driver = signName;
         Refresh();
     }
 
-    public override void SetTruckPlate(string signName)
+    public void SetTruckPlate(string signName)
     {
         truckData.sign_plate = signName;
         Refresh();
     }
 
-    public override void SetColorHue(float hue)
+    public void SetColorHue(float hue)
     {
         // Only one channel changes. The other two keep the values from the last RefreshColor, and
         // the paint is rebuilt from all three.
@@ -47,14 +47,14 @@ public class MenuTrucksDesign : MenuTrucksPage
         RefreshColor();
     }
 
-    public override void SetColorSaturation(float saturation)
+    public void SetColorSaturation(float saturation)
     {
         truckColorHSV.g = saturation;
         truckData.lack_col = truckColorHSV.FromHSV();
         RefreshColor();
     }
 
-    public override void SetColorValue(float value)
+    public void SetColorValue(float value)
     {
         truckColorHSV.b = value;
         truckData.lack_col = truckColorHSV.FromHSV();

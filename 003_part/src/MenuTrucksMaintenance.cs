@@ -6,32 +6,32 @@ public class MenuTrucksMaintenance : MenuTrucksPage
     public WidgetTruckMaintenance truckFilter;
     public WidgetTruckMaintenance truckTires;
 
-    public override void OnPurchaseBasic()
+    public void OnPurchaseBasic()
     {
         // A service stores the current kilometre reading, so that widget then shows a delta of 0.
         truckData.km_wartung = truckDistance;
         Refresh();
     }
 
-    public override void OnPurchaseOil()
+    public void OnPurchaseOil()
     {
         truckData.km_oel = truckDistance;
         Refresh();
     }
 
-    public override void OnPurchaseFilter()
+    public void OnPurchaseFilter()
     {
         truckData.km_filter = truckDistance;
         Refresh();
     }
 
-    public override void OnPurchaseTires()
+    public void OnPurchaseTires()
     {
         truckData.km_reifen = truckDistance;
         Refresh();
     }
 
-    public override void OnPurchaseCleaning()
+    public void OnPurchaseCleaning()
     {
         truckData.km_lastclean = truckDistance;
         Refresh();

@@ -8,7 +8,7 @@ public class MenuTrucksPage : Menu
     protected PreviewScript truckPreview;
     private int truckNumber;
 
-    public override void SetTruck(int truckNumber)
+    public void SetTruck(int truckNumber)
     {
         // Choosing the same truck again does not refresh the page.
         if (this.truckNumber != truckNumber)
@@ -18,7 +18,7 @@ public class MenuTrucksPage : Menu
         }
     }
 
-    protected override c_truck_data truckData
+    protected c_truck_data truckData
     {
         get
         {
@@ -27,16 +27,16 @@ public class MenuTrucksPage : Menu
         }
     }
 
-    protected override void OnMenuVisible()
+    public override void OnMenuVisible()
     {
         Refresh();
     }
 
-    protected override void OnRefresh()
+    protected virtual void OnRefresh()
     {
     }
 
-    protected override void Refresh()
+    protected void Refresh()
     {
         if (refreshInProgress)
             return;

@@ -29,7 +29,7 @@ public class MenuTrucksUpgrade : MenuTrucksPage
         }
     }
 
-    public override void OnUpgradeEngine()
+    public void OnUpgradeEngine()
     {
         // The level is raised before selection, so the new count indexes the next widget to buy.
         truckData.motor_upgrade++;
@@ -37,14 +37,14 @@ public class MenuTrucksUpgrade : MenuTrucksPage
         Refresh();
     }
 
-    public override void OnUpgradeBrakes()
+    public void OnUpgradeBrakes()
     {
         truckData.bremsen_upgrade++;
         SelectNextBrakes();
         Refresh();
     }
 
-    public override void OnUpgradeConsumption()
+    public void OnUpgradeConsumption()
     {
         truckData.verbrauch_upgrade++;
         SelectNextFuel();
@@ -55,7 +55,7 @@ public class MenuTrucksUpgrade : MenuTrucksPage
     /// Selects the purchase button at widgetIndex. When the row is fully bought (index &gt;=
     /// length), onFail moves to the next row instead.
     /// </summary>
-    public override void SelectNext(WidgetTruckUpgrade[] widgets, int widgetIndex, Boo.Lang.ICallable onFail)
+    public void SelectNext(WidgetTruckUpgrade[] widgets, int widgetIndex, Boo.Lang.ICallable onFail)
     {
         if (widgetIndex < widgets.Length)
         {
@@ -67,24 +67,24 @@ public class MenuTrucksUpgrade : MenuTrucksPage
             onFail.Call(new object[0]);
     }
 
-    public override void SelectNextEngine()
+    public void SelectNextEngine()
     {
         // Chain order is engine, then brakes, then fuel, then the close button. Focus lands on the
         // first row with something left to buy.
         SelectNext(engineUpgrades, truckData.motor_upgrade, new CallableAction(SelectNextBrakes));
     }
 
-    public override void SelectNextBrakes()
+    public void SelectNextBrakes()
     {
         SelectNext(brakeUpgrades, truckData.bremsen_upgrade, new CallableAction(SelectNextFuel));
     }
 
-    public override void SelectNextFuel()
+    public void SelectNextFuel()
     {
         SelectNext(fuelUpgrades, truckData.verbrauch_upgrade, new CallableAction(SelectClose));
     }
 
-    public override void SelectClose()
+    public void SelectClose()
     {
         SelectionManager.instance.Select(closeButton);
     }

@@ -4,7 +4,7 @@ using UnityEngine;
 public class ViewToggleButton : MomentaryMenuButton {
   private CockpitScript cockpitScript;
 
-  public override void Update() {
+  public void Update() {
     if (null == cockpitScript) {
       cockpitScript = (CockpitScript) FindObjectOfType(typeof(CockpitScript));
       // This runs only while cockpitScript is null, so the listener is added once.

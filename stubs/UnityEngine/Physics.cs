@@ -1,0 +1,265 @@
+// Stand-in for Unity's physics types (Collider, BoxCollider, MeshCollider, Bounds, Rigidbody, Joint,
+// CharacterJoint, PhysicMaterial, Collision, ContactPoint, RaycastHit, LayerMask, Physics): the engine
+// is not available here. Bodies hold what is set and nothing moves them; ray and line casts hit
+// nothing. Physics.Simulate, which the engine loop calls once per fixed frame, sends the trigger and
+// collision messages from overlapping collider bounds (axis-aligned boxes).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public struct Bounds
+	{
+		public Vector3 center;
+		public Vector3 extents;
+
+		public Bounds(Vector3 center, Vector3 size)
+		{
+			this.center = center;
+			extents = size * 0.5f;
+		}
+
+		public Vector3 size { get { return extents * 2f; } }
+		public Vector3 min { get { return center - extents; } }
+		public Vector3 max { get { return center + extents; } }
+
+		public bool Intersects(Bounds b)
+		{
+			Vector3 amin = min, amax = max, bmin = b.min, bmax = b.max;
+			return amin.x <= bmax.x && amax.x >= bmin.x && amin.y <= bmax.y && amax.y >= bmin.y && amin.z <= bmax.z && amax.z >= bmin.z;
+		}
+
+		public Vector3 ClosestPoint(Vector3 point) { return Vector3.Max(min, Vector3.Min(max, point)); }
+
+		// The world box around a box of the given local centre and size under a transform.
+		internal static Bounds OfBox(Transform t, Vector3 localCenter, Vector3 localSize)
+		{
+			Vector3 s = Vector3.Scale(localSize, t.lossyScale) * 0.5f;
+			Quaternion r = t.rotation;
+			Vector3 x = r * new Vector3(s.x, 0f, 0f), y = r * new Vector3(0f, s.y, 0f), z = r * new Vector3(0f, 0f, s.z);
+			Bounds b = new Bounds();
+			b.center = t.TransformPoint(localCenter);
+			b.extents = new Vector3(Mathf.Abs(x.x) + Mathf.Abs(y.x) + Mathf.Abs(z.x), Mathf.Abs(x.y) + Mathf.Abs(y.y) + Mathf.Abs(z.y), Mathf.Abs(x.z) + Mathf.Abs(y.z) + Mathf.Abs(z.z));
+			return b;
+		}
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled { get; set; } = true;
+		public bool isTrigger { get; set; }
+
+		// A collider of no known shape is a point at its object.
+		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+
+		// The rigidbody on this object or the nearest parent that has one.
+		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+
+		public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center { get; set; }
+		public Vector3 size { get; set; } = Vector3.one;
+
+		public override Bounds bounds { get { return Bounds.OfBox(transform, center, size); } }
+	}
+
+	// The mesh is a unit cube, as a renderer's is.
+	public class MeshCollider : Collider
+	{
+		public override Bounds bounds { get { return Bounds.OfBox(transform, Vector3.zero, Vector3.one); } }
+	}
+
+	public enum CollisionDetectionMode { Discrete, ContinuousDynamic = 2 }
+
+	public enum RigidbodyInterpolation { None, Interpolate }
+
+	public class Rigidbody : Component
+	{
+		public float mass { get; set; } = 1f;
+		public float drag { get; set; }
+		public bool isKinematic { get; set; }
+		public Vector3 velocity { get; set; }
+		public Vector3 angularVelocity { get; set; }
+		public Vector3 centerOfMass { get; set; }
+		public int solverIterationCount { get; set; } = 6;
+		public CollisionDetectionMode collisionDetectionMode { get; set; }
+		public RigidbodyInterpolation interpolation { get; set; }
+	}
+
+	public struct SoftJointLimit
+	{
+		public float limit;
+	}
+
+	public class Joint : Component
+	{
+		public Rigidbody connectedBody { get; set; }
+		public Vector3 axis { get; set; } = Vector3.right;
+		public Vector3 anchor { get; set; }
+	}
+
+	public class CharacterJoint : Joint
+	{
+		public Vector3 swingAxis { get; set; } = Vector3.up;
+		public SoftJointLimit lowTwistLimit { get; set; }
+		public SoftJointLimit highTwistLimit { get; set; }
+		public SoftJointLimit swing1Limit { get; set; }
+	}
+
+	public enum PhysicMaterialCombine { Average, Maximum = 3 }
+
+	public class PhysicMaterial : Object
+	{
+		public float dynamicFriction { get; set; }
+		public float staticFriction { get; set; }
+		public float bounciness { get; set; }
+		public PhysicMaterialCombine frictionCombine { get; set; }
+		public PhysicMaterialCombine bounceCombine { get; set; }
+	}
+
+	public struct ContactPoint
+	{
+		public Vector3 point { get; internal set; }
+	}
+
+	// What one of the two objects hears: the other collider, its object and body.
+	public class Collision
+	{
+		public Collider collider { get; internal set; }
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+		public Transform transform { get { return rigidbody != null ? rigidbody.transform : collider.transform; } }
+		public Vector3 relativeVelocity { get; internal set; }
+		public ContactPoint[] contacts { get; internal set; }
+	}
+
+	public struct RaycastHit
+	{
+		public Collider collider { get; internal set; }
+		public Transform transform { get { return collider == null ? null : collider.transform; } }
+		public Vector3 point { get; internal set; }
+		public float distance { get; internal set; }
+	}
+
+	public struct LayerMask
+	{
+		// Unity's built-in layers and the project's own.
+		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "PREVIEW" };
+
+		public int value { get; set; }
+
+		public static int NameToLayer(string layerName) { return System.Array.IndexOf(names, layerName); }
+
+		public static implicit operator int(LayerMask mask) { return mask.value; }
+		public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
+	}
+
+	public static class Physics
+	{
+		class Contact
+		{
+			public Collider a, b;
+			public bool trigger;
+		}
+
+		static Dictionary<long, Contact> contacts = new Dictionary<long, Contact>();
+
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo)
+		{
+			hitInfo = new RaycastHit();
+			return false;
+		}
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask) { return Linecast(start, end, out hitInfo); }
+
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction) { return new RaycastHit[0]; }
+
+		// Unity's rules: a pair counts when at least one collider has a rigidbody (its own or a
+		// parent's), the two are not on the same body or on bodies joined by a joint, and their bounds
+		// overlap. If either is a trigger both hear OnTriggerEnter/Stay/Exit with the other collider;
+		// otherwise, if one body is not kinematic, both hear OnCollisionEnter/Stay/Exit. Exit is sent
+		// when a pair stops overlapping, not when one of them is disabled or destroyed.
+		public static void Simulate(float step)
+		{
+			List<Collider> all = new List<Collider>();
+			foreach (Collider c in Object.FindObjectsOfType<Collider>()) if (c.enabled) all.Add(c);
+			Bounds[] box = new Bounds[all.Count];
+			Rigidbody[] body = new Rigidbody[all.Count];
+			for (int i = 0; i < all.Count; i++)
+			{
+				box[i] = all[i].bounds;
+				body[i] = all[i].attachedRigidbody;
+			}
+
+			Dictionary<long, Contact> now = new Dictionary<long, Contact>();
+			List<string> messages = new List<string>();
+			List<Contact> pairs = new List<Contact>();
+			for (int i = 0; i < all.Count; i++)
+			{
+				if (body[i] == null) continue;
+				for (int j = 0; j < all.Count; j++)
+				{
+					if (j == i || body[j] != null && j < i) continue;
+					if (body[i] == body[j] || Joined(body[i], body[j]) || !box[i].Intersects(box[j])) continue;
+					bool trigger = all[i].isTrigger || all[j].isTrigger;
+					if (!trigger && body[i].isKinematic && (body[j] == null || body[j].isKinematic)) continue;
+					Collider a = all[i], b = all[j];
+					if (a.GetInstanceID() > b.GetInstanceID()) { a = all[j]; b = all[i]; }
+					long key = (long)a.GetInstanceID() << 32 | (uint)b.GetInstanceID();
+					Contact before;
+					bool stay = contacts.TryGetValue(key, out before) && before.trigger == trigger;
+					Contact c = new Contact { a = a, b = b, trigger = trigger };
+					now[key] = c;
+					pairs.Add(c);
+					messages.Add((trigger ? "OnTrigger" : "OnCollision") + (stay ? "Stay" : "Enter"));
+				}
+			}
+			foreach (var kv in contacts)
+			{
+				if (now.ContainsKey(kv.Key) || !all.Contains(kv.Value.a) || !all.Contains(kv.Value.b)) continue;
+				pairs.Add(kv.Value);
+				messages.Add(kv.Value.trigger ? "OnTriggerExit" : "OnCollisionExit");
+			}
+			contacts = now;
+
+			for (int i = 0; i < pairs.Count; i++)
+			{
+				Contact c = pairs[i];
+				if (c.trigger)
+				{
+					c.a.gameObject.SendMessage(messages[i], c.b, SendMessageOptions.DontRequireReceiver);
+					c.b.gameObject.SendMessage(messages[i], c.a, SendMessageOptions.DontRequireReceiver);
+				}
+				else
+				{
+					c.a.gameObject.SendMessage(messages[i], Hit(c.a, c.b), SendMessageOptions.DontRequireReceiver);
+					c.b.gameObject.SendMessage(messages[i], Hit(c.b, c.a), SendMessageOptions.DontRequireReceiver);
+				}
+			}
+		}
+
+		static bool Joined(Rigidbody x, Rigidbody y)
+		{
+			if (y == null) return false;
+			foreach (Joint j in x.GetComponents<Joint>()) if (j.connectedBody == y) return true;
+			foreach (Joint j in y.GetComponents<Joint>()) if (j.connectedBody == x) return true;
+			return false;
+		}
+
+		// The collision as self hears it: the contact is the middle of the two boxes' overlap.
+		static Collision Hit(Collider self, Collider other)
+		{
+			Bounds a = self.bounds, b = other.bounds;
+			Vector3 lo = Vector3.Max(a.min, b.min), hi = Vector3.Min(a.max, b.max);
+			Rigidbody sb = self.attachedRigidbody, ob = other.attachedRigidbody;
+			Vector3 v = (ob != null ? ob.velocity : Vector3.zero) - (sb != null ? sb.velocity : Vector3.zero);
+			return new Collision
+			{
+				collider = other,
+				relativeVelocity = v,
+				contacts = new ContactPoint[] { new ContactPoint { point = (lo + hi) * 0.5f } }
+			};
+		}
+	}
+}
