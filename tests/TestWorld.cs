@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -15,6 +16,27 @@ public abstract class TestWorld : IDisposable
 		Directory.CreateDirectory(SaveDir);
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", SaveDir);
 	}
+
+	// The start from the title to the running game, as the README's example begins.
+	protected static void StartGame()
+	{
+		Steamworks.SteamAPI.ResetForTests();
+		Program.Boot();
+		Run("frames 2", "send screen_title OnIntroFinished", "key space", "send screen_title OnOutroFinished", "frames 60", "send screen_title OnGameLoaded");
+	}
+
+	// Runs the start's commands and returns what they printed.
+	protected static string Run(params string[] commands)
+	{
+		TextWriter outer = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try { foreach (string c in commands) Program.Command(c); }
+		finally { Console.SetOut(outer); }
+		return output.ToString();
+	}
+
+	protected static T OnMain<T>() where T : Component { return GameObject.Find("_MAIN").GetComponent<T>(); }
 
 	public void Dispose()
 	{

@@ -93,6 +93,7 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
+			EndOfFrame();   // what the start's commands queued between frames
 			Time.BeginFrame();
 			Input.BeginFrame();
 			fixedAccumulator += Time.deltaTime;
@@ -170,14 +171,11 @@ namespace UnityEngine
 
 		internal static List<Object> FindAll(Type type, bool includeInactive)
 		{
+			// As in Unity, disabled components on active objects are found too.
 			List<Object> list = new List<Object>();
 			foreach (GameObject g in AllObjects(includeInactive))
 				foreach (Component c in g.components)
-				{
-					if (!type.IsInstanceOfType(c) || c.destroyed) continue;
-					Behaviour b = c as Behaviour;
-					if (includeInactive || b == null || b.enabledFlag) list.Add(c);
-				}
+					if (type.IsInstanceOfType(c) && !c.destroyed) list.Add(c);
 			if (type == typeof(GameObject)) foreach (GameObject g in AllObjects(includeInactive)) list.Add(g);
 			return list;
 		}
@@ -358,7 +356,10 @@ namespace UnityEngine
 			if (m == null) return false;
 			try
 			{
-				object[] args = m.GetParameters().Length == 0 ? null : new object[] { withArg ? arg : null };
+				ParameterInfo[] ps = m.GetParameters();
+				if (withArg && arg is IConvertible && ps.Length == 1 && ps[0].ParameterType.IsPrimitive && ps[0].ParameterType != arg.GetType())
+					arg = Convert.ChangeType(arg, ps[0].ParameterType, CultureInfo.InvariantCulture);
+				object[] args = ps.Length == 0 ? null : new object[] { withArg ? arg : null };
 				object result = m.Invoke(mb, args);
 				if (result is IEnumerator) StartCoroutine(mb, (IEnumerator)result);
 			}
@@ -403,6 +404,7 @@ namespace UnityEngine
 				object y = top.Current;
 				if (y is IEnumerator) { co.stack.Push((IEnumerator)y); continue; }
 				co.waitingFor = y;
+				co.resumeFrame = Time.frameCount;
 				if (y is WaitForSeconds) co.resumeAt = Time.time + ((WaitForSeconds)y).seconds;
 				break;
 			}
@@ -425,7 +427,6 @@ namespace UnityEngine
 							|| !(w is YieldInstruction) && w != null && co.resumeFrame < Time.frameCount;
 					else ready = w != null && w.GetType() == phase;
 					if (!ready) continue;
-					co.resumeFrame = Time.frameCount;
 					Step(co);
 				}
 		}
@@ -541,13 +542,44 @@ namespace UnityEngine
 				}
 		}
 
-		// Unity fills a component's serialized UnityEvent fields; here a new component gets empty ones.
-		internal static void CreateEvents(Component c)
+		// What Unity's serializer makes of a new component's serialized fields (public or [SerializeField],
+		// not [NonSerialized]): a null string, array or list becomes empty, a UnityEvent or an instance
+		// of a [Serializable] class is made, the elements of an array of them too.
+		internal static void Serialize(object target, int depth)
 		{
-			for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+			for (Type t = target.GetType(); t != null && t != typeof(object) && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract && f.GetValue(c) == null)
-						f.SetValue(c, Activator.CreateInstance(f.FieldType));
+				{
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+					object value = f.GetValue(target);
+					Type type = f.FieldType;
+					if (value == null)
+					{
+						if (type == typeof(string)) value = "";
+						else if (type.IsArray) value = Array.CreateInstance(type.GetElementType(), 0);
+						else if (typeof(Events.UnityEventBase).IsAssignableFrom(type) && !type.IsAbstract || type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(type);
+						else if (IsSerializableClass(type) && depth < 7) Serialize(value = Activator.CreateInstance(type), depth + 1);
+						else continue;
+						f.SetValue(target, value);
+					}
+					else if (type.IsArray && (type.GetElementType() == typeof(string) || IsSerializableClass(type.GetElementType())) && depth < 7)
+					{
+						Array array = (Array)value;
+						for (int i = 0; i < array.Length; i++)
+							if (array.GetValue(i) == null)
+							{
+								object element = type.GetElementType() == typeof(string) ? "" : Activator.CreateInstance(type.GetElementType());
+								if (!(element is string)) Serialize(element, depth + 1);
+								array.SetValue(element, i);
+							}
+					}
+				}
+		}
+
+		static bool IsSerializableClass(Type type)
+		{
+			return type.IsClass && type != typeof(string) && type.IsDefined(typeof(SerializableAttribute), false)
+				&& !typeof(Object).IsAssignableFrom(type) && !typeof(Events.UnityEventBase).IsAssignableFrom(type);
 		}
 
 		// ---- input from the start ----

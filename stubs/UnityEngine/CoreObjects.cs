@@ -19,7 +19,12 @@ namespace UnityEngine
 		static int nextId = 1;
 		int id = nextId++;
 		internal bool destroyed;
-		public string name { get; set; }
+		string nameValue;
+		public string name
+		{
+			get { Component c = this as Component; return c != null && c.go != null ? c.go.name : nameValue; }
+			set { Component c = this as Component; if (c != null && c.go != null) c.go.name = value; else nameValue = value; }
+		}
 		public HideFlags hideFlags { get; set; }
 
 		public int GetInstanceID() { return id; }
@@ -102,7 +107,7 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(type);
 			c.go = this;
-			Engine.CreateEvents(c);
+			Engine.Serialize(c, 0);
 			if (c is Transform && components.Count > 0)
 			{
 				((Transform)c).TakePlaceOf(transform);   // a RectTransform replaces the Transform, as in Unity
@@ -188,7 +193,6 @@ namespace UnityEngine
 		internal GameObject go;
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
-		public new string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 
 		public Component GetComponent(Type type) { return go.GetComponent(type); }

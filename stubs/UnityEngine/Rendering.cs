@@ -147,7 +147,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (Camera c in FindObjectsOfType<Camera>()) if (c.CompareTag("MainCamera")) return c;
+				foreach (Camera c in FindObjectsOfType<Camera>()) if (c.enabled && c.CompareTag("MainCamera")) return c;
 				return null;
 			}
 		}

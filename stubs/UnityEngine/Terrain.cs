@@ -6,7 +6,14 @@ namespace UnityEngine
 	public class Terrain : Behaviour
 	{
 		// The first enabled terrain on an active object.
-		public static Terrain activeTerrain { get { return FindObjectOfType<Terrain>(); } }
+		public static Terrain activeTerrain
+		{
+			get
+			{
+				foreach (Terrain t in FindObjectsOfType<Terrain>()) if (t.enabled) return t;
+				return null;
+			}
+		}
 
 		public TerrainData terrainData { get; set; }
 		public float treeDistance { get; set; }

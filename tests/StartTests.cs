@@ -1,0 +1,17 @@
+using UnityEngine;
+using Xunit;
+
+public class StartTests : TestWorld
+{
+	[Fact]
+	public void FromTheTitleTheTruckStandsAtTheStartAndTheTutorialOpens()
+	{
+		StartGame();
+		Run("frames 30");
+
+		Assert.Equal(0, Engine.ErrorCount);
+		Assert.Equal(GameObject.Find("truck_start1").transform.position.x, OnMain<TruckScript>().objTruck.transform.position.x, 1);
+		Assert.Contains("active=True", Run("show UI/Menus/MenuTutorial"));
+		Assert.Contains("press F3", Run("show UI/HUD/StatusLabel"));
+	}
+}
