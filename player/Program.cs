@@ -132,7 +132,7 @@ public static class Program
 		InputField field = g.GetComponent<InputField>();
 		if (slider != null) slider.value = Float(value);
 		else if (toggle != null) toggle.isOn = bool.Parse(value);
-		else if (field != null) { field.text = value; field.onEndEdit.Invoke(value); }
+		else if (field != null) { field.text = value; field.DeactivateInputField(); }
 		else throw new ArgumentException("no slider, toggle or input field at " + path);
 		Engine.RunFrames(1);
 	}

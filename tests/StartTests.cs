@@ -6,10 +6,11 @@ public class StartTests : TestWorld
 	[Fact]
 	public void FromTheTitleTheTruckStandsAtTheStartAndTheTutorialOpens()
 	{
-		StartGame();
-		Run("frames 30");
+		string log = StartGame() + Run("frames 30");
 
 		Assert.Equal(0, Engine.ErrorCount);
+		Assert.DoesNotContain("LANG: Missing a string", log);
+		Assert.DoesNotContain("does not exist", log);
 		Assert.Equal(GameObject.Find("truck_start1").transform.position.x, OnMain<TruckScript>().objTruck.transform.position.x, 1);
 		Assert.Contains("active=True", Run("show UI/Menus/MenuTutorial"));
 		Assert.Contains("press F3", Run("show UI/HUD/StatusLabel"));

@@ -17,12 +17,12 @@ public abstract class TestWorld : IDisposable
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", SaveDir);
 	}
 
-	// The start from the title to the running game, as the README's example begins.
-	protected static void StartGame()
+	// The start from the title to the running game, as the README's example begins; returns the log.
+	protected static string StartGame()
 	{
 		Steamworks.SteamAPI.ResetForTests();
 		Program.Boot();
-		Run("frames 2", "send screen_title OnIntroFinished", "key space", "send screen_title OnOutroFinished", "frames 60", "send screen_title OnGameLoaded");
+		return Run("frames 2", "send screen_title OnIntroFinished", "key space", "send screen_title OnOutroFinished", "frames 60", "send screen_title OnGameLoaded");
 	}
 
 	// Runs the start's commands and returns what they printed.

@@ -42,6 +42,11 @@ namespace UnityEngine
 		// Forgets every object and all state of a run (tests start each world with it).
 		public static void Reset()
 		{
+			foreach (GameObject g in AllObjects(true))
+			{
+				g.destroyed = true;
+				foreach (Component c in g.components) c.destroyed = true;
+			}
 			roots = new List<GameObject>();
 			behaviours = new List<MonoBehaviour>();
 			destroyQueue = new List<Object>();
@@ -630,7 +635,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
-		public static float timeSinceLevelLoad { get { return time; } }
 
 		internal static void Reset()
 		{
@@ -655,7 +659,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static bool isMobilePlatform { get { return false; } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 		public static string dataPath { get { return AppContext.BaseDirectory; } }
 		public static string persistentDataPath

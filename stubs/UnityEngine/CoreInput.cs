@@ -29,9 +29,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
@@ -46,7 +44,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return mousePositionValue; } }
 		public static Vector3 acceleration { get { return Vector3.zero; } }
 		public static bool simulateMouseWithTouches { get; set; } = true;
-		public static int touchCount { get { return 0; } }
 		public static bool anyKeyDown { get { return down.Count > 0; } }
 
 		internal static void Reset()
@@ -90,7 +87,6 @@ namespace UnityEngine
 		public static bool GetKeyUp(string name) { return up.Contains(Key(name)); }
 		public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonUp(int button) { return up.Contains(KeyCode.Mouse0 + button); }
 
 		// The mouse does not move by itself here: the mouse axes are 0.
 		public static float GetAxis(string axisName) { return 0f; }

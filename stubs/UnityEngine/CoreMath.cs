@@ -211,13 +211,6 @@ namespace UnityEngine
 			return q;
 		}
 
-		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
-		{
-			Vector3 axis = Vector3.Cross(from, to);
-			float angle = Vector3.Angle(from, to);
-			if (axis.sqrMagnitude < 1e-9f) return angle < 90f ? identity : AngleAxis(180f, Mathf.Abs(from.x) < 0.9f ? Vector3.Cross(from, Vector3.right) : Vector3.Cross(from, Vector3.up));
-			return AngleAxis(angle, axis);
-		}
 
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
 		{
@@ -239,11 +232,6 @@ namespace UnityEngine
 			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 		}
 
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegrees)
-		{
-			float angle = Angle(from, to);
-			return angle <= maxDegrees || angle < 1e-5f ? to : Slerp(from, to, maxDegrees / angle);
-		}
 
 		public static float Angle(Quaternion a, Quaternion b)
 		{
@@ -263,7 +251,6 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public const float Infinity = float.PositiveInfinity;
 		public const float Epsilon = float.Epsilon;
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
@@ -284,31 +271,18 @@ namespace UnityEngine
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
-		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-		public static float LerpAngle(float a, float b, float t)
-		{
-			float d = Repeat(b - a, 360f);
-			if (d > 180f) d -= 360f;
-			return a + d * Clamp01(t);
-		}
-		public static float InverseLerp(float a, float b, float v) { return a != b ? Clamp01((v - a) / (b - a)) : 0f; }
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{
 			return Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
 		}
 		public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
-		public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Abs(t - length); }
-		public static float SmoothStep(float from, float to, float t) { t = Clamp01(t); t = -2f * t * t * t + 3f * t * t; return to * t + from * (1f - t); }
-		public static bool Approximately(float a, float b) { return Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8); }
-		public static float DeltaAngle(float current, float target) { float d = Repeat(target - current, 360f); return d > 180f ? d - 360f : d; }
 	}
 
 	public struct Color
@@ -321,12 +295,8 @@ namespace UnityEngine
 		public static Color red { get { return new Color(1, 0, 0, 1); } }
 		public static Color green { get { return new Color(0, 1, 0, 1); } }
 		public static Color blue { get { return new Color(0, 0, 1, 1); } }
-		public static Color yellow { get { return new Color(1, 0.92f, 0.016f, 1); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
-		public static Color grey { get { return gray; } }
 		public static Color clear { get { return new Color(0, 0, 0, 0); } }
-		public static Color cyan { get { return new Color(0, 1, 1, 1); } }
-		public static Color magenta { get { return new Color(1, 0, 1, 1); } }
 		public float this[int i]
 		{
 			get { return i == 0 ? r : i == 1 ? g : i == 2 ? b : a; }
@@ -393,11 +363,6 @@ namespace UnityEngine
 		public float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33;
 		public static Matrix4x4 identity { get { return Scale(Vector3.one); } }
 		public static Matrix4x4 Scale(Vector3 s) { return new Matrix4x4 { m00 = s.x, m11 = s.y, m22 = s.z, m33 = 1 }; }
-		public static Matrix4x4 TRS(Vector3 t, Quaternion q, Vector3 s)
-		{
-			Vector3 rx = q * new Vector3(s.x, 0, 0), ry = q * new Vector3(0, s.y, 0), rz = q * new Vector3(0, 0, s.z);
-			return new Matrix4x4 { m00 = rx.x, m10 = rx.y, m20 = rx.z, m01 = ry.x, m11 = ry.y, m21 = ry.z, m02 = rz.x, m12 = rz.y, m22 = rz.z, m03 = t.x, m13 = t.y, m23 = t.z, m33 = 1 };
-		}
 		public float this[int r, int c]
 		{
 			get { return (float)typeof(Matrix4x4).GetField("m" + r + c).GetValue(this); }
@@ -415,36 +380,13 @@ namespace UnityEngine
 				}
 			return m;
 		}
-		public Vector3 MultiplyPoint3x4(Vector3 p)
-		{
-			return new Vector3(m00 * p.x + m01 * p.y + m02 * p.z + m03, m10 * p.x + m11 * p.y + m12 * p.z + m13, m20 * p.x + m21 * p.y + m22 * p.z + m23);
-		}
 	}
 
 	public static class Random
 	{
 		static System.Random rng = new System.Random();
-		public static int seed { set { rng = new System.Random(value); } }
 		public static float value { get { return (float)rng.NextDouble(); } }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static Vector3 insideUnitSphere
-		{
-			get
-			{
-				Vector3 v;
-				do v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1f);
-				return v;
-			}
-		}
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				Vector2 v;
-				do v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1f);
-				return v;
-			}
-		}
 	}
 }

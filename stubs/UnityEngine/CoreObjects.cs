@@ -25,7 +25,6 @@ namespace UnityEngine
 			get { Component c = this as Component; return c != null && c.go != null ? c.go.name : nameValue; }
 			set { Component c = this as Component; if (c != null && c.go != null) c.go.name = value; else nameValue = value; }
 		}
-		public HideFlags hideFlags { get; set; }
 
 		public int GetInstanceID() { return id; }
 
@@ -48,7 +47,6 @@ namespace UnityEngine
 			if (t <= 0) Engine.QueueDestroy(obj);
 			else Engine.Schedule(t, () => Engine.QueueDestroy(obj));
 		}
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj) { }
 
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null, null); }
@@ -170,13 +168,11 @@ namespace UnityEngine
 		}
 
 		public static GameObject Find(string name) { return Engine.Find(name); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			foreach (GameObject g in Engine.AllObjects(false)) if (g.tag == tag) return g;
 			return null;
 		}
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.AllObjects(false).FindAll(g => g.tag == tag).ToArray(); }
 
 		public static GameObject CreatePrimitive(PrimitiveType type)
 		{
@@ -271,19 +267,13 @@ namespace UnityEngine
 
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null, true); }
-		public int GetSiblingIndex() { return parentT == null ? 0 : parentT.children.IndexOf(this); }
 		public void SetSiblingIndex(int i)
 		{
 			if (parentT == null) return;
 			parentT.children.Remove(this);
 			parentT.children.Insert(Mathf.Clamp(i, 0, parentT.children.Count), this);
 		}
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
 		// "a/b/c" path below this transform, inactive children included
 		public Transform Find(string path)
@@ -335,7 +325,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
-		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl); } }
 
 		public Vector3 position
@@ -361,8 +350,6 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(s.x != 0 ? l.x / s.x : 0, s.y != 0 ? l.y / s.y : 0, s.z != 0 ? l.z / s.z : 0);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 v) { Translate(v, Space.Self); }
 		public void Translate(Vector3 v, Space space) { position += space == Space.Self ? rotation * v : v; }
@@ -429,7 +416,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation { get; set; } = true;
 	}
 
 	public sealed class Coroutine : YieldInstruction
@@ -446,7 +432,6 @@ namespace UnityEngine
 	{
 		internal bool awoken, started, enabledCalled;
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
@@ -462,7 +447,6 @@ namespace UnityEngine
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; }
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
