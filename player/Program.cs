@@ -59,7 +59,7 @@ public static class Program
 				case "move":
 					Object(p[1]).transform.position = new Vector3(Float(p[2]), Float(p[3]), Float(p[4]));
 					return;
-				case "show": Console.Write(Show(p[1])); return;
+				case "show": Console.Write(Show(string.Join(" ", p.Skip(1)))); return;
 			}
 			Console.WriteLine("error: unknown command: " + line);
 		}
@@ -137,7 +137,7 @@ public static class Program
 		Engine.RunFrames(1);
 	}
 
-	// What the screen would show under PATH: active state, position, texts and control values.
+	// What the screen would show under PATH: active state, position, texts, control values, images and drawn terrains.
 	public static string Show(string path)
 	{
 		GameObject g = Object(path);
@@ -151,6 +151,11 @@ public static class Program
 			else if (c is Slider) sb.AppendLine("  " + rel + ": value=" + ((Slider)c).value.ToString(CultureInfo.InvariantCulture));
 			else if (c is Toggle) sb.AppendLine("  " + rel + ": isOn=" + ((Toggle)c).isOn);
 			else if (c is InputField) sb.AppendLine("  " + rel + ": input=" + ((InputField)c).text);
+			else if (c is RawImage && ((RawImage)c).texture != null) sb.AppendLine("  " + rel + ": image=" + ((RawImage)c).texture.name);
+			else if (c is Terrain) sb.AppendLine("  " + rel + ": terrain enabled=" + ((Terrain)c).enabled);
+			// A turned or faded image: a gauge's needle (degrees, clockwise), a dimmed icon.
+			else if (c is Image && (c.transform.localRotation != Quaternion.identity || ((Image)c).color.a < 1f))
+				sb.AppendLine("  " + rel + ": angle=" + Mathf.Round(Mathf.Repeat(180f - c.transform.localRotation.eulerAngles.z, 360f) - 180f) + " alpha=" + ((Image)c).color.a.ToString(CultureInfo.InvariantCulture));
 		}
 		return sb.ToString();
 	}

@@ -155,7 +155,7 @@ static class MainGameUI
 			Tab("TabTrucks", "lang_menu_trucks", game.menuTrucks),
 			Tab("TabSettings", "lang_menu_setup", game.menuSettings),
 			Tab("TabHelp", "lang_menu_help", game.menuHelp),
-			Tab("TabTutorial", null, game.menuTutorial));
+			Tab("TabTutorial", "lang_menu_tutorial", game.menuTutorial));
 		Btn("ButtonClose", root.transform, "lang_close", root.CloseAll);
 		BuildMultiMenu(hud);
 	}
@@ -354,7 +354,7 @@ static class MainGameUI
 		page.truckFilter = Maintenance("Filter", page.transform, "lang_maintenance_filter", 300, 250, page.OnPurchaseFilter);
 		page.truckTires = Maintenance("Tires", page.transform, "lang_maintenance_tires", 1500, 1000, page.OnPurchaseTires);
 		// Cleaning has no interval: it can be bought at any time.
-		Maintenance("Cleaning", page.transform, null, 100, 0, page.OnPurchaseCleaning);
+		Maintenance("Cleaning", page.transform, "lang_maintenance_cleaning", 100, 0, page.OnPurchaseCleaning);
 		Button close = Btn("ButtonClose", page.transform, "lang_back", Show(select));
 		Scenes.Set(page, "selectedDefault", close);
 		return page;
@@ -424,7 +424,7 @@ static class MainGameUI
 		Scenes.Set(audio, "truckScript", truck);
 		Scenes.Set(audio, "musicVolSlider", Sld("Music", audio.transform, "lang_setup_volume_music", 0, 1, audio.OnMusicVolChanged));
 		Scenes.Set(audio, "motorVolSlider", Sld("Motor", audio.transform, "lang_setup_volume_sound", 0, 1, audio.OnMotorVolChanged));
-		Scenes.Set(audio, "ambientVolSlider", Sld("Ambient", audio.transform, null, 0, 1, audio.OnAmbientVolChanged));
+		Scenes.Set(audio, "ambientVolSlider", Sld("Ambient", audio.transform, "lang_setup_volume_ambient", 0, 1, audio.OnAmbientVolChanged));
 		Scenes.Set(audio, "weatherVolSlider", Sld("Weather", audio.transform, "lang_setup_menu_weather", 0, 1, audio.OnWeatherVolChanged));
 
 		MenuSettingsControls controls = SettingsPage<MenuSettingsControls>("PageControls", menu.transform);
@@ -553,7 +553,7 @@ static class MainGameUI
 	static Menu BuildMenuTutorial(Transform parent)
 	{
 		Menu menu = (Node("MenuTutorial", parent)).AddComponent<Menu>();
-		Key("Title", menu.transform, "lang_menu_help");
+		Key("Title", menu.transform, "lang_menu_tutorial");
 		menu.subMenuDefault = HelpCategory("jobs", menu.transform);
 		Button close = Btn("ButtonClose", menu.transform, "lang_close", menu.CloseAll);
 		Scenes.Set(menu, "selectedDefault", close);
@@ -611,7 +611,8 @@ static class MainGameUI
 		Scenes.Set(dialogQuit, "selectedDefault", Btn("ButtonCancel", dialogQuit.transform, "lang_cancel", dialogQuit.OnButtonClose));
 
 		Dialog noFuel = (Node("DialogNoFuel", dialogs)).AddComponent<Dialog>();
-		Key("Title", noFuel.transform, "lang_tow");
+		Key("Title", noFuel.transform, "lang_no_fuel");
+		Key("Label", noFuel.transform, "lang_no_fuel_refilled");
 		Scenes.Set(noFuel, "selectedDefault", Btn("ButtonOk", noFuel.transform, "lang_ok", noFuel.OnButtonClose));
 		Scenes.Set(truck, "dialogNoFuel", noFuel);
 

@@ -16,9 +16,10 @@ public static partial class Scenes
 		BuildFuelStation(level.transform);
 		Obj("CARS", level.transform);
 		GameObject sites = Obj("BAUSTELLEN", level.transform);
-		Obj("baustelle_1", sites.transform, new Vector3(-160f, 0f, 30f)).AddComponent<BoxCollider>().size = new Vector3(6f, 2f, 2f);
+		// The obstacles stand on the ground, as high as a truck's chassis and cab reach.
+		Box(Obj("baustelle_1", sites.transform, new Vector3(-160f, 0f, 30f)), new Vector3(6f, 2f, 2f));
 		GameObject oldCars = Obj("OLD_CAR", level.transform);
-		Obj("old_car_1", oldCars.transform, new Vector3(-110f, 0f, -70f)).AddComponent<BoxCollider>().size = new Vector3(2f, 1.5f, 4.5f);
+		Box(Obj("old_car_1", oldCars.transform, new Vector3(-110f, 0f, -70f)), new Vector3(2f, 1.5f, 4.5f));
 		Obj("Directional light", level.transform).AddComponent<Light>().type = LightType.Directional;
 		BuildPlacedObjects(level.transform);
 
@@ -36,6 +37,13 @@ public static partial class Scenes
 		Obj("ambient_birds", ambient.transform, typeof(AudioSource));
 		Obj("ambient_wind", ambient.transform, typeof(AudioSource));
 		BuildUniStorm(sun);
+	}
+
+	static void Box(GameObject obstacle, Vector3 size)
+	{
+		BoxCollider box = obstacle.AddComponent<BoxCollider>();
+		box.center = new Vector3(0f, size.y / 2f, 0f);
+		box.size = size;
 	}
 
 	static void BuildMission(Transform level)
@@ -144,13 +152,14 @@ public static partial class Scenes
 	}
 
 	// MAP/Terrains: the 10 x 10 tiles MyTerrainCullingScript culls, row by row, each knowing its neighbours.
+	// A tile is 3000 wide (the culling measures to its corner + 1500, the centre); the depot is in Terrain_4_4.
 	static void BuildTerrainGrid(Transform map)
 	{
 		Transform grid = Obj("Terrains", map).transform;
 		Terrain[,] tiles = new Terrain[10, 10];
 		for (int y = 0; y < 10; y++)
 			for (int x = 0; x < 10; x++)
-				tiles[x, y] = Obj("Terrain_" + x + "_" + y, grid, new Vector3(-3750f + x * 750f, 0f, -3750f + y * 750f)).AddComponent<Terrain>();
+				tiles[x, y] = Obj("Terrain_" + x + "_" + y, grid, new Vector3(-13500f + x * 3000f, 0f, -13500f + y * 3000f)).AddComponent<Terrain>();
 		for (int y = 0; y < 10; y++)
 			for (int x = 0; x < 10; x++)
 			{
@@ -216,6 +225,14 @@ public static partial class Scenes
 		Transform model = Obj("cockpit3d", cockpit.transform).transform;
 		Prefabs.Part("rspiegel1", model, new Vector3(-0.9f, 1.4f, 0.8f), new Vector3(0.2f, 0.3f, 0.02f));
 		Prefabs.Part("rspiegel2", model, new Vector3(0.9f, 1.4f, 0.8f), new Vector3(0.2f, 0.3f, 0.02f));
+		// The mirror surfaces of each cab layout (CockpitScript.cockpit_name), which show the mirror
+		// cameras' pictures in cockpit view.
+		foreach (string layout in new[] { "1-links", "2-links", "2-rechts", "3-links", "3-rechts" })
+		{
+			Transform cab = Obj(layout, cockpit.transform).transform;
+			Prefabs.Part("rspiegel1", cab, new Vector3(-0.9f, 1.4f, 0.8f), new Vector3(0.2f, 0.3f, 0.02f));
+			Prefabs.Part("rspiegel2", cab, new Vector3(0.9f, 1.4f, 0.8f), new Vector3(0.2f, 0.3f, 0.02f));
+		}
 		CockpitScript script = cockpit.AddComponent<CockpitScript>();
 		script.cockpit_cam = cam.GetComponent<Camera>();
 		script.cockpitPrefabs = new GameObject[6];

@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Reflection;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -18,11 +21,27 @@ public abstract class TestWorld : IDisposable
 	}
 
 	// The start from the title to the running game, as the README's example begins; returns the log.
-	protected static string StartGame()
+	protected static string StartGame(Action beforeBoot = null)
 	{
 		Steamworks.SteamAPI.ResetForTests();
+		Soomla.Store.SoomlaStore.ResetForTests();
+		// The game fills its achievement map once a process; a new world starts it empty, as a new process would.
+		((IDictionary)typeof(Ralleno.AchievementManager).GetField("achievementSocialMap", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+		if (beforeBoot != null) beforeBoot();
 		Program.Boot();
 		return Run("frames 2", "send screen_title OnIntroFinished", "key space", "send screen_title OnOutroFinished", "frames 60", "send screen_title OnGameLoaded");
+	}
+
+	// Into the game with the tutorial closed and the goods the points need fixed (they are rolled at
+	// random): one comma list for each of mp_1 .. mp_5, set up as a loaded save sets them.
+	protected static void StartWithNeeds(params string[] needs)
+	{
+		StartGame();
+		Run("frames 30", "press UI/Menus/MenuTutorial/ButtonClose");
+		WirtschaftScript economy = OnMain<WirtschaftScript>();
+		OnMain<GameScript>().load_db_mp = needs.Select((n, i) => new c_mp { map = "1", ort = economy.db_mp[i].ort, benoetigt = n.Split(',') }).ToArray();
+		economy.StartCoroutine(economy.Init_Missionen(true));
+		Run("frames 3");
 	}
 
 	// Runs the start's commands and returns what they printed.

@@ -395,7 +395,7 @@ public class GameScript : MonoBehaviour
 		// entry records the delivery in the data that Save_Last_Data writes.
 		int nr = int.Parse( wert[1] ) - 1;
 		
-		for( i=0; i < wirt_script.db_mp.Length-1; i++) {
+		for( i=0; i < wirt_script.db_mp.Length; i++) {
 			if( wirt_script.db_mp[i].map==ALL_MAP[SEL_MAP] && wirt_script.db_mp[i].id==wo.Substring(3) ) {
 				print( "Delete Gut " + wirt_script.db_mp[i].id+ " " + nr);
 				wirt_script.db_mp[i].benoetigt[nr] = "";
@@ -429,7 +429,7 @@ public class GameScript : MonoBehaviour
 			if (akt_ort == "")
 			{
 				// loop trough all others
-				for( int i=0; i < wirt_script.db_mp.Length-1; i++) {
+				for( int i=0; i < wirt_script.db_mp.Length; i++) {
 					if( wirt_script.db_mp[i].map == ALL_MAP[SEL_MAP]) {
 						entfernung = Vector3.Distance( wirt_script.db_mp[i].pos, truck_script.objTruck.transform.position);
 						if( entfernung < 50) akt_ort = wirt_script.db_mp[i].id; 
@@ -672,6 +672,11 @@ public class GameScript : MonoBehaviour
 		// and cockpit scenes exist before setup and truck init run.
 		yield return null;
 		setup_script.Set_Ambient_Volume ();
+		_Sound.Init_SoundCache();
+		cull_terrain_script.Init_Terrains();
+		car_system.Find_Street();
+		car_system.Init_Waypoints(car_system.street_map.transform);
+		StartCoroutine( car_system.Init_CarSystem());
 		Init_Start_Scene();
     	
 	}

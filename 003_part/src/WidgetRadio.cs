@@ -10,7 +10,7 @@ public class WidgetRadio : MonoBehaviour
 
     Radio radio;
 
-    public void Start()
+    public void Awake()
     {
         radio = Radio.Create();
         // Title changes from the radio update the label and play/stop state.

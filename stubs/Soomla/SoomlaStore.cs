@@ -45,6 +45,16 @@ namespace Soomla.Store
 
 		internal static IStoreAssets assets;
 
+		// A test's new world starts with no listener of the worlds before it, as a new run would.
+		public static void ResetForTests()
+		{
+			StoreEvents.OnSoomlaStoreInitialized = null;
+			StoreEvents.OnBillingSupported = null;
+			StoreEvents.OnMarketPurchase = null;
+			StoreEvents.OnMarketPurchaseCancelled = null;
+			StoreEvents.OnUnexpectedStoreError = null;
+		}
+
 		public static void Initialize(IStoreAssets storeAssets)
 		{
 			assets = storeAssets;

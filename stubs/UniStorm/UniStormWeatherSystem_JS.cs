@@ -92,9 +92,6 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 		public GameObject windSound;
 		public GameObject windSnowSound;
 
-		// Seconds until the next lightning flash.
-		float lightningTimer;
-
 		/// <summary>
 		/// Advances the time of day (a whole day takes dayLength minutes), lights the sun and the
 		/// ambient light by the sun's height, and eases the weather toward the forecast. When a new
@@ -109,19 +106,16 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					if (!staticWeather) weatherForecaster = Random.Range(1, 14);
 				}
 			}
-			// 0 from about 18:45 to 5:15, 0.5 at 6:00 and 18:00, 1 from 8:00 to 16:00.
+			// 1 from 8:00 to 16:00, 0.5 at 6:00 and 18:00, 0 from 20:00 to 4:00; at or below 0.3 (night
+			// for the lamps, the traffic's lights and the dust) from about 18:45 to 5:15.
 			float daylight = Mathf.Clamp01(0.5f - Mathf.Cos(startTime * 2 * Mathf.PI));
 			sun.color = new Color(daylight, daylight, daylight);
 			RenderSettings.ambientLight = sun.color;
 			WeatherForecaster();
 		}
 
-		/// <summary>
-		/// Called every frame of a thunderstorm: a flash comes every 5 to 15 seconds. Nothing is drawn.
-		/// </summary>
+		// Called every frame of a thunderstorm: the flashes would be drawn here; nothing is drawn.
 		public virtual void Lightning ()
 		{
-			lightningTimer -= Time.deltaTime;
-			if (lightningTimer <= 0) lightningTimer = Random.Range(5f, 15f);
 		}
 }

@@ -172,6 +172,12 @@ public class cInput : MonoBehaviour
 			float speed = target == 0f ? axis.gravity : axis.sensitivity;
 			axis.value = Mathf.MoveTowards(axis.value, target, speed * Time.deltaTime);
 		}
+		// A scan ends the frame after its key is taken: until then `scanning` stays on, so labels that
+		// follow it show the new key and the key is not taken as a command as well.
+		if (scanSlot == 0)
+		{
+			scanBinding = null;
+		}
 		if (scanning)
 		{
 			Scan();
@@ -187,7 +193,7 @@ public class cInput : MonoBehaviour
 			{
 				scanBinding.keys[scanSlot] = key;
 				PlayerPrefs.SetString(PrefsKey(scanBinding.name, scanSlot.ToString()), key);
-				scanBinding = null;
+				scanSlot = 0;
 				return;
 			}
 		}

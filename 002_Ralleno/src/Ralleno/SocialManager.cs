@@ -461,9 +461,9 @@ namespace Ralleno
             }
         }
         /// <summary>
-        /// Keeps only the best pending score per leaderboard: the highest when ascending is true,
-        /// the lowest otherwise. For example, pending 120 and new 90 keeps 120 when ascending and
-        /// 90 when not. All callbacks wait for that single upload.
+        /// Keeps only the best pending score per leaderboard: the lowest when ascending is true,
+        /// the highest otherwise. For example, pending 120 and new 90 keeps 90 when ascending and
+        /// 120 when not. All callbacks wait for that single upload.
         /// </summary>
         public void SubmitScore(string leaderboardID, IScore score, bool ascending, Action<string, bool> submitCompleteCallback)
         {
@@ -479,7 +479,7 @@ namespace Ralleno
                     else
                     {
                         IScore existingScore = steamLeaderboardsScoresToUpload[leaderboardID];
-                        if (ascending)
+                        if (!ascending)
                         {
                             // Use the highest score
                             if (existingScore.value < score.value)

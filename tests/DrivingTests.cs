@@ -1,0 +1,99 @@
+using UnityEngine;
+using Xunit;
+
+public class DrivingTests : TestWorld
+{
+	static TruckScript Truck { get { return OnMain<TruckScript>(); } }
+
+	// The game from the title with the tutorial closed: the truck stands at truck_start1, facing north.
+	static void StartDriving()
+	{
+		StartGame();
+		Run("frames 30", "press UI/Menus/MenuTutorial/ButtonClose", "frames 5");
+	}
+
+	[Fact]
+	public void HeldKeysDriveAndSteerTheTruckCountItsDistanceAndMenusHoldTheInput()
+	{
+		StartDriving();
+		Vector3 start = Truck.objTruck.transform.position;
+
+		Run("hold UpArrow", "hold RightArrow", "frames 150", "release RightArrow");
+		Vector3 driven = Truck.objTruck.transform.position;
+		Assert.True(Vector3.Distance(start, driven) > 20f);
+		Assert.True(driven.x - start.x > 10f);
+		Assert.InRange(Truck.truck_data[Truck.akt_truck].fahr_meter, 20, 60);
+		Assert.True(Truck.truck_data[Truck.akt_truck].tank < 10f);
+		Assert.DoesNotContain("SpeedNeedle: angle=-120", Run("show UI/HUD/Gauges"));
+
+		// The brake wins over the held throttle; once stopped, the handbrake holds.
+		Run("hold DownArrow", "frames 120", "release DownArrow");
+		Assert.Equal(0f, Truck.cc_script.WheelRL.m_wheel.rpm);
+		Assert.Equal(1f, Truck.cc_script.handbrakeInput);
+
+		// An open menu holds the input: the throttle still held does nothing until it closes.
+		Run("frames 10", "key f2", "frames 30");
+		Assert.Equal(0f, Truck.cc_script.motorInput);
+		Vector3 stopped = Truck.objTruck.transform.position;
+		Run("key escape", "frames 30");
+		Assert.Equal(1f, Truck.cc_script.motorInput);
+		Assert.True(Vector3.Distance(stopped, Truck.objTruck.transform.position) > 1f);
+		Assert.Equal(0, Engine.ErrorCount);
+	}
+
+	[Fact]
+	public void TheGearTogglesOnlyWhileTheTruckIsNearlyStopped()
+	{
+		StartDriving();
+		float start = Truck.objTruck.transform.position.z;
+
+		Assert.Contains("GearReverse: R", Run("key G", "show UI/HUD/Gauges"));
+		Run("hold UpArrow", "frames 90");
+		Assert.True(Truck.objTruck.transform.position.z < start - 3f);
+		Assert.True(Truck.objTruck.rigidbody.velocity.magnitude <= 3f);
+		Assert.Equal("reverse_1", Truck.reverse_audio[Truck.akt_truck].clip.name);
+
+		// Moving: the key does nothing.
+		Assert.Contains("GearReverse: R", Run("key G", "show UI/HUD/Gauges"));
+		Assert.Equal(-1, Truck.cc_script.gearInput);
+
+		Run("release UpArrow", "frames 30");
+		Assert.Null(Truck.reverse_audio[Truck.akt_truck].clip);
+		Assert.Contains("GearForward: D", Run("key G", "show UI/HUD/Gauges"));
+		Run("hold UpArrow", "frames 30");
+		Assert.True(Truck.objTruck.rigidbody.velocity.z > 0f);
+		Assert.Equal(0, Engine.ErrorCount);
+	}
+
+	[Fact]
+	public void TheViewKeyTogglesTheCockpitWithItsWheelAndMirrors()
+	{
+		PlayerPrefs.SetInt("show_rueckspiegel", 1);
+		PlayerPrefs.Save();
+		StartDriving();
+		CockpitScript cockpit = GameObject.Find("COCKPIT").GetComponent<CockpitScript>();
+		GameObject camera = GameObject.Find("Main Camera");
+
+		Run("key C");
+		Assert.True(cockpit.cockpit_an && cockpit.cockpit_cam.enabled);
+		Assert.Same(Truck.objTruck.transform, camera.transform.parent);
+		Assert.False(camera.GetComponent<CamMouseOrbit>().enabled);
+		Assert.Same(Truck.rspiegel1_tex, GameObject.Find("COCKPIT/1-links/rspiegel1").renderer.material.mainTexture);
+		Assert.False(Truck.rspiegel1_cam.camera.enabled);
+
+		// The wheel turns with the steering: half a turn to the right at half lock.
+		Run("hold RightArrow", "frames 15");
+		Assert.Equal(Truck.cc_script.steerInput * 360f, cockpit.lenkrad.transform.localRotation.eulerAngles.y, 1);
+		Run("release RightArrow");
+
+		// With a menu open the key does nothing.
+		Run("key f2", "key C", "key escape");
+		Assert.True(cockpit.cockpit_an);
+
+		Run("frames 2", "key C");
+		Assert.False(cockpit.cockpit_an || cockpit.cockpit_cam.enabled);
+		Assert.Null(camera.transform.parent);
+		Assert.True(camera.GetComponent<CamMouseOrbit>().enabled && Truck.rspiegel1_cam.camera.enabled);
+		Assert.Equal(0, Engine.ErrorCount);
+	}
+}

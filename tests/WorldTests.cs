@@ -1,0 +1,113 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+// The world around the truck: traffic, terrain culling, weather and time of day, lamps, the mini map.
+public class WorldTests : TestWorld
+{
+	const string Weather = "UI/Menus/MenuSettings/PageWeather/";
+
+	static void Play()
+	{
+		StartGame();
+		Run("frames 30", "press UI/Menus/MenuTutorial/ButtonClose", "frames 5");
+	}
+
+	static string[] EnabledTiles()
+	{
+		return Regex.Matches(Run("show MAP/Terrains"), @"(Terrain_\d_\d): terrain enabled=True").Select(m => m.Groups[1].Value).ToArray();
+	}
+
+	static UniStormWeatherSystem_JS UniStorm() { return GameObject.Find("UniStormSystemEditor").GetComponent<UniStormWeatherSystem_JS>(); }
+
+	[Fact]
+	public void TrafficCarsArePlacedOnTheStreetsWaypointsAndDriveAlongTheirLanes()
+	{
+		Play();
+		CarKIScript[] cars = GameObject.Find("LEVEL/CARS").GetComponentsInChildren<CarKIScript>();
+		Vector3[] start = cars.Select(c => c.transform.position).ToArray();
+		Run("frames 60");
+
+		// 15% of the street's 40 waypoints.
+		Assert.Equal(6, cars.Length);
+		for (int i = 0; i < cars.Length; i++)
+		{
+			Assert.StartsWith("lane", cars[i].start_pos.transform.parent.name);
+			Assert.Equal(cars[i].akt_wp.transform.position.x, cars[i].transform.position.x, 2);
+			Assert.True(Vector3.Distance(start[i], cars[i].transform.position) > 20);
+		}
+		Assert.Equal(0, Engine.ErrorCount);
+	}
+
+	[Fact]
+	public void OnlyTheThreeByThreeTerrainTilesAroundTheCameraStayEnabled()
+	{
+		Play();
+		Assert.Equal(new[] { "Terrain_3_3", "Terrain_4_3", "Terrain_5_3", "Terrain_3_4", "Terrain_4_4", "Terrain_5_4", "Terrain_3_5", "Terrain_4_5", "Terrain_5_5" }, EnabledTiles());
+
+		Run("move ROAD_TRAIN/truck3 2500 0 2500", "frames 60");
+		Assert.Equal(new[] { "Terrain_4_4", "Terrain_5_4", "Terrain_6_4", "Terrain_4_5", "Terrain_5_5", "Terrain_6_5", "Terrain_4_6", "Terrain_5_6", "Terrain_6_6" }, EnabledTiles());
+		Assert.Equal(0, Engine.ErrorCount);
+	}
+
+	[Fact]
+	public void WeatherSettingsReachUniStormWhichAdvancesTheDayTowardTheForecast()
+	{
+		Play();
+		Run("key f5", "set UI/Menus/MenuSettings/NavPC/TabWeather true", "set " + Weather + "TimeMorning true", "set " + Weather + "WeatherSnowy true",
+			"set " + Weather + "DayLength 30", "set " + Weather + "Fog 9", "key escape");
+		UniStormWeatherSystem_JS uniStorm = UniStorm();
+		float morning = uniStorm.startTime;
+		Run("frames 60");
+
+		Assert.Equal(3, uniStorm.weatherForecaster);
+		Assert.True(uniStorm.staticWeather);
+		Assert.Equal(30, uniStorm.dayLength);
+		Assert.Equal(0.0009f, uniStorm.fogDensity, 6);
+		Assert.Equal(0.3f, morning, 2);
+		// Two seconds of a 30-minute day.
+		Assert.Equal(morning + 2f / 1800f, uniStorm.startTime, 4);
+		Assert.True(uniStorm.snow.emissionRate > 0);
+		Assert.Equal(0, Engine.ErrorCount);
+	}
+
+	[Fact]
+	public void StreetLampsAndTrafficLightUpAtNightAndAKnockedOverLampPlaysItsCrash()
+	{
+		Play();
+		Run("frames 60");
+		Assert.Contains("active=False", Run("show LEVEL/lamp_1/light"));
+
+		Run("key f5", "set UI/Menus/MenuSettings/NavPC/TabWeather true", "set " + Weather + "TimeEvening true", "key escape", "frames 90");
+		Assert.Contains("active=True", Run("show LEVEL/lamp_1/light"));
+		Assert.True(OnMain<CarMainScript>().licht_an);
+
+		// No sound has played yet in this world.
+		_Sound.last_sound_timer = 0;
+		Run("move ROAD_TRAIN/truck3 -120 0 -20", "frames 5");
+		GameObject lamp = GameObject.Find("LEVEL/lamp_1");
+		Assert.False(lamp.collider.isTrigger);
+		Assert.False(lamp.rigidbody.isKinematic);
+		Assert.True(_Sound.last_sound_timer > 0);
+		Assert.Equal(0, Engine.ErrorCount);
+	}
+
+	[Fact]
+	public void TheMapUIKeyCyclesTheMiniMapFromSmallToLargeToHiddenButNotWhileAMenuIsOpen()
+	{
+		StartGame();
+		Run("frames 30", "key M");
+		Assert.Contains("active=True", Run("show UI/HUD/MapFrame"));
+
+		Run("press UI/Menus/MenuTutorial/ButtonClose", "key M");
+		Assert.Contains("active=False", Run("show UI/HUD/MapFrame"));
+		Assert.Contains("active=True", Run("show UI/HUD/MapFrameLarge"));
+		Run("key M");
+		Assert.Contains("active=False", Run("show UI/HUD/MapFrameLarge"));
+		Assert.False(OnMain<MiniMapScript>().enabled);
+		Run("key M");
+		Assert.Contains("active=True", Run("show UI/HUD/MapFrame"));
+		Assert.Equal(0, Engine.ErrorCount);
+	}
+}
