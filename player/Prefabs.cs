@@ -201,9 +201,9 @@ public static class Prefabs
 		ActionPointTrigger trigger = ap.AddComponent<ActionPointTrigger>();
 		ActionPointScript[] icons = new ActionPointScript[5];
 		for (int j = 1; j <= 5; j++)
-			icons[j - 1] = (Part("icon_" + j, ap.transform, new Vector3(-6f + 2f * j, 6f, 0f), new Vector3(1.5f, 1.5f, 0.1f))).AddComponent<ActionPointScript>();
+			icons[j - 1] = Part("icon_" + j, ap.transform, new Vector3(-6f + 2f * j, 6f, 0f), new Vector3(1.5f, 1.5f, 0.1f)).AddComponent<ActionPointScript>();
 		trigger.ActionPoints = icons;
-		ZielKreisScript ring = (Part("kreis", ap.transform, Vector3.zero, new Vector3(16f, 0.05f, 16f))).AddComponent<ZielKreisScript>();
+		ZielKreisScript ring = Part("kreis", ap.transform, Vector3.zero, new Vector3(16f, 0.05f, 16f)).AddComponent<ZielKreisScript>();
 		ring.ap_list = icons;
 		ring.colorActive = Color.green;
 		ring.colorInactive = new Color(1f, 1f, 1f, 0.3f);

@@ -42,7 +42,7 @@ static class MainGameUI
 		Scenes.Set(monitor, "mapFrame", mapFrame);
 		Scenes.Set(map, "windowLarge", Frame("MapFrameLarge", hud.transform, 900, 900));
 
-		WidgetGauges gauges = (Node("Gauges", hud.transform)).AddComponent<WidgetGauges>();
+		WidgetGauges gauges = Node("Gauges", hud.transform).AddComponent<WidgetGauges>();
 		Scenes.Set(gauges, "truckScript", truck);
 		Image fuelNeedle = Img("FuelNeedle", gauges.transform);
 		Scenes.Set(gauges, "fuelNeedleXform", fuelNeedle.transform);
@@ -52,9 +52,9 @@ static class MainGameUI
 		Scenes.Set(gauges, "gearReverse", Txt("GearReverse", gauges.transform, "R").gameObject);
 		Scenes.Set(gauges, "headlightsImage", Img("Headlights", gauges.transform));
 
-		(Txt("Funds", hud.transform, "").gameObject).AddComponent<WidgetFunds>();
+		Txt("Funds", hud.transform, "").gameObject.AddComponent<WidgetFunds>();
 
-		WidgetRadio radio = (Node("Radio", hud.transform)).AddComponent<WidgetRadio>();
+		WidgetRadio radio = Node("Radio", hud.transform).AddComponent<WidgetRadio>();
 		Key("Title", radio.transform, "lang_radio");
 		Scenes.Set(radio, "musicLabel", Txt("Music", radio.transform, ""));
 		Button play = Btn("ButtonPlay", radio.transform, null, radio.OnPlayToggle);
@@ -68,10 +68,10 @@ static class MainGameUI
 		// The menu that opens while the pointer is held down; its entries are picked on release.
 		GameObject multiMenu = Node("MultiMenu", hud.transform);
 		Scenes.Set(map, "multimenu", multiMenu);
-		MomentaryMenu momentary = (Node("MultiMenuButton", hud.transform)).AddComponent<MomentaryMenu>();
+		MomentaryMenu momentary = Node("MultiMenuButton", hud.transform).AddComponent<MomentaryMenu>();
 		momentary.onOpen.AddListener(() => multiMenu.SetActive(true));
 		momentary.onClose.AddListener(() => multiMenu.SetActive(false));
-		(Node("DragDummy", momentary.transform, typeof(CanvasGroup))).AddComponent<MomentaryMenuDragDummy>();
+		Node("DragDummy", momentary.transform, typeof(CanvasGroup)).AddComponent<MomentaryMenuDragDummy>();
 		multiMenu.SetActive(false);
 		return hud.transform;
 	}
@@ -90,13 +90,13 @@ static class MainGameUI
 
 	static void MenuButton(string name, Transform parent, string key, UnityAction onClick)
 	{
-		(Btn(name, parent, key, onClick).gameObject).AddComponent<MomentaryMenuButton>();
+		Btn(name, parent, key, onClick).gameObject.AddComponent<MomentaryMenuButton>();
 	}
 
 	// ---- touch controls (their canvas hides itself on Awake) ----
 	static ScreenHUDTouch BuildTouch(Transform ui, CamMouseOrbit orbit)
 	{
-		ScreenHUDTouch touch = (Node("HUDTouch", ui, typeof(Canvas))).AddComponent<ScreenHUDTouch>();
+		ScreenHUDTouch touch = Node("HUDTouch", ui, typeof(Canvas)).AddComponent<ScreenHUDTouch>();
 		Scenes.Set(touch, "map", map);
 		Scenes.Set(touch, "mapFrame", Frame("MapFrame", touch.transform, 300, 300));
 
@@ -117,9 +117,9 @@ static class MainGameUI
 		Scenes.Set(lockButton, "orbitUnlock", new Sprite());
 		Scenes.Set(lockButton, "touchCamera", touchCamera);
 
-		(Btn("ViewToggleButton", touch.transform, null, null).gameObject).AddComponent<ViewToggleButton>();
+		Btn("ViewToggleButton", touch.transform, null, null).gameObject.AddComponent<ViewToggleButton>();
 
-		ShifterButton shifter = (Btn("ShifterButton", touch.transform, null, truck.ToggleShiftDirection).gameObject).AddComponent<ShifterButton>();
+		ShifterButton shifter = Btn("ShifterButton", touch.transform, null, truck.ToggleShiftDirection).gameObject.AddComponent<ShifterButton>();
 		shifter.shiftImage = Img("Icon", shifter.transform);
 		shifter.shiftForward = new Sprite();
 		shifter.shiftReverse = new Sprite();
@@ -162,7 +162,7 @@ static class MainGameUI
 
 	static MenuMain BuildMenuMain(Transform parent)
 	{
-		MenuMain menu = (Node("MenuMain", parent)).AddComponent<MenuMain>();
+		MenuMain menu = Node("MenuMain", parent).AddComponent<MenuMain>();
 		menu.game = game;
 		menu.truck = truck;
 		menu.economy = economy;
@@ -201,7 +201,7 @@ static class MainGameUI
 		Scenes.Set(menu, "jobScore", Row("Score", current, "lang_report_score", NumberFormat.Integer, false));
 
 		Button funds = Btn("ButtonFunds", menu.transform, "lang_funds", Show(dialogIAP));
-		(Txt("Funds", funds.transform, "").gameObject).AddComponent<WidgetFunds>();
+		Txt("Funds", funds.transform, "").gameObject.AddComponent<WidgetFunds>();
 		Button achievements = Btn("ButtonAchievements", menu.transform, "lang_achievements", menu.OnButtonAchievements);
 		Btn("ButtonLeaderboards", menu.transform, "lang_leaderboards", menu.OnButtonLeaderboards);
 		Btn("ButtonQuit", menu.transform, "lang_quit", Show(dialogQuit));
@@ -211,7 +211,7 @@ static class MainGameUI
 
 	static MenuJobs BuildMenuJobs(Transform parent)
 	{
-		MenuJobs menu = (Node("MenuJobs", parent)).AddComponent<MenuJobs>();
+		MenuJobs menu = Node("MenuJobs", parent).AddComponent<MenuJobs>();
 		menu.game = game;
 		menu.economy = economy;
 		menu.truck = truck;
@@ -222,7 +222,7 @@ static class MainGameUI
 		Key("Cargo", menu.transform, "lang_job_cargo");
 		for (int slot = 0; slot < 4; slot++)
 		{
-			WidgetTruckCargo cargo = (Node("Cargo" + (slot + 1), menu.transform, typeof(CanvasGroup))).AddComponent<WidgetTruckCargo>();
+			WidgetTruckCargo cargo = Node("Cargo" + (slot + 1), menu.transform, typeof(CanvasGroup)).AddComponent<WidgetTruckCargo>();
 			cargo.trailerSlot = slot;
 			cargo.game = game;
 			cargo.truck = truck;
@@ -245,7 +245,7 @@ static class MainGameUI
 	// A truck selector: arrows through the owned trucks, the preview image; onValueChanged is wired by the caller.
 	static WidgetTruckSelect TruckSelect(Transform parent)
 	{
-		WidgetTruckSelect select = (Node("TruckSelect", parent)).AddComponent<WidgetTruckSelect>();
+		WidgetTruckSelect select = Node("TruckSelect", parent).AddComponent<WidgetTruckSelect>();
 		select.truckScript = truck;
 		select.economy = economy;
 		select.truckImage = Raw("Preview", select.transform);
@@ -257,12 +257,12 @@ static class MainGameUI
 
 	static Menu BuildMenuTrucks(Transform parent)
 	{
-		Menu menu = (Node("MenuTrucks", parent)).AddComponent<Menu>();
+		Menu menu = Node("MenuTrucks", parent).AddComponent<Menu>();
 		Key("Title", menu.transform, "lang_menu_trucks");
 
-		Menu select = (Node("PageSelect", menu.transform)).AddComponent<Menu>();
+		Menu select = Node("PageSelect", menu.transform).AddComponent<Menu>();
 		WidgetTruckSelect selector = TruckSelect(select.transform);
-		WidgetTruckInfo info = (Node("Info", select.transform)).AddComponent<WidgetTruckInfo>();
+		WidgetTruckInfo info = Node("Info", select.transform).AddComponent<WidgetTruckInfo>();
 		info.economy = economy;
 		info.truck = truck;
 		info.priceUI = Value("Price", info.transform, "lang_truck_price");
@@ -292,12 +292,12 @@ static class MainGameUI
 
 	static Menu BuildPagePurchase(Transform parent, Menu select)
 	{
-		Menu page = (Node("PagePurchase", parent)).AddComponent<Menu>();
+		Menu page = Node("PagePurchase", parent).AddComponent<Menu>();
 		Button close = Btn("ButtonClose", page.transform, "lang_back", Show(select));
 		WidgetTruckPurchase[] trucks = new WidgetTruckPurchase[5];
 		for (int i = 0; i < trucks.Length; i++)
 		{
-			WidgetTruckPurchase w = trucks[i] = (Node("Truck" + (i + 1), page.transform)).AddComponent<WidgetTruckPurchase>();
+			WidgetTruckPurchase w = trucks[i] = Node("Truck" + (i + 1), page.transform).AddComponent<WidgetTruckPurchase>();
 			w.economy = economy;
 			w.truck = truck;
 			w.priceLabel = Txt("Price", w.transform, "");
@@ -315,7 +315,7 @@ static class MainGameUI
 
 	static MenuTrucksUpgrade BuildPageUpgrade(Transform parent, Menu select)
 	{
-		MenuTrucksUpgrade page = (Node("PageUpgrade", parent)).AddComponent<MenuTrucksUpgrade>();
+		MenuTrucksUpgrade page = Node("PageUpgrade", parent).AddComponent<MenuTrucksUpgrade>();
 		page.truckScript = truck;
 		page.engineUpgrades = Upgrades("Engine", page.transform, "lang_upgrade_engine", 10000, page.OnUpgradeEngine);
 		page.brakeUpgrades = Upgrades("Brakes", page.transform, "lang_upgrade_brakes", 5000, page.OnUpgradeBrakes);
@@ -333,7 +333,7 @@ static class MainGameUI
 		WidgetTruckUpgrade[] levels = new WidgetTruckUpgrade[3];
 		for (int i = 0; i < levels.Length; i++)
 		{
-			WidgetTruckUpgrade w = levels[i] = (Node(name + (i + 1), parent)).AddComponent<WidgetTruckUpgrade>();
+			WidgetTruckUpgrade w = levels[i] = Node(name + (i + 1), parent).AddComponent<WidgetTruckUpgrade>();
 			w.level = i + 1;
 			w.price = basePrice * (i + 1);
 			w.priceLabel = Txt("Price", w.transform, "");
@@ -347,7 +347,7 @@ static class MainGameUI
 
 	static MenuTrucksMaintenance BuildPageMaintenance(Transform parent, Menu select)
 	{
-		MenuTrucksMaintenance page = (Node("PageMaintenance", parent)).AddComponent<MenuTrucksMaintenance>();
+		MenuTrucksMaintenance page = Node("PageMaintenance", parent).AddComponent<MenuTrucksMaintenance>();
 		page.truckScript = truck;
 		page.truckBasic = Maintenance("Service", page.transform, "lang_maintenance_service", 2500, 500, page.OnPurchaseBasic);
 		page.truckOil = Maintenance("Oil", page.transform, "lang_maintenance_oil", 500, 250, page.OnPurchaseOil);
@@ -362,7 +362,7 @@ static class MainGameUI
 
 	static WidgetTruckMaintenance Maintenance(string name, Transform parent, string key, int price, int interval, UnityAction onPurchase)
 	{
-		WidgetTruckMaintenance w = (Node(name, parent)).AddComponent<WidgetTruckMaintenance>();
+		WidgetTruckMaintenance w = Node(name, parent).AddComponent<WidgetTruckMaintenance>();
 		if (key != null) Key("Label", w.transform, key);
 		w.price = price;
 		w.interval = interval;
@@ -377,7 +377,7 @@ static class MainGameUI
 
 	static MenuTrucksDesign BuildPageDesign(Transform parent, Menu select)
 	{
-		MenuTrucksDesign page = (Node("PageDesign", parent)).AddComponent<MenuTrucksDesign>();
+		MenuTrucksDesign page = Node("PageDesign", parent).AddComponent<MenuTrucksDesign>();
 		page.truckScript = truck;
 		page.doorSelector = ImageSelector("Door", page.transform, "lang_design_door", "mods/sign_door/list", page.SetTruckDoor);
 		page.plateSelector = ImageSelector("Plate", page.transform, "lang_design_plate", "mods/sign_plate/list", page.SetTruckPlate);
@@ -398,7 +398,7 @@ static class MainGameUI
 
 	static WidgetImageResourceSelector ImageSelector(string name, Transform parent, string key, string listPath, UnityAction<string> onChanged)
 	{
-		WidgetImageResourceSelector w = (Node(name, parent)).AddComponent<WidgetImageResourceSelector>();
+		WidgetImageResourceSelector w = Node(name, parent).AddComponent<WidgetImageResourceSelector>();
 		Key("Label", w.transform, key);
 		Scenes.Set(w, "image", Raw("Image", w.transform));
 		Scenes.Set(w, "imageListFilePath", listPath);
@@ -410,7 +410,7 @@ static class MainGameUI
 
 	static MenuSettings BuildMenuSettings(Transform parent)
 	{
-		MenuSettings menu = (Node("MenuSettings", parent)).AddComponent<MenuSettings>();
+		MenuSettings menu = Node("MenuSettings", parent).AddComponent<MenuSettings>();
 		menu.settingsScript = setup;
 		Key("Title", menu.transform, "lang_menu_setup");
 		GameObject navMobile = Node("NavMobile", menu.transform);
@@ -481,14 +481,14 @@ static class MainGameUI
 
 	static T SettingsPage<T>(string name, Transform parent) where T : MenuSettingsPage
 	{
-		T page = (Node(name, parent)).AddComponent<T>();
+		T page = Node(name, parent).AddComponent<T>();
 		Scenes.Set(page, "setupScript", setup);
 		return page;
 	}
 
 	static WidgetSpinner Spinner(string name, Transform parent, string key, bool localize, UnityAction onChange, params string[] items)
 	{
-		WidgetSpinner w = (Node(name, parent)).AddComponent<WidgetSpinner>();
+		WidgetSpinner w = Node(name, parent).AddComponent<WidgetSpinner>();
 		Key("Title", w.transform, key);
 		w.items = items;
 		Scenes.Set(w, "label", Txt("Label", w.transform, ""));
@@ -502,7 +502,7 @@ static class MainGameUI
 	// A cInput command with its two bound keys; pressing a key button rebinds that slot.
 	static void Command(string command, Transform parent)
 	{
-		WidgetCommand w = (Node("Command_" + command, parent)).AddComponent<WidgetCommand>();
+		WidgetCommand w = Node("Command_" + command, parent).AddComponent<WidgetCommand>();
 		Scenes.Set(w, "command", command);
 		Scenes.Set(w, "commandLabel", Txt("Label", w.transform, ""));
 		Scenes.Set(w, "primaryLabel", Txt("Key", Btn("ButtonPrimary", w.transform, null, w.OnClickPrimary).transform, ""));
@@ -511,7 +511,7 @@ static class MainGameUI
 
 	static void Axis(string axis, Transform parent, bool invertible)
 	{
-		WidgetCommandAxis w = (Node("Axis_" + axis, parent)).AddComponent<WidgetCommandAxis>();
+		WidgetCommandAxis w = Node("Axis_" + axis, parent).AddComponent<WidgetCommandAxis>();
 		Key("Label", w.transform, "lang_command_" + axis.ToLowerInvariant());
 		Scenes.Set(w, "axisName", axis);
 		Slider sensitivity = Sld("Sensitivity", w.transform, "lang_setup_sensitivity", 0, 100, w.OnSensitivityChanged);
@@ -522,7 +522,7 @@ static class MainGameUI
 
 	static Menu BuildMenuHelp(Transform parent)
 	{
-		Menu menu = (Node("MenuHelp", parent)).AddComponent<Menu>();
+		Menu menu = Node("MenuHelp", parent).AddComponent<Menu>();
 		Key("Title", menu.transform, "lang_menu_help");
 		ScrollRect list = Node("List", menu.transform).AddComponent<ScrollRect>();
 		list.content = (RectTransform)Node("Content", list.transform).transform;
@@ -552,7 +552,7 @@ static class MainGameUI
 	// Shown by itself on a first start: how a job goes.
 	static Menu BuildMenuTutorial(Transform parent)
 	{
-		Menu menu = (Node("MenuTutorial", parent)).AddComponent<Menu>();
+		Menu menu = Node("MenuTutorial", parent).AddComponent<Menu>();
 		Key("Title", menu.transform, "lang_menu_tutorial");
 		menu.subMenuDefault = HelpCategory("jobs", menu.transform);
 		Button close = Btn("ButtonClose", menu.transform, "lang_close", menu.CloseAll);
@@ -569,7 +569,7 @@ static class MainGameUI
 	{
 		Transform dialogs = Node("Dialogs", ui).transform;
 
-		DialogJobFinish finish = (Node("DialogJobFinish", dialogs)).AddComponent<DialogJobFinish>();
+		DialogJobFinish finish = Node("DialogJobFinish", dialogs).AddComponent<DialogJobFinish>();
 		finish.game = game;
 		finish.truck = truck;
 		Scenes.Set(finish, "economy", economy);
@@ -590,13 +590,13 @@ static class MainGameUI
 		Scenes.Set(finish, "selectedDefault", Btn("ButtonOk", finish.transform, "lang_ok", finish.OnButtonOk));
 		game.dialogJobFinish = finish;
 
-		dialogJobQuit = (Node("DialogJobQuit", dialogs)).AddComponent<DialogJobQuit>();
+		dialogJobQuit = Node("DialogJobQuit", dialogs).AddComponent<DialogJobQuit>();
 		dialogJobQuit.jobFinish = finish;
 		dialogJobQuit.label = Txt("Label", dialogJobQuit.transform, "");
 		Btn("ButtonYes", dialogJobQuit.transform, "lang_yes", dialogJobQuit.OnQuitJob);
 		Scenes.Set(dialogJobQuit, "selectedDefault", Btn("ButtonNo", dialogJobQuit.transform, "lang_no", dialogJobQuit.OnButtonClose));
 
-		DialogTow tow = (Node("DialogTow", dialogs)).AddComponent<DialogTow>();
+		DialogTow tow = Node("DialogTow", dialogs).AddComponent<DialogTow>();
 		tow.game = game;
 		tow.truckScript = truck;
 		tow.label = Txt("Label", tow.transform, "");
@@ -604,19 +604,19 @@ static class MainGameUI
 		Scenes.Set(tow, "selectedDefault", Btn("ButtonCancel", tow.transform, "lang_cancel", tow.OnButtonClose));
 		game.dialogTow = tow;
 
-		dialogQuit = (Node("DialogQuit", dialogs)).AddComponent<DialogQuit>();
+		dialogQuit = Node("DialogQuit", dialogs).AddComponent<DialogQuit>();
 		dialogQuit.game = game;
 		dialogQuit.label = Txt("Label", dialogQuit.transform, "");
 		Btn("ButtonQuit", dialogQuit.transform, "lang_quit", dialogQuit.OnButtonQuit);
 		Scenes.Set(dialogQuit, "selectedDefault", Btn("ButtonCancel", dialogQuit.transform, "lang_cancel", dialogQuit.OnButtonClose));
 
-		Dialog noFuel = (Node("DialogNoFuel", dialogs)).AddComponent<Dialog>();
+		Dialog noFuel = Node("DialogNoFuel", dialogs).AddComponent<Dialog>();
 		Key("Title", noFuel.transform, "lang_no_fuel");
 		Key("Label", noFuel.transform, "lang_no_fuel_refilled");
 		Scenes.Set(noFuel, "selectedDefault", Btn("ButtonOk", noFuel.transform, "lang_ok", noFuel.OnButtonClose));
 		Scenes.Set(truck, "dialogNoFuel", noFuel);
 
-		DialogIAP iap = dialogIAP = (Node("DialogIAP", dialogs, typeof(CanvasGroup))).AddComponent<DialogIAP>();
+		DialogIAP iap = dialogIAP = Node("DialogIAP", dialogs, typeof(CanvasGroup)).AddComponent<DialogIAP>();
 		Key("Title", iap.transform, "lang_funds");
 		int[] amounts = { 10000, 50000, 100000 };
 		string[] offerIds = { "funds_small", "funds_medium", "funds_large" };
@@ -628,11 +628,11 @@ static class MainGameUI
 			iap.offers[i].amount = amounts[i];
 			iap.offers[i].offerId = offerIds[i];
 			Button offer = iap.offerButtons[i] = Btn("Offer" + (i + 1), iap.transform, null, () => iap.Purchase(index));
-			(Txt("Label", offer.transform, amounts[i].ToString()).gameObject).AddComponent<TextLocalized>().type = ContentType.Currency;
+			Txt("Label", offer.transform, amounts[i].ToString()).gameObject.AddComponent<TextLocalized>().type = ContentType.Currency;
 		}
 		Scenes.Set(iap, "selectedDefault", Btn("ButtonClose", iap.transform, "lang_close", iap.OnDialogIAPClose));
 
-		DialogCheats cheats = (Node("DialogCheats", dialogs)).AddComponent<DialogCheats>();
+		DialogCheats cheats = Node("DialogCheats", dialogs).AddComponent<DialogCheats>();
 		cheats.economy = economy;
 		Txt("Title", cheats.transform, "Cheats");
 		Txt("Label", Btn("ButtonBuyAllTrucks", cheats.transform, null, cheats.BuyAllTrucks).transform, "Buy all trucks");
@@ -716,7 +716,7 @@ static class MainGameUI
 
 	static WidgetValue Value(string name, Transform parent, string key)
 	{
-		WidgetValue w = (Node(name, parent)).AddComponent<WidgetValue>();
+		WidgetValue w = Node(name, parent).AddComponent<WidgetValue>();
 		w.label = Key("Label", w.transform, key);
 		w.value = Txt("Value", w.transform, "");
 		return w;
@@ -724,7 +724,7 @@ static class MainGameUI
 
 	static MenuMainReportItem Row(string name, Transform parent, string key, NumberFormat format, bool colorized)
 	{
-		MenuMainReportItem item = (Node(name, parent)).AddComponent<MenuMainReportItem>();
+		MenuMainReportItem item = Node(name, parent).AddComponent<MenuMainReportItem>();
 		Key("Label", item.transform, key);
 		item.numberText = Txt("Number", item.transform, "");
 		item.numberFormat = format;

@@ -29,7 +29,7 @@ public static partial class Scenes
 		BuildTerrainGrid(map.transform);
 
 		GameObject marker = Prefabs.Part("depot_marker", null, new Vector3(0f, 0.1f, 0f), Vector3.one);
-		(Prefabs.Part("pfeil", marker.transform, Vector3.zero, Vector3.one)).AddComponent<ZielPfeilScript>();
+		Prefabs.Part("pfeil", marker.transform, Vector3.zero, Vector3.one).AddComponent<ZielPfeilScript>();
 
 		Light sun = Obj("Sun_Moon", null).AddComponent<Light>();
 		sun.type = LightType.Directional;
@@ -86,9 +86,9 @@ public static partial class Scenes
 		lampLight.gameObject.AddComponent<LensFlare>();
 		lamp.AddComponent<LampenScript>().objLight = lampLight;
 
-		(Obj("windrad_1", level, new Vector3(-200f, 0f, -60f))).AddComponent<WindradScript>();
-		(Obj("werbung_drehend", level, new Vector3(-130f, 3f, 10f))).AddComponent<RotateAxisScript>().my_achse = achse.y;
-		(Obj("schild_depot", level, new Vector3(-140f, 3f, -40f))).AddComponent<LookAtCameraScript>();
+		Obj("windrad_1", level, new Vector3(-200f, 0f, -60f)).AddComponent<WindradScript>();
+		Obj("werbung_drehend", level, new Vector3(-130f, 3f, 10f)).AddComponent<RotateAxisScript>().my_achse = achse.y;
+		Obj("schild_depot", level, new Vector3(-140f, 3f, -40f)).AddComponent<LookAtCameraScript>();
 
 		// A fire whose light and smoke are switched off beyond 300 units of the camera.
 		GameObject fire = Obj("feuer_1", level, new Vector3(-180f, 0f, 0f));
@@ -177,7 +177,7 @@ public static partial class Scenes
 	static void BuildUniStorm(Light sun)
 	{
 		GameObject prefab = Obj("UniStormPrefab_JS", null);
-		UniStormWeatherSystem_JS weather = (Obj("UniStormSystemEditor", prefab.transform)).AddComponent<UniStormWeatherSystem_JS>();
+		UniStormWeatherSystem_JS weather = Obj("UniStormSystemEditor", prefab.transform).AddComponent<UniStormWeatherSystem_JS>();
 		Transform player = Obj("Player", prefab.transform).transform;
 		GameObject cam = Obj("Camera", player, typeof(Camera));
 		cam.tag = "MainCamera";

@@ -1,6 +1,6 @@
 // Stand-in for Unity's audio types (AudioSource, AudioClip, AudioListener): the engine is not available
-// here. They hold what is set and play nothing; a source counts as playing from Play until Stop, and
-// a clip is 0 seconds long.
+// here. They hold what is set and play nothing; a source counts as playing from Play until Stop or the
+// end of its clip, and a clip is 0 seconds long.
 namespace UnityEngine
 {
 	public enum AudioRolloffMode { Logarithmic, Linear }
@@ -14,10 +14,15 @@ namespace UnityEngine
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
 		public AudioRolloffMode rolloffMode { get; set; }
-		public bool isPlaying { get; private set; }
+		bool playing;
+		int playFrame;
+		float playTime;
 
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		// A clip that is not looped ends after its length (a placeholder clip is 0 s long, so the frame after).
+		public bool isPlaying { get { return playing && (loop || Time.frameCount == playFrame || Time.time - playTime < (clip != null ? clip.length : 0f)); } }
+
+		public void Play() { playing = true; playFrame = Time.frameCount; playTime = Time.time; }
+		public void Stop() { playing = false; }
 	}
 
 	public class AudioClip : Object

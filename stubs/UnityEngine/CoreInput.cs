@@ -55,6 +55,8 @@ namespace UnityEngine
 		internal static void Queue(KeyCode k, bool pressed)
 		{
 			if (k != KeyCode.None) queue.Add(new KeyValuePair<KeyCode, bool>(k, pressed));
+			// A pad's button counts as that button of any joystick too, as in Unity.
+			if (k >= KeyCode.Joystick1Button0) queue.Add(new KeyValuePair<KeyCode, bool>(k - KeyCode.Joystick1Button0 + KeyCode.JoystickButton0, pressed));
 		}
 
 		// The key events queued since the last frame: a press and release of one key take two frames.
