@@ -12,7 +12,6 @@ namespace UnityEngine
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum Space { World, Self }
 	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
-	public enum HideFlags { None, HideAndDontSave = 61 }
 
 	public class Object
 	{
@@ -168,11 +167,6 @@ namespace UnityEngine
 		}
 
 		public static GameObject Find(string name) { return Engine.Find(name); }
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject g in Engine.AllObjects(false)) if (g.tag == tag) return g;
-			return null;
-		}
 
 		public static GameObject CreatePrimitive(PrimitiveType type)
 		{
@@ -268,12 +262,6 @@ namespace UnityEngine
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount { get { return children.Count; } }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-		public void SetSiblingIndex(int i)
-		{
-			if (parentT == null) return;
-			parentT.children.Remove(this);
-			parentT.children.Insert(Mathf.Clamp(i, 0, parentT.children.Count), this);
-		}
 
 		// "a/b/c" path below this transform, inactive children included
 		public Transform Find(string path)

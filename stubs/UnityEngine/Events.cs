@@ -14,7 +14,6 @@ namespace UnityEngine.Events
 	{
 		internal readonly List<Delegate> calls = new List<Delegate>();
 
-		public void RemoveAllListeners() => calls.Clear();
 
 		// For Instantiate: the clone's own event, whose listeners on objects of the original
 		// hierarchy call the matching cloned objects, as Unity's clones call their own copies.
