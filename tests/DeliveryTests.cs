@@ -4,17 +4,9 @@ using Xunit;
 
 public class DeliveryTests : TestWorld
 {
-	GameScript game;
-	TruckScript truck;
-	WirtschaftScript economy;
-
-	void StartWithNeeds(params string[] needs)
-	{
-		TestWorld.StartWithNeeds(needs);
-		game = OnMain<GameScript>();
-		truck = OnMain<TruckScript>();
-		economy = OnMain<WirtschaftScript>();
-	}
+	static GameScript game { get { return OnMain<GameScript>(); } }
+	static TruckScript truck { get { return OnMain<TruckScript>(); } }
+	static WirtschaftScript economy { get { return OnMain<WirtschaftScript>(); } }
 
 	[Fact]
 	public void AJobFromTheDepotToTheLastPointAndBackIsBookedIntoTheCareer()
