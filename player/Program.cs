@@ -137,7 +137,7 @@ public static class Program
 		Engine.RunFrames(1);
 	}
 
-	// What the screen would show under PATH: active state, position, texts, control values, images and drawn terrains.
+	// What the screen would show under PATH: active state, position, enabled texts, control values, images and drawn terrains.
 	public static string Show(string path)
 	{
 		GameObject g = Object(path);
@@ -147,7 +147,7 @@ public static class Program
 		{
 			if (!c.gameObject.activeInHierarchy) continue;
 			string rel = RelativePath(g.transform, c.transform);
-			if (c is Text) sb.AppendLine("  " + rel + ": " + ((Text)c).text);
+			if (c is Text && ((Text)c).enabled) sb.AppendLine("  " + rel + ": " + ((Text)c).text);
 			else if (c is Slider) sb.AppendLine("  " + rel + ": value=" + ((Slider)c).value.ToString(CultureInfo.InvariantCulture));
 			else if (c is Toggle) sb.AppendLine("  " + rel + ": isOn=" + ((Toggle)c).isOn);
 			else if (c is InputField) sb.AppendLine("  " + rel + ": input=" + ((InputField)c).text);

@@ -259,9 +259,10 @@ static class MainGameUI
 	{
 		Menu menu = Node("MenuTrucks", parent).AddComponent<Menu>();
 		Key("Title", menu.transform, "lang_menu_trucks");
+		// Beside the pages, not in one: every page works on the selected truck, shown in the preview.
+		WidgetTruckSelect selector = TruckSelect(menu.transform);
 
 		Menu select = Node("PageSelect", menu.transform).AddComponent<Menu>();
-		WidgetTruckSelect selector = TruckSelect(select.transform);
 		WidgetTruckInfo info = Node("Info", select.transform).AddComponent<WidgetTruckInfo>();
 		info.economy = economy;
 		info.truck = truck;
@@ -634,11 +635,6 @@ static class MainGameUI
 
 		DialogCheats cheats = Node("DialogCheats", dialogs).AddComponent<DialogCheats>();
 		cheats.economy = economy;
-		Txt("Title", cheats.transform, "Cheats");
-		Txt("Label", Btn("ButtonBuyAllTrucks", cheats.transform, null, cheats.BuyAllTrucks).transform, "Buy all trucks");
-		Txt("Label", Btn("ButtonAddFunds", cheats.transform, null, () => cheats.AddFunds(100000)).transform, "+100000");
-		Txt("Label", Btn("ButtonReset", cheats.transform, null, cheats.ResetPlayer).transform, "Reset player");
-		Scenes.Set(cheats, "selectedDefault", Btn("ButtonClose", cheats.transform, "lang_close", cheats.OnButtonClose));
 		game.dialogCheats = cheats;
 
 		foreach (Transform dialog in dialogs) dialog.gameObject.SetActive(false);

@@ -39,11 +39,12 @@ public static partial class Scenes
 		BuildUniStorm(sun);
 	}
 
-	static void Box(GameObject obstacle, Vector3 size)
+	static BoxCollider Box(GameObject obstacle, Vector3 size)
 	{
 		BoxCollider box = obstacle.AddComponent<BoxCollider>();
 		box.center = new Vector3(0f, size.y / 2f, 0f);
 		box.size = size;
+		return box;
 	}
 
 	static void BuildMission(Transform level)
@@ -120,6 +121,9 @@ public static partial class Scenes
 		{
 			Transform section = Obj("section_" + (s + 1), street).transform;
 			float south = s == 0 ? -400f : 0f;
+			// The road surface under both lanes, a little above the terrain (GameScript.Make_Collider
+			// gives the street's meshes their colliders).
+			Prefabs.Part("Road_" + (s + 1), section, new Vector3(40f, -0.475f, south + 200f), new Vector3(16f, 1.05f, 400f));
 			Transform north = Obj("lane1a", section).transform;
 			Transform back = Obj("lane1b", section).transform;
 			for (int i = 0; i < 10; i++)
@@ -129,8 +133,13 @@ public static partial class Scenes
 				Prefabs.Spot(name, back, new Vector3(36f, 0f, south + 380f - i * 40f));
 			}
 		}
-		// A boundary wall, hidden by GameScript.Make_Grenzen; far from every road.
-		Prefabs.Part("grenze_1", street, new Vector3(0f, 2f, 3000f), new Vector3(200f, 4f, 1f));
+		// The boundary walls along the terrain's edges, hidden by GameScript.Make_Grenzen.
+		for (int side = 0; side < 4; side++)
+		{
+			float edge = side < 2 ? 3745f : -3745f;
+			Vector3 at = side % 2 == 0 ? new Vector3(0f, 2f, edge) : new Vector3(edge, 2f, 0f);
+			Prefabs.Part("grenze_" + (side + 1), street, at, side % 2 == 0 ? new Vector3(7500f, 4f, 1f) : new Vector3(1f, 4f, 7500f));
+		}
 	}
 
 	// MAP/TERRAIN: the terrain TruckScript reads the surface from (layer 0 grass, layer 1 road).
@@ -149,6 +158,7 @@ public static partial class Scenes
 			}
 		data.SetAlphamaps(0, 0, layers);
 		ground.AddComponent<Terrain>().terrainData = data;
+		Box(ground, new Vector3(size, 1f, size)).center = new Vector3(size / 2f, -0.5f, size / 2f);
 	}
 
 	// MAP/Terrains: the 10 x 10 tiles MyTerrainCullingScript culls, row by row, each knowing its neighbours.

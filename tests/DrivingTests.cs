@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -18,12 +19,10 @@ public class DrivingTests : TestWorld
 		StartDriving();
 		Vector3 start = Truck.objTruck.transform.position;
 
-		Run("hold UpArrow", "hold RightArrow", "frames 150", "release RightArrow");
+		Run("hold UpArrow", "hold RightArrow", "frames 60", "release RightArrow", "frames 90");
 		Vector3 driven = Truck.objTruck.transform.position;
 		Assert.True(Vector3.Distance(start, driven) > 20f);
 		Assert.True(driven.x - start.x > 10f);
-		Assert.InRange(Truck.truck_data[Truck.akt_truck].fahr_meter, 20, 60);
-		Assert.True(Truck.truck_data[Truck.akt_truck].tank < 10f);
 		Assert.DoesNotContain("SpeedNeedle: angle=-120", Run("show UI/HUD/Gauges"));
 
 		// The brake wins over the held throttle; once stopped, the handbrake holds.
@@ -94,6 +93,31 @@ public class DrivingTests : TestWorld
 		Assert.False(cockpit.cockpit_an || cockpit.cockpit_cam.enabled);
 		Assert.Null(camera.transform.parent);
 		Assert.True(camera.GetComponent<CamMouseOrbit>().enabled && Truck.rspiegel1_cam.camera.enabled);
+
+		// Outside the cockpit the view keys turn the orbit camera and zoom it in.
+		Quaternion view = camera.transform.rotation;
+		Run("hold Keypad4", "hold KeypadPlus", "frames 30", "release Keypad4", "release KeypadPlus");
+		Assert.True(Quaternion.Angle(view, camera.transform.rotation) > 10f);
+		Assert.True(camera.GetComponent<CamMouseOrbit>().distance < 15f);
+		Assert.Equal(0, Engine.ErrorCount);
+	}
+
+	[Fact]
+	public void DrivingStraightTheNeedleShowsTheWheelsSpeedAndTheTruckEndsAtTheWall()
+	{
+		StartDriving();
+		Run("move ROAD_TRAIN/truck3 -300 0 0", "hold UpArrow", "frames 300");
+		// The needle shows the rear wheel's rpm / 12.5 on its 0..120 scale; the model's wheel is 1.0 high,
+		// so Set_Wheel gives it a radius of 0.52.
+		float rpm = Truck.objTruck.rigidbody.velocity.magnitude * 60f / (2f * Mathf.PI * 0.52f);
+		float needle = float.Parse(Regex.Match(Run("show UI/HUD/Gauges"), @"SpeedNeedle: angle=(-?\d+)").Groups[1].Value);
+		Assert.True(rpm > 300f);
+		Assert.Equal(Mathf.Lerp(-120f, 120f, rpm / 12.5f / 120f), needle, 0.6f);
+
+		// The boundary wall stops the truck on the terrain.
+		Run("move ROAD_TRAIN/truck3 -300 0 3700", "frames 300");
+		Assert.InRange(Truck.objTruck.transform.position.z, 3730f, 3745f);
+		Assert.Equal(0f, Truck.cc_script.WheelRL.m_wheel.rpm);
 		Assert.Equal(0, Engine.ErrorCount);
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -19,10 +20,14 @@ public class RoadCostTests : TestWorld
 	{
 		StartJob();
 		int meters = Data.fahr_meter;
+		Transform trailer = GameObject.Find("ROAD_TRAIN/trailer_1").transform;
+		Vector3 hitch = trailer.position - Truck.objTruck.transform.position;
 		Run("hold UpArrow", "frames 900");
 
 		float driven = Game.akt_mission.gesamt_gefahren;
 		Assert.True(driven > 400f);
+		// The trailer travels hitched to the truck.
+		Assert.True(Vector3.Distance(hitch, trailer.position - Truck.objTruck.transform.position) < 0.01f);
 		Assert.InRange(Data.fahr_meter - meters, driven - 30f, driven);
 		Assert.Equal(10f - driven / 500f, Data.tank, 3);
 		Assert.Equal((int)(driven / 1000f * 2.5f), Game.akt_mission.gesamt_sprit);
@@ -73,7 +78,7 @@ public class RoadCostTests : TestWorld
 	}
 
 	[Fact]
-	public void HittingAnObstacleInAJobAddsDamageButRoadsAndTerrainDoNot()
+	public void HittingAnObstacleOrAnAnimalInAJobAddsDamageButRoadsAndTerrainDoNot()
 	{
 		StartJob();
 		// Zufall_An leaves each site on at random; this run takes it on.
@@ -87,6 +92,19 @@ public class RoadCostTests : TestWorld
 		Game.Init_Schaden(50f, "Road_2");
 		Game.Init_Schaden(50f, "Terrain_1");
 		Assert.Equal(damage, Game.akt_mission.gesamt_schaden);
+
+		// Once the animal has walked 20 units from its start, the truck is put onto it: it is hit once,
+		// hidden and back at its start.
+		GameObject animal = GameObject.Find("LEVEL/tier_pfad_1/kuh");
+		Vector3 start = animal.transform.position;
+		Run("key escape");
+		for (int i = 0; i < 60 && Vector3.Distance(animal.transform.position, start) < 20f; i++) Run("frames 15");
+		Vector3 at = animal.transform.position;
+		Run(FormattableString.Invariant($"move ROAD_TRAIN/truck3 {at.x} 0 {at.z}"), "frames 5");
+		Assert.Equal(damage + 500, Game.akt_mission.gesamt_schaden);
+		Assert.False(animal.activeSelf);
+		Assert.Equal(start, animal.transform.position);
+		Assert.Contains("Number: -CR " + (damage + 500), Run("key f2", "show UI/Menus/MenuMain/Job/Current/Damage"));
 		Assert.Equal(0, Engine.ErrorCount);
 	}
 

@@ -98,6 +98,8 @@ public class SettingsTests : TestWorld
 		Assert.Contains("Quality/Label: Good", page);
 		Assert.Contains("Horizon: value=800", page);
 		Assert.Contains("Trees: value=900", page);
+		Assert.Contains("Resolution/Label: 1920x1080x60Hz", page);
+		Assert.True(Screen.fullScreen);
 		Assert.False(GameObject.Find("Main Camera").GetComponent<SSAOPro>().enabled);
 		Assert.Equal(800f, GameObject.Find("Main Camera").GetComponent<Camera>().farClipPlane);
 	}
@@ -173,10 +175,14 @@ public class SettingsTests : TestWorld
 		Assert.Contains("ButtonPlay/Stop: Stop", widget);
 		Assert.Contains("Music: night_drive", Run("press UI/HUD/Radio/ButtonNext", "show UI/HUD/Radio"));
 
-		Run("key R");
+		widget = Run("key R", "show UI/HUD/Radio");
 		Assert.False(radio.isPlaying);
+		Assert.Contains("ButtonPlay/Play: Play", widget);
+		Assert.DoesNotContain("night_drive", widget);
 		Assert.Contains("Music: open_road", Run("key R", "show UI/HUD/Radio"));
 		Assert.True(radio.isPlaying);
+		// When a title ends the next one starts.
+		Assert.Contains("Music: dust_and_diesel", Run("frames 45", "show UI/HUD/Radio"));
 
 		widget = Run("press UI/HUD/Radio/ButtonPlay", "show UI/HUD/Radio");
 		Assert.False(radio.isPlaying);

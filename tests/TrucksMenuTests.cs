@@ -30,7 +30,7 @@ public class TrucksMenuTests : TestWorld
 		Assert.DoesNotContain("Truck2/ButtonBuy", Run("show " + Trucks + "PagePurchase"));
 		Assert.Equal(Program.Find(Trucks + "PagePurchase/ButtonClose"), Selected());
 
-		string next = Trucks + "PageSelect/TruckSelect/SelectButtons/ButtonNext";
+		string next = Trucks + "TruckSelect/SelectButtons/ButtonNext";
 		Assert.Contains("Power/Value: 310", Run("set " + Trucks + "Tabs/TabSelect true", "press " + next, "show " + Trucks + "PageSelect"));
 		Assert.NotNull(GameObject.Find("PREVIEW/TRUCKS/p_truck6"));
 		Assert.Contains("Power/Value: 235", Run("press " + next, "show " + Trucks + "PageSelect"));
@@ -100,6 +100,7 @@ public class TrucksMenuTests : TestWorld
 		StartGame();
 		string page = Trucks + "PageDesign/";
 		Open(0, "TabDesign");
+		Assert.Contains("PREVIEW/light_1: active=True", Run("show PREVIEW/light_1"));
 		Run("press " + page + "Door/ButtonNext", "press " + page + "Plate/ButtonPrev", "set " + page + "Name Anna",
 			"set " + page + "Saturation 0.8", "set " + page + "Hue 0.5", "set " + page + "Value 0.6");
 		Color paint = OnMain<TruckScript>().truck_data[1].lack_col;

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -37,6 +38,24 @@ public class WorldTests : TestWorld
 			Assert.Equal(cars[i].akt_wp.transform.position.x, cars[i].transform.position.x, 2);
 			Assert.True(Vector3.Distance(start[i], cars[i].transform.position) > 20);
 		}
+		Assert.Equal(0, Engine.ErrorCount);
+	}
+
+	[Fact]
+	public void ATrafficCarStopsBehindTheTruckStandingInItsLaneAndDrivesOnOnceTheWayIsClear()
+	{
+		Play();
+		Run("frames 30");
+		CarKIScript car = GameObject.Find("LEVEL/CARS").GetComponentsInChildren<CarKIScript>().First(c => c.car_aktiv && c.speed > 0f);
+		Vector3 ahead = car.transform.position + car.transform.forward * 15f;
+		Run(FormattableString.Invariant($"move ROAD_TRAIN/truck3 {ahead.x} 0 {ahead.z}"), "frames 30");
+		Assert.Equal(0, car.status);
+		Assert.Equal(0f, car.speed);
+		Vector3 waiting = car.transform.position;
+
+		Run(FormattableString.Invariant($"move ROAD_TRAIN/truck3 {ahead.x - 20f} 0 {ahead.z}"), "frames 30");
+		Assert.Equal(1, car.status);
+		Assert.True(Vector3.Distance(waiting, car.transform.position) > 1f);
 		Assert.Equal(0, Engine.ErrorCount);
 	}
 

@@ -9,7 +9,7 @@ using UnityEngine;
 [Serializable]
 public class Radio : MonoBehaviour
 {
-	/// <summary>Raised with the track's name whenever a track starts.</summary>
+	/// <summary>Raised with the track's name whenever a track starts, and with the empty title on Stop.</summary>
 	public Action<string> onMusicChanged;
 
 	public bool isPlaying { get; private set; }
@@ -89,6 +89,10 @@ public class Radio : MonoBehaviour
 		StopAllCoroutines();
 		source.Stop();
 		isPlaying = false;
+		if (onMusicChanged != null)
+		{
+			onMusicChanged(string.Empty);
+		}
 	}
 
 	/// <summary>The current track's name, or empty while stopped.</summary>

@@ -704,9 +704,21 @@ namespace UnityEngine
 		public static bool fullScreen { get; set; }
 		public static Resolution[] resolutions { get { return (Resolution[])list.Clone(); } }
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+		// The player keeps the chosen resolution for the next start, among the preferences.
+		public static void SetResolution(int w, int h, bool full)
+		{
+			width = w; height = h; fullScreen = full;
+			PlayerPrefs.SetInt("Screen.width", w);
+			PlayerPrefs.SetInt("Screen.height", h);
+			PlayerPrefs.SetInt("Screen.fullScreen", full ? 1 : 0);
+		}
 		public static void SetResolution(int w, int h, bool full, int refreshRate) { SetResolution(w, h, full); }
-		internal static void Reset() { width = 1280; height = 720; fullScreen = false; }
+		internal static void Reset()
+		{
+			width = PlayerPrefs.GetInt("Screen.width", 1280);
+			height = PlayerPrefs.GetInt("Screen.height", 720);
+			fullScreen = PlayerPrefs.GetInt("Screen.fullScreen") == 1;
+		}
 	}
 
 	public class TextAsset : Object
@@ -761,7 +773,8 @@ namespace UnityEngine
 			{
 				case ".txt": case ".xml": case ".bytes": o = new TextAsset { text = File.ReadAllText(file) }; break;
 				case ".png": case ".jpg": o = new Texture2D(0, 0); break;
-				case ".wav": case ".ogg": case ".mp3": o = new AudioClip(); break;
+				case ".wav": o = AudioClip.FromWav(file); break;
+				case ".ogg": case ".mp3": o = new AudioClip(); break;
 				case ".mat": o = new Material((Shader)null); break;
 				case ".ttf": o = new Font(); break;
 				case ".guiskin": o = new GUISkin(); break;

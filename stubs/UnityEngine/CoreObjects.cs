@@ -155,7 +155,7 @@ namespace UnityEngine
 			foreach (Component c in components.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null && !mb.destroyed && Engine.Invoke(mb, method, value, true)) received = true;
+				if (mb != null && !mb.destroyed && activeInHierarchy && Engine.Invoke(mb, method, value, true)) received = true;
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver!");
@@ -237,7 +237,7 @@ namespace UnityEngine
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
-			Vector3 pos = position; Quaternion rot = rotation;
+			Vector3 pos = position, scl = lossyScale; Quaternion rot = rotation;
 			bool wasActive = go.activeInHierarchy;
 			if (parentT != null) parentT.children.Remove(this);
 			else Engine.RemoveRoot(go);
@@ -245,7 +245,12 @@ namespace UnityEngine
 			if (p != null) p.children.Add(this);
 			else if (go.inScene) Engine.AddRoot(go);
 			if (p != null && p.go.inScene && !go.inScene) Engine.MarkInScene(go);
-			if (worldPositionStays) { position = pos; rotation = rot; }
+			if (worldPositionStays)
+			{
+				position = pos; rotation = rot;
+				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+				localScl = new Vector3(scl.x / ps.x, scl.y / ps.y, scl.z / ps.z);
+			}
 			Engine.ActivationChanged(go, wasActive);
 		}
 

@@ -1,8 +1,9 @@
 // Stand-in for Unity's physics types (Collider, BoxCollider, MeshCollider, Bounds, Rigidbody, Joint,
 // CharacterJoint, PhysicMaterial, Collision, ContactPoint, RaycastHit, LayerMask, Physics): the engine
-// is not available here. Bodies hold what is set and nothing moves them; ray and line casts hit
-// nothing. Physics.Simulate, which the engine loop calls once per fixed frame, sends the trigger and
-// collision messages from overlapping collider bounds (axis-aligned boxes).
+// is not available here. Bodies hold what is set; a joint keeps its connected body where it was,
+// relative to the joint's body, when they were connected. Physics.Simulate, which the engine loop
+// calls once per fixed frame, moves the hitched bodies and sends the trigger and collision messages
+// from overlapping collider bounds (axis-aligned boxes); ray and line casts hit those same boxes.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -95,7 +96,32 @@ namespace UnityEngine
 
 	public class Joint : Component
 	{
-		public Rigidbody connectedBody { get; set; }
+		Rigidbody connected;
+		Vector3 hitchPosition;
+		Quaternion hitchRotation;
+
+		// The connected body's pose relative to this one is kept from the moment it is connected.
+		public Rigidbody connectedBody
+		{
+			get { return connected; }
+			set
+			{
+				connected = value;
+				if (value == null) return;
+				Quaternion inverse = Quaternion.Inverse(transform.rotation);
+				hitchPosition = inverse * (value.transform.position - transform.position);
+				hitchRotation = inverse * value.transform.rotation;
+			}
+		}
+
+		internal void Pull()
+		{
+			connected.transform.position = transform.position + transform.rotation * hitchPosition;
+			connected.transform.rotation = transform.rotation * hitchRotation;
+			Rigidbody body = GetComponent<Rigidbody>();
+			if (body != null) connected.velocity = body.velocity;
+		}
+
 		public Vector3 axis { get; set; } = Vector3.right;
 		public Vector3 anchor { get; set; }
 	}
@@ -166,14 +192,38 @@ namespace UnityEngine
 
 		static Dictionary<long, Contact> contacts = new Dictionary<long, Contact>();
 
-		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo)
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) { return Linecast(start, end, out hitInfo, ~0); }
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask)
 		{
-			hitInfo = new RaycastHit();
-			return false;
+			List<RaycastHit> hits = Cast(start, end - start, (end - start).magnitude, layerMask);
+			hitInfo = hits.Count > 0 ? hits[0] : new RaycastHit();
+			return hits.Count > 0;
 		}
-		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask) { return Linecast(start, end, out hitInfo); }
 
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction) { return new RaycastHit[0]; }
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction) { return Cast(origin, direction, float.PositiveInfinity, ~0).ToArray(); }
+
+		// The enabled colliders on the mask's layers whose boxes the ray meets within length, nearest first.
+		static List<RaycastHit> Cast(Vector3 origin, Vector3 direction, float length, int layerMask)
+		{
+			List<RaycastHit> hits = new List<RaycastHit>();
+			Vector3 dir = direction.normalized;
+			foreach (Collider c in Object.FindObjectsOfType<Collider>())
+			{
+				if (!c.enabled || (layerMask & 1 << c.gameObject.layer) == 0) continue;
+				Bounds b = c.bounds;
+				float near = 0f, far = length;
+				for (int axis = 0; axis < 3 && near <= far; axis++)
+				{
+					float lo = (b.min[axis] - origin[axis]) / dir[axis], hi = (b.max[axis] - origin[axis]) / dir[axis];
+					if (dir[axis] == 0f && origin[axis] >= b.min[axis] && origin[axis] <= b.max[axis]) continue;
+					near = Mathf.Max(near, Mathf.Min(lo, hi));
+					far = Mathf.Min(far, Mathf.Max(lo, hi));
+				}
+				if (near <= far) hits.Add(new RaycastHit { collider = c, point = origin + dir * near, distance = near });
+			}
+			hits.Sort((x, y) => x.distance.CompareTo(y.distance));
+			return hits;
+		}
 
 		// Unity's rules: a pair counts when at least one collider has a rigidbody (its own or a
 		// parent's), the two are not on the same body or on bodies joined by a joint, and their bounds
@@ -182,6 +232,7 @@ namespace UnityEngine
 		// when a pair stops overlapping, not when one of them is disabled or destroyed.
 		public static void Simulate(float step)
 		{
+			Hitch();
 			List<Collider> all = new List<Collider>();
 			foreach (Collider c in Object.FindObjectsOfType<Collider>()) if (c.enabled) all.Add(c);
 			Bounds[] box = new Bounds[all.Count];
@@ -237,6 +288,22 @@ namespace UnityEngine
 					c.b.gameObject.SendMessage(messages[i], Hit(c.b, c.a), SendMessageOptions.DontRequireReceiver);
 				}
 			}
+		}
+
+		// Each joint pulls its connected body, from the bodies at the head of a chain down to its end.
+		static void Hitch()
+		{
+			Joint[] joints = Object.FindObjectsOfType<Joint>();
+			HashSet<Rigidbody> pulled = new HashSet<Rigidbody>();
+			foreach (Joint j in joints) if (j.connectedBody != null) pulled.Add(j.connectedBody);
+			foreach (Joint j in joints) if (!pulled.Contains(j.GetComponent<Rigidbody>())) Pull(j);
+		}
+
+		static void Pull(Joint joint)
+		{
+			if (joint.connectedBody == null) return;
+			joint.Pull();
+			foreach (Joint next in joint.connectedBody.GetComponents<Joint>()) Pull(next);
 		}
 
 		static bool Joined(Rigidbody x, Rigidbody y)
