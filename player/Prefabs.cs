@@ -15,8 +15,8 @@ public static class Prefabs
 	public static readonly string[] TrafficCars = { "prefabs/traffic_car" };
 	const string CockpitPath = "prefabs/cockpit_";
 
-	// The truck models (utils' truck names) and the trailer numbers of db_goods.
-	internal static readonly string[] Trucks = { "truck3", "truck6", "truck7", "truck8", "truck9" };
+	// The truck models (utils' truck names, whose first is empty) and the trailer numbers of db_goods.
+	internal static readonly string[] Trucks = System.Array.FindAll(utils.truckNames, name => name.Length > 0);
 	static readonly int[] TrailerNumbers = { 1, 2, 3, 4 };
 
 	public static void Register()

@@ -620,7 +620,7 @@ static class MainGameUI
 		DialogIAP iap = dialogIAP = Node("DialogIAP", dialogs, typeof(CanvasGroup)).AddComponent<DialogIAP>();
 		Key("Title", iap.transform, "lang_funds");
 		int[] amounts = { 10000, 50000, 100000 };
-		string[] offerIds = { "funds_small", "funds_medium", "funds_large" };
+		string[] offerIds = StoreManager.itemIds;
 		iap.offers = new DialogIAP.OfferInfo[amounts.Length];
 		iap.offerButtons = new Button[amounts.Length];
 		for (int i = 0; i < amounts.Length; i++)

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class DeliveryTests : TestWorld
@@ -48,7 +49,13 @@ public class DeliveryTests : TestWorld
 		Assert.False(game.dialogJobFinish.gameObject.activeSelf);
 		Assert.Equal(GameObject.Find("truck_start1").transform.position, truck.objTruck.transform.position);
 		Assert.DoesNotContain("", economy.db_mp[4].benoetigt);
-		Assert.Contains("Net/Number: " + LanguageScript.Currency(total), Run("key f2", "show UI/Menus/MenuMain/Career"));
+		string career = Run("key f2", "show UI/Menus/MenuMain");
+		Assert.Contains("Career/Net/Number: " + LanguageScript.Currency(total), career);
+		Assert.Contains("Career/Gross/Number: " + LanguageScript.Currency(total), career);
+		Assert.Contains("ButtonFunds/Funds: " + LanguageScript.Currency(total), career);
+		Assert.Contains("Job/None: No job running.", career);
+		Assert.Equal(Color.green, GameObject.Find("UI/Menus/MenuMain/Career/Gross/Number").GetComponent<Text>().color);
+		Assert.Equal(Color.white, GameObject.Find("UI/Menus/MenuMain/Career/Forgiven/Number").GetComponent<Text>().color);
 		Assert.Equal(0, Engine.ErrorCount);
 	}
 

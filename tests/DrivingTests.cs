@@ -14,7 +14,7 @@ public class DrivingTests : TestWorld
 	}
 
 	[Fact]
-	public void HeldKeysDriveAndSteerTheTruckCountItsDistanceAndMenusHoldTheInput()
+	public void HeldKeysDriveAndSteerTheTruckAndMenusHoldTheInput()
 	{
 		StartDriving();
 		Vector3 start = Truck.objTruck.transform.position;

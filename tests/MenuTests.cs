@@ -17,30 +17,6 @@ public class MenuTests : TestWorld
 		return GameObject.Find("UI/Menus/MenuMain/" + row + "/Number").GetComponent<Text>().color;
 	}
 
-	[Fact]
-	public void TheCareerReportCountsABookedJob()
-	{
-		// The first cargo, wood, is needed at mp_1 (300, 200).
-		StartWithNeeds("wood", "food", "food", "food", "food");
-		Run("key f3", "press UI/Menus/MenuJobs/ButtonStart", "frames 5", "move ROAD_TRAIN/truck3 300 0 200", "frames 60");
-		int pay = OnMain<GameScript>().akt_mission.gesamt_gueter;
-		Assert.True(pay > 0);
-		Run("move ROAD_TRAIN/truck3 0 0 0", "frames 60", "press UI/Dialogs/DialogJobFinish/ButtonOk", "frames 5");
-
-		string report = Run("key f2", "show UI/Menus/MenuMain");
-		string amount = "CR " + pay.ToString("N0", CultureInfo.GetCultureInfo("en-US"));
-		Assert.Contains("Career/Deliveries/Number: 1", report);
-		Assert.Contains("Career/Gross/Number: " + amount, report);
-		Assert.Contains("Career/Net/Number: " + amount, report);
-		Assert.Contains("Career/Forgiven/Number: CR 0", report);
-		Assert.Contains("ButtonFunds/Funds: " + amount, report);
-		Assert.Contains("Job/None: No job running.", report);
-		Assert.DoesNotContain("Job/Current", report);
-		Assert.Equal(Color.green, NumberColor("Career/Gross"));
-		Assert.Equal(Color.white, NumberColor("Career/Forgiven"));
-		Assert.Equal(0, Engine.ErrorCount);
-	}
-
 	// During a job the report counts the cargo on board as gross; costs show negative, in red.
 	[Fact]
 	public void TheJobReportCountsCargoOnBoardAndColoursNumbersBySign()

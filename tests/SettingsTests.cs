@@ -118,6 +118,8 @@ public class SettingsTests : TestWorld
 		Assert.Equal(0.9f, storm.startTime);
 		Assert.Equal(33f, storm.dayLength);
 		Assert.Equal(0.0004f, storm.fogDensity, 6);
+		Run("frames 60");
+		Assert.True(storm.snow.emissionRate > 0);
 		string page = Run("show " + Menu + "PageWeather");
 		Assert.Contains("WeatherDynamic: isOn=False", page);
 		Assert.Contains("TimeDynamic: isOn=False", page);

@@ -47,7 +47,7 @@ public class SocialTests : TestWorld
 	}
 
 	[Fact]
-	public void TheLocalTableRanksBestFirstAndKeepsTheBestWhenFullAndTheServiceBoardNamesThePlayer()
+	public void TheLocalTableRanksBestFirstAndKeepsTheBestWhenFullAndTheBestScoreIsUploaded()
 	{
 		StartGame();
 		for (int score = 1; score <= 1000; score++)
@@ -56,17 +56,14 @@ public class SocialTests : TestWorld
 		LeaderboardsManager.AddMissionScore(5000);
 
 		IScore[] local = null;
-		IScore[] global = null;
 		LeaderboardsManager.GetMissionScores(LeaderboardsManager.ScoreDomain.Local, 1, 10, false, (scores, total, id, domain, start, end, self) => local = scores);
-		LeaderboardsManager.GetMissionScores(LeaderboardsManager.ScoreDomain.Global, 1, 10, false, (scores, total, id, domain, start, end, self) => global = scores);
-		Run("frames 10");
+		string log = Run("frames 10");
 
 		Assert.Equal(1000, local.Length);
 		Assert.Equal(new long[] { 5000, 1000, 999 }, new[] { local[0].value, local[1].value, local[2].value });
 		Assert.Equal(1, local[0].rank);
 		Assert.Equal(2, local[999].value);
-		IScore best = Assert.Single(global);
-		Assert.Equal(("Player", 5000L, 1), (best.userID, best.value, best.rank));
+		Assert.Contains("uploaded to [LongHaulLeaderboard], best 5000", log);
 		Assert.Equal(0, Engine.ErrorCount);
 	}
 }

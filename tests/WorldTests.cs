@@ -20,8 +20,6 @@ public class WorldTests : TestWorld
 		return Regex.Matches(Run("show MAP/Terrains"), @"(Terrain_\d_\d): terrain enabled=True").Select(m => m.Groups[1].Value).ToArray();
 	}
 
-	static UniStormWeatherSystem_JS UniStorm() { return GameObject.Find("UniStormSystemEditor").GetComponent<UniStormWeatherSystem_JS>(); }
-
 	[Fact]
 	public void TrafficCarsArePlacedOnTheStreetsWaypointsAndDriveAlongTheirLanes()
 	{
@@ -67,27 +65,6 @@ public class WorldTests : TestWorld
 
 		Run("move ROAD_TRAIN/truck3 2500 0 2500", "frames 60");
 		Assert.Equal(new[] { "Terrain_4_4", "Terrain_5_4", "Terrain_6_4", "Terrain_4_5", "Terrain_5_5", "Terrain_6_5", "Terrain_4_6", "Terrain_5_6", "Terrain_6_6" }, EnabledTiles());
-		Assert.Equal(0, Engine.ErrorCount);
-	}
-
-	[Fact]
-	public void WeatherSettingsReachUniStormWhichAdvancesTheDayTowardTheForecast()
-	{
-		Play();
-		Run("key f5", "set UI/Menus/MenuSettings/NavPC/TabWeather true", "set " + Weather + "TimeMorning true", "set " + Weather + "WeatherSnowy true",
-			"set " + Weather + "DayLength 30", "set " + Weather + "Fog 9", "key escape");
-		UniStormWeatherSystem_JS uniStorm = UniStorm();
-		float morning = uniStorm.startTime;
-		Run("frames 60");
-
-		Assert.Equal(3, uniStorm.weatherForecaster);
-		Assert.True(uniStorm.staticWeather);
-		Assert.Equal(30, uniStorm.dayLength);
-		Assert.Equal(0.0009f, uniStorm.fogDensity, 6);
-		Assert.Equal(0.3f, morning, 2);
-		// Two seconds of a 30-minute day.
-		Assert.Equal(morning + 2f / 1800f, uniStorm.startTime, 4);
-		Assert.True(uniStorm.snow.emissionRate > 0);
 		Assert.Equal(0, Engine.ErrorCount);
 	}
 

@@ -7,7 +7,7 @@ using Soomla.Store;
 /// </summary>
 public static class StoreManager
 {
-	private static string[] itemIds = { "funds_small", "funds_medium", "funds_large" };
+	public static readonly string[] itemIds = { "funds_small", "funds_medium", "funds_large" };
 
 	/// <summary>True once the store reports it is initialized.</summary>
 	public static bool StoreInitialized { get; private set; }

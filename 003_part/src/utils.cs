@@ -17,7 +17,7 @@ public static class utils
 	public const float MAP_SCALE = 1f;
 
 	// Index is the truck number; the same mapping GameScript.Setze_Truck uses.
-	private static string[] truckNames = { string.Empty, "truck3", "truck6", "truck7", "truck8", "truck9" };
+	public static readonly string[] truckNames = { string.Empty, "truck3", "truck6", "truck7", "truck8", "truck9" };
 
 	/// <summary>
 	/// The background's size divided by sf, centred on the screen. For example, a 1600 x 1000

@@ -34,20 +34,20 @@ namespace Steamworks
 
 	public enum EResult
 	{
-		k_EResultOK = 1,
-		k_EResultInvalidParam = 8
+		k_EResultOK,
+		k_EResultInvalidParam
 	}
 
 	public enum ELeaderboardUploadScoreMethod
 	{
-		k_ELeaderboardUploadScoreMethodKeepBest = 1
+		k_ELeaderboardUploadScoreMethodKeepBest
 	}
 
 	public enum ELeaderboardDataRequest
 	{
-		k_ELeaderboardDataRequestGlobal = 0,
-		k_ELeaderboardDataRequestGlobalAroundUser = 1,
-		k_ELeaderboardDataRequestFriends = 2
+		k_ELeaderboardDataRequestGlobal,
+		k_ELeaderboardDataRequestGlobalAroundUser,
+		k_ELeaderboardDataRequestFriends
 	}
 
 	public struct UserStatsReceived_t

@@ -4,7 +4,7 @@
 // field and a slider keep the value they are given.
 namespace UnityEngine
 {
-	public enum TextAnchor { UpperLeft = 0, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5 }
+	public enum TextAnchor { UpperLeft, MiddleLeft, MiddleCenter, MiddleRight }
 
 	public class Font : Object { }
 

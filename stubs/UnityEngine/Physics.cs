@@ -72,7 +72,7 @@ namespace UnityEngine
 		public override Bounds bounds { get { return Bounds.OfBox(transform, Vector3.zero, Vector3.one); } }
 	}
 
-	public enum CollisionDetectionMode { Discrete, ContinuousDynamic = 2 }
+	public enum CollisionDetectionMode { Discrete, ContinuousDynamic }
 
 	public enum RigidbodyInterpolation { None, Interpolate }
 
@@ -134,7 +134,7 @@ namespace UnityEngine
 		public SoftJointLimit swing1Limit { get; set; }
 	}
 
-	public enum PhysicMaterialCombine { Average, Maximum = 3 }
+	public enum PhysicMaterialCombine { Average, Maximum }
 
 	public class PhysicMaterial : Object
 	{
@@ -171,12 +171,10 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		// Unity's built-in layers and the project's own.
-		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "PREVIEW" };
-
 		public int value { get; set; }
 
-		public static int NameToLayer(string layerName) { return System.Array.IndexOf(names, layerName); }
+		// The one layer the game looks up by name is the project's own preview layer.
+		public static int NameToLayer(string layerName) { return layerName == "PREVIEW" ? 8 : -1; }
 
 		public static implicit operator int(LayerMask mask) { return mask.value; }
 		public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }

@@ -138,7 +138,7 @@ namespace UnityEngine
 		public bool useMipMap { get; set; }
 	}
 
-	public enum RenderingPath { UsePlayerSettings = -1, VertexLit = 0 }
+	public enum RenderingPath { UsePlayerSettings, VertexLit }
 
 	public class Camera : Behaviour
 	{
