@@ -7,7 +7,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum AudioRolloffMode { Logarithmic, Linear }
+	public enum AudioRolloffMode { Linear }
 
 	public class AudioSource : Behaviour
 	{

@@ -32,8 +32,8 @@ namespace UnityEngine
 
 		class Timer
 		{
-			public MonoBehaviour owner; public string method; public Action action;
-			public float at, repeat;
+			public Action action;
+			public float at;
 		}
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
@@ -436,23 +436,15 @@ namespace UnityEngine
 				}
 		}
 
-		internal static void AddInvoke(MonoBehaviour mb, string method, float delay, float repeat)
-		{
-			timers.Add(new Timer { owner = mb, method = method, at = Time.time + delay, repeat = repeat });
-		}
-		internal static void Schedule(float delay, Action action) { timers.Add(new Timer { action = action, at = Time.time + delay, repeat = -1 }); }
-		internal static void CancelInvoke(MonoBehaviour mb, string method) { timers.RemoveAll(t => t.owner == (object)mb && (method == null || t.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string method) { return timers.Exists(t => t.owner == (object)mb && t.method == method); }
+		internal static void Schedule(float delay, Action action) { timers.Add(new Timer { action = action, at = Time.time + delay }); }
 
 		static void RunTimers()
 		{
 			foreach (Timer t in timers.ToArray())
 			{
 				if (Time.time < t.at - 1e-5f) continue;
-				if (t.owner != null && t.owner.destroyed) { timers.Remove(t); continue; }
-				if (t.repeat > 0) t.at += t.repeat; else timers.Remove(t);
-				if (t.action != null) SafeRun(t.action);
-				else if (t.owner.go.activeInHierarchy && t.owner.enabledFlag) Invoke(t.owner, t.method, null, false);
+				timers.Remove(t);
+				SafeRun(t.action);
 			}
 		}
 
@@ -654,7 +646,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { WindowsEditor, LinuxPlayer }
 
 	public static class Application
 	{
@@ -683,7 +675,6 @@ namespace UnityEngine
 		public static void LogError(object message) { Engine.ErrorCount++; Console.WriteLine("Error: " + message); }
 		public static void LogException(Exception e) { Engine.ErrorCount++; Console.WriteLine("Exception: " + e); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
 	}
 
 	public struct Resolution
@@ -724,7 +715,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 	}
 
 	// Resources.Load: a file under the output's Resources/ folder by name without extension, made into an
@@ -751,7 +741,6 @@ namespace UnityEngine
 			return asset;
 		}
 		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-		public static Object Load(string path, Type type) { Object o = Load(path); return o != null && type.IsInstanceOfType(o) ? o : null; }
 
 		public static T[] LoadAll<T>(string path) where T : Object
 		{
@@ -824,9 +813,7 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { values[key] = value ?? ""; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 		public static float GetFloat(string key, float defaultValue) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); }

@@ -25,12 +25,9 @@ namespace UnityEngine
 		Joystick1Button14, Joystick1Button15, Joystick1Button16, Joystick1Button17, Joystick1Button18, Joystick1Button19,
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
 	public struct Touch
 	{
 		public Vector2 position;
-		public TouchPhase phase;
 	}
 
 	public static class Input
@@ -86,7 +83,6 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
 		public static bool GetKey(string name) { return held.Contains(Key(name)); }
 		public static bool GetKeyDown(string name) { return down.Contains(Key(name)); }
-		public static bool GetKeyUp(string name) { return up.Contains(Key(name)); }
 		public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
 

@@ -1,6 +1,6 @@
 // Stand-in for Unity's object model (UnityEngine.Object, GameObject, Component, Transform, Behaviour,
 // MonoBehaviour): the engine is not available here. Hierarchy, active state, components, messages,
-// coroutines, Invoke, Destroy at the end of the frame and Instantiate as a deep clone are real;
+// coroutines, Destroy at the end of the frame and Instantiate as a deep clone are real;
 // the frame loop that drives them is in CoreEngine.cs.
 using System;
 using System.Collections;
@@ -10,8 +10,8 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum Space { World, Self }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+	public enum Space { Self }
+	public enum PrimitiveType { Cube }
 
 	public class Object
 	{
@@ -51,7 +51,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation, null); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null, null); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, null, null, parent); }
 
 		public static Object FindObjectOfType(Type type)
 		{
@@ -59,7 +58,6 @@ namespace UnityEngine
 			return null;
 		}
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object[] FindObjectsOfType(Type type) { return Engine.FindAll(type, false).ToArray(); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return Engine.FindAll(typeof(T), false).ConvertAll(o => (T)o).ToArray(); }
 	}
 
@@ -71,7 +69,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, new Type[0]) { }
 		public GameObject(string name, params Type[] types)
 		{
@@ -90,7 +87,6 @@ namespace UnityEngine
 		{
 			get { return !destroyed && inScene && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -116,7 +112,6 @@ namespace UnityEngine
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(string className) { return AddComponent(Engine.TypeByName(className)); }
 
 		public Component GetComponent(Type type)
 		{
@@ -128,10 +123,6 @@ namespace UnityEngine
 		public Component[] GetComponents(Type type) { return components.FindAll(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
 		public T[] GetComponents<T>() { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c); }
 
-		public Component GetComponentInChildren(Type type) { return transform.GetComponentInChildren(type); }
-		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
-		public Component[] GetComponentsInChildren(Type type) { return transform.GetComponentsInChildren(type, false); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return transform.GetComponentsInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return transform.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return transform.GetComponentsInChildren<T>(includeInactive); }
 
@@ -144,11 +135,7 @@ namespace UnityEngine
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 
-		public bool CompareTag(string t) { return tag == t; }
-
-		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -183,17 +170,11 @@ namespace UnityEngine
 		internal GameObject go;
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public Component[] GetComponentsInChildren(Type type) { return go.GetComponentsInChildren(type); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return go.GetComponentsInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>()
@@ -209,20 +190,12 @@ namespace UnityEngine
 
 		public Renderer renderer { get { return go.renderer; } }
 		public Collider collider { get { return go.collider; } }
-		public AudioSource audio { get { return go.audio; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
-		public Light light { get { return go.light; } }
 		public Camera camera { get { return go.camera; } }
 		public ParticleEmitter particleEmitter { get { return go.particleEmitter; } }
-		public Animation animation { get { return go.animation; } }
 
 		public bool CompareTag(string t) { return go.tag == t; }
-		public void SendMessage(string method) { go.SendMessage(method); }
-		public void SendMessage(string method, object value) { go.SendMessage(method, value); }
-		public void SendMessage(string method, object value, SendMessageOptions options) { go.SendMessage(method, value, options); }
-		public void SendMessage(string method, SendMessageOptions options) { go.SendMessage(method, options); }
 		public void BroadcastMessage(string method) { go.BroadcastMessage(method); }
-		public void BroadcastMessage(string method, object value, SendMessageOptions options) { go.BroadcastMessage(method, value, options); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -264,7 +237,6 @@ namespace UnityEngine
 			old.destroyed = true;
 		}
 
-		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount { get { return children.Count; } }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
@@ -295,15 +267,6 @@ namespace UnityEngine
 			list.Add(t);
 			foreach (Transform c in t.children.ToArray()) Collect(c, list, includeInactive);
 		}
-		internal new Component GetComponentInChildren(Type type)
-		{
-			foreach (Transform t in SelfAndDescendants(false))
-			{
-				Component c = t.go.GetComponent(type);
-				if (c != null) return c;
-			}
-			return null;
-		}
 		internal new Component[] GetComponentsInChildren(Type type, bool includeInactive)
 		{
 			List<Component> list = new List<Component>();
@@ -332,11 +295,8 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 s = lossyScale;
@@ -344,7 +304,6 @@ namespace UnityEngine
 			return new Vector3(s.x != 0 ? l.x / s.x : 0, s.y != 0 ? l.y / s.y : 0, s.z != 0 ? l.z / s.z : 0);
 		}
 
-		public void Translate(Vector3 v) { Translate(v, Space.Self); }
 		public void Translate(Vector3 v, Space space) { position += space == Space.Self ? rotation * v : v; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
 		public void Translate(float x, float y, float z, Space space) { Translate(new Vector3(x, y, z), space); }
@@ -359,13 +318,6 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(float x, float y, float z, Space space) { Rotate(new Vector3(x, y, z), space); }
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space space)
-		{
-			if (space == Space.Self) localRot = localRot * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
@@ -373,7 +325,6 @@ namespace UnityEngine
 			rotation = q * rotation;
 		}
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Vector3 point) { LookAt(point, Vector3.up); }
 		public void LookAt(Vector3 point, Vector3 up)
 		{
 			Vector3 d = point - position;
@@ -408,7 +359,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 
 	public sealed class Coroutine : YieldInstruction
@@ -435,14 +385,7 @@ namespace UnityEngine
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value }));
 		}
-		public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines) if (c.stack.Count > 0 && c.stack.ToArray()[c.stack.Count - 1] == routine) c.done = true; }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; }
-
-		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -62,7 +62,7 @@ namespace UnityEngine.EventSystems
 		public bool useDragThreshold { get; set; }
 	}
 
-	public enum MoveDirection { Left, Up, Right, Down, None }
+	public enum MoveDirection { Left, Right }
 
 	public class AxisEventData : BaseEventData
 	{
@@ -83,6 +83,4 @@ namespace UnityEngine.EventSystems
 	public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
 	public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
 	public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
-	public interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
-	public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
 }

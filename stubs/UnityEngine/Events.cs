@@ -32,7 +32,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) => calls.Add(call);
-		public void RemoveListener(UnityAction call) => calls.RemoveAll(c => c.Equals(call));
 
 		// Listeners added or removed by a listener take effect from the next Invoke.
 		public void Invoke()
@@ -45,7 +44,6 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) => calls.Add(call);
-		public void RemoveListener(UnityAction<T0> call) => calls.RemoveAll(c => c.Equals(call));
 
 		public void Invoke(T0 arg0)
 		{

@@ -2,7 +2,7 @@
 // here): they hold what is set; nothing is rendered with them.
 namespace UnityEngine
 {
-	public enum FogMode { Linear, Exponential, ExponentialSquared }
+	public enum FogMode { Linear, ExponentialSquared }
 
 	public static class RenderSettings
 	{

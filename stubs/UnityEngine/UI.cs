@@ -49,7 +49,7 @@ namespace UnityEngine.UI
 		public Color highlightedColor { get; set; }
 	}
 
-	public class Selectable : UIBehaviour, IMoveHandler, ISelectHandler, IDeselectHandler
+	public class Selectable : UIBehaviour, ISelectHandler, IDeselectHandler
 	{
 		public bool interactable { get; set; } = true;
 		public ColorBlock colors { get; set; } = new ColorBlock { normalColor = Color.white, highlightedColor = Color.gray };
@@ -80,15 +80,14 @@ namespace UnityEngine.UI
 		public virtual void OnMove(AxisEventData eventData) { }
 	}
 
-	public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+	public class Button : Selectable, IPointerClickHandler
 	{
 		[System.Serializable] public class ButtonClickedEvent : UnityEvent { }
 
 		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
 
-		// A click or a submit fires onClick when the button is active and interactable.
+		// A click fires onClick when the button is active and interactable.
 		public virtual void OnPointerClick(PointerEventData eventData) => Press();
-		public virtual void OnSubmit(BaseEventData eventData) => Press();
 
 		void Press()
 		{
