@@ -763,7 +763,6 @@ namespace UnityEngine
 				case ".txt": case ".xml": case ".bytes": o = new TextAsset { text = File.ReadAllText(file) }; break;
 				case ".png": case ".jpg": o = new Texture2D(0, 0); break;
 				case ".wav": o = AudioClip.FromWav(file); break;
-				case ".ogg": case ".mp3": o = new AudioClip(); break;
 				case ".mat": o = new Material((Shader)null); break;
 				case ".ttf": o = new Font(); break;
 				case ".guiskin": o = new GUISkin(); break;
