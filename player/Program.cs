@@ -50,6 +50,7 @@ public static class Program
 					Engine.MouseMove(new Vector2(Float(p[1]), Float(p[2])));
 					Press(KeyCode.Mouse0);
 					return;
+				case "mouse": Engine.MouseMove(new Vector2(Float(p[1]), Float(p[2]))); return;
 				case "press": PressButton(p[1]); return;
 				case "set": SetValue(p[1], string.Join(" ", p.Skip(2))); return;
 				case "send":

@@ -368,8 +368,12 @@ static class MainGameUI
 		w.price = price;
 		w.interval = interval;
 		w.priceUI = Value("Price", w.transform, "lang_truck_price");
-		w.intervalUI = Value("Interval", w.transform, "lang_maintenance_interval");
-		w.deltaUI = Value("Due", w.transform, "lang_maintenance_due");
+		// A row without an interval (cleaning) shows only its price and Buy.
+		if (interval > 0)
+		{
+			w.intervalUI = Value("Interval", w.transform, "lang_maintenance_interval");
+			w.deltaUI = Value("Due", w.transform, "lang_maintenance_due");
+		}
 		w.purchaseButton = Btn("ButtonBuy", w.transform, "lang_buy", null);
 		w.purchaseButtonObj = w.purchaseButton.gameObject;
 		w.onPurchase.AddListener(onPurchase);

@@ -99,6 +99,10 @@ public class DrivingTests : TestWorld
 		Run("hold Keypad4", "hold KeypadPlus", "frames 30", "release Keypad4", "release KeypadPlus");
 		Assert.True(Quaternion.Angle(view, camera.transform.rotation) > 10f);
 		Assert.True(camera.GetComponent<CamMouseOrbit>().distance < 15f);
+		// So does moving the mouse with its right button held.
+		view = camera.transform.rotation;
+		Run("hold Mouse1", "mouse 640 360", "frames 1", "mouse 840 420", "frames 5", "release Mouse1");
+		Assert.True(Quaternion.Angle(view, camera.transform.rotation) > 10f);
 		Assert.Equal(0, Engine.ErrorCount);
 	}
 

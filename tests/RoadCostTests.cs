@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -16,25 +17,31 @@ public class RoadCostTests : TestWorld
 	}
 
 	[Fact]
-	public void DrivingInAJobCountsDistanceChargesFuelByTheKmAndBurnsTheTank()
+	public void DrivingATwoTrailerJobKeepsTheTrainHitchedCountsDistanceAndChargesFuelByTheKm()
 	{
-		StartJob();
+		// truck6 bought on the purchase page, then a job with two cargos: two trailers and a dolly.
+		StartGame();
+		Career.finances.Adjust(120000, Career.Finance.Category.Delivery);
+		Run("frames 30", "press UI/Menus/MenuTutorial/ButtonClose", "key f4", "set UI/Menus/MenuTrucks/Tabs/TabPurchase true",
+			"press UI/Menus/MenuTrucks/PagePurchase/Truck2/ButtonBuy", "key escape", "key f3", "press UI/Menus/MenuJobs/TruckSelect/SelectButtons/ButtonNext",
+			"press UI/Menus/MenuJobs/Cargo1/ButtonNext", "press UI/Menus/MenuJobs/Cargo2/ButtonNext", "press UI/Menus/MenuJobs/ButtonStart", "frames 30");
+		Assert.Equal("trailer2;trailer2;", Truck.road_train_string);
 		int meters = Data.fahr_meter;
-		Transform trailer = GameObject.Find("ROAD_TRAIN/trailer_1").transform;
-		Vector3 hitch = trailer.position - Truck.objTruck.transform.position;
+		Transform[] train = new[] { "trailer_1", "zwischen_trailer_1", "trailer_2" }.Select(n => GameObject.Find("ROAD_TRAIN/" + n).transform).ToArray();
+		Vector3[] hitch = train.Select(unit => unit.position - Truck.objTruck.transform.position).ToArray();
 		Run("hold UpArrow", "frames 900");
 
 		float driven = Game.akt_mission.gesamt_gefahren;
 		Assert.True(driven > 400f);
-		// The trailer travels hitched to the truck.
-		Assert.True(Vector3.Distance(hitch, trailer.position - Truck.objTruck.transform.position) < 0.01f);
+		// The trailers and the dolly travel hitched to the truck.
+		for (int i = 0; i < train.Length; i++) Assert.True(Vector3.Distance(hitch[i], train[i].position - Truck.objTruck.transform.position) < 0.01f);
 		Assert.InRange(Data.fahr_meter - meters, driven - 30f, driven);
 		Assert.Equal(10f - driven / 500f, Data.tank, 3);
 		Assert.Equal((int)(driven / 1000f * 2.5f), Game.akt_mission.gesamt_sprit);
 		Assert.Contains("Number: -CR " + Game.akt_mission.gesamt_sprit, Run("key f2", "show UI/Menus/MenuMain/Job/Current/Fuel"));
 
 		// A jump of more than 100 units between two samples counts as no distance.
-		Run("key escape", "frames 35", "move ROAD_TRAIN/truck3 0 0 -500", "frames 35");
+		Run("key escape", "frames 35", "move ROAD_TRAIN/truck6 0 0 -500", "frames 35");
 		Assert.InRange(Game.akt_mission.gesamt_gefahren - driven, 0f, 70f);
 		Assert.Equal(0, Engine.ErrorCount);
 	}
@@ -78,7 +85,7 @@ public class RoadCostTests : TestWorld
 	}
 
 	[Fact]
-	public void HittingAnObstacleOrAnAnimalInAJobAddsDamageButRoadsAndTerrainDoNot()
+	public void HittingAnObstacleAnAnimalOrAWallWithTheTrailerInAJobAddsDamageButRoadsAndTerrainDoNot()
 	{
 		StartJob();
 		// Zufall_An leaves each site on at random; this run takes it on.
@@ -105,6 +112,14 @@ public class RoadCostTests : TestWorld
 		Assert.False(animal.activeSelf);
 		Assert.Equal(start, animal.transform.position);
 		Assert.Contains("Number: -CR " + (damage + 500), Run("key f2", "show UI/Menus/MenuMain/Job/Current/Damage"));
+
+		// Stopped and reversing into the south wall, the trailer's hit is booked and the train stops at the wall.
+		Transform trailer = GameObject.Find("ROAD_TRAIN/trailer_1").transform;
+		Run("key escape", "release UpArrow", "hold DownArrow", "frames 30", "release DownArrow", "move ROAD_TRAIN/truck3 0 0 -3700", "key G", "hold UpArrow", "frames 300");
+		Vector3 stopped = trailer.position;
+		Assert.True(Game.akt_mission.gesamt_schaden > damage + 500);
+		Run("frames 30");
+		Assert.Equal(stopped, trailer.position);
 		Assert.Equal(0, Engine.ErrorCount);
 	}
 

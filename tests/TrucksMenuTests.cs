@@ -87,6 +87,8 @@ public class TrucksMenuTests : TestWorld
 		Assert.Contains("Service/Due/Value: 0", after);
 		Assert.DoesNotContain("Service/ButtonBuy", after);
 		Assert.Contains("Oil/Due/Value: 600", after);
+		// Cleaning has no interval: its row shows only its price and Buy.
+		Assert.DoesNotContain("Cleaning/Interval", after);
 		Assert.Equal(0, Engine.ErrorCount);
 	}
 

@@ -1,9 +1,9 @@
 // Stand-in for the vehicle-physics package's CarControl (the package and a physics engine are not
 // available here). It drives its rigidbody along its forward axis from the throttle, brake and gear
 // inputs up to maxSpeed (m/s), turns it with the steering, and sets the wheels' rpm from that speed.
-// A kinematic rigidbody stands still. It stops where it would drive into a collider without a
-// rigidbody (a wall, a building); the ground under it never holds it. The tuning fields the game
-// sets are held and not used.
+// A kinematic rigidbody stands still. The units hitched to it are placed behind it (Physics.Hitch).
+// It stops where it or a hitched unit would drive into a collider without a rigidbody (a wall, a
+// building); the ground under it never holds it. The tuning fields the game sets are held and not used.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -59,6 +59,7 @@ public class CarControl : MonoBehaviour
 	public void FixedUpdate()
 	{
 		Rigidbody body = GetComponent<Rigidbody>();
+		List<Collider> train = Train();
 		float speed = 0f;
 		if (!body.isKinematic)
 		{
@@ -76,14 +77,14 @@ public class CarControl : MonoBehaviour
 			// Bicycle model: turn rate = speed * tan(steering angle) / wheelbase.
 			float steerAngle = steerInput * steerMax * Mathf.Deg2Rad;
 			float yaw = speed * Mathf.Tan(steerAngle) / Wheelbase * Mathf.Rad2Deg * dt;
-			List<Bounds> walls = Walls();
+			List<Bounds> walls = Walls(train);
 			Vector3 start = transform.position;
 			Quaternion heading = transform.rotation;
 			bool Place(float t)
 			{
 				transform.rotation = heading * Quaternion.Euler(0f, yaw * t, 0f);
 				transform.position = start + transform.forward * speed * dt * t;
-				return Meets(walls);
+				return Meets(Train(), walls);
 			}
 			float reach = 1f;
 			if (Place(1f))
@@ -109,26 +110,34 @@ public class CarControl : MonoBehaviour
 		SetRpm(WheelRR, speed);
 	}
 
-	// The boxes of the colliders without a rigidbody that stand above the ground and that this
-	// vehicle is not already in.
-	private List<Bounds> Walls()
+	// The colliders of this vehicle and of the units hitched to it, placed behind it.
+	private List<Collider> Train()
+	{
+		List<Collider> own = new List<Collider>();
+		foreach (Rigidbody unit in Physics.Hitch(GetComponent<Rigidbody>()))
+			foreach (Collider c in unit.GetComponentsInChildren<Collider>()) if (c.enabled && !c.isTrigger) own.Add(c);
+		return own;
+	}
+
+	// The boxes of the colliders without a rigidbody that stand above the ground and that the train
+	// is not already in.
+	private List<Bounds> Walls(List<Collider> train)
 	{
 		List<Bounds> walls = new List<Bounds>();
 		foreach (Collider c in FindObjectsOfType<Collider>())
 		{
 			if (!c.enabled || c.isTrigger || c.attachedRigidbody != null) continue;
 			Bounds b = c.bounds;
-			if (b.max.y > transform.position.y + StepHeight && !Meets(new List<Bounds> { b })) walls.Add(b);
+			if (b.max.y > transform.position.y + StepHeight && !Meets(train, new List<Bounds> { b })) walls.Add(b);
 		}
 		return walls;
 	}
 
-	// Whether one of this vehicle's colliders is more than Skin deep in one of the boxes.
-	private bool Meets(List<Bounds> boxes)
+	// Whether one of the train's colliders is more than Skin deep in one of the boxes.
+	private bool Meets(List<Collider> train, List<Bounds> boxes)
 	{
-		foreach (Collider own in GetComponentsInChildren<Collider>())
+		foreach (Collider own in train)
 		{
-			if (!own.enabled || own.isTrigger) continue;
 			Bounds a = own.bounds;
 			foreach (Bounds b in boxes)
 				if (a.min.x + Skin < b.max.x && a.max.x - Skin > b.min.x && a.min.y < b.max.y && a.max.y > b.min.y && a.min.z + Skin < b.max.z && a.max.z - Skin > b.min.z) return true;

@@ -37,6 +37,7 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
 		static readonly List<KeyValuePair<KeyCode, bool>> queue = new List<KeyValuePair<KeyCode, bool>>();
 		internal static Vector2 mousePositionValue;
+		static Vector2 mouseBefore, mouseDelta;
 
 		public static Vector3 mousePosition { get { return mousePositionValue; } }
 		public static Vector3 acceleration { get { return Vector3.zero; } }
@@ -46,7 +47,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			held.Clear(); down.Clear(); up.Clear(); queue.Clear();
-			mousePositionValue = Vector2.zero;
+			mousePositionValue = mouseBefore = mouseDelta = Vector2.zero;
 		}
 
 		internal static void Queue(KeyCode k, bool pressed)
@@ -60,6 +61,8 @@ namespace UnityEngine
 		internal static void BeginFrame()
 		{
 			down.Clear(); up.Clear();
+			mouseDelta = mousePositionValue - mouseBefore;
+			mouseBefore = mousePositionValue;
 			List<KeyCode> done = new List<KeyCode>();
 			foreach (var e in queue.ToArray())
 			{
@@ -86,8 +89,11 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
 
-		// The mouse does not move by itself here: the mouse axes are 0.
-		public static float GetAxis(string axisName) { return 0f; }
+		// The mouse axes are its movement since the last frame, 0.1 a pixel; no other axis is set up.
+		public static float GetAxis(string axisName)
+		{
+			return axisName == "Mouse X" ? mouseDelta.x * 0.1f : axisName == "Mouse Y" ? mouseDelta.y * 0.1f : 0f;
+		}
 
 		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
 	}

@@ -1,9 +1,10 @@
 // Stand-in for Unity's physics types (Collider, BoxCollider, MeshCollider, Bounds, Rigidbody, Joint,
 // CharacterJoint, PhysicMaterial, Collision, ContactPoint, RaycastHit, LayerMask, Physics): the engine
 // is not available here. Bodies hold what is set; a joint keeps its connected body where it was,
-// relative to the joint's body, when they were connected. Physics.Simulate, which the engine loop
-// calls once per fixed frame, moves the hitched bodies and sends the trigger and collision messages
-// from overlapping collider bounds (axis-aligned boxes); ray and line casts hit those same boxes.
+// relative to the joint's body, when they were connected; the vehicle stand-in places its train with
+// Physics.Hitch. Physics.Simulate, which the engine loop calls once per fixed frame, sends the trigger
+// and collision messages from overlapping collider bounds (axis-aligned boxes), collision messages
+// to the rigidbody's object; ray and line casts hit those same boxes.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -114,12 +115,20 @@ namespace UnityEngine
 			}
 		}
 
-		internal void Pull()
+		// Places the connected body from this one, or (back) this one from the connected body.
+		internal void Pull(bool back)
 		{
+			Rigidbody body = GetComponent<Rigidbody>();
+			if (back)
+			{
+				transform.rotation = connected.transform.rotation * Quaternion.Inverse(hitchRotation);
+				transform.position = connected.transform.position - transform.rotation * hitchPosition;
+				body.velocity = connected.velocity;
+				return;
+			}
 			connected.transform.position = transform.position + transform.rotation * hitchPosition;
 			connected.transform.rotation = transform.rotation * hitchRotation;
-			Rigidbody body = GetComponent<Rigidbody>();
-			if (body != null) connected.velocity = body.velocity;
+			connected.velocity = body.velocity;
 		}
 
 		public Vector3 axis { get; set; } = Vector3.right;
@@ -226,11 +235,10 @@ namespace UnityEngine
 		// Unity's rules: a pair counts when at least one collider has a rigidbody (its own or a
 		// parent's), the two are not on the same body or on bodies joined by a joint, and their bounds
 		// overlap. If either is a trigger both hear OnTriggerEnter/Stay/Exit with the other collider;
-		// otherwise, if one body is not kinematic, both hear OnCollisionEnter/Stay/Exit. Exit is sent
-		// when a pair stops overlapping, not when one of them is disabled or destroyed.
+		// otherwise, if one body is not kinematic, both hear OnCollisionEnter/Stay/Exit on the rigidbody's
+		// object. Exit is sent when a pair stops overlapping, not when one of them is disabled or destroyed.
 		public static void Simulate(float step)
 		{
-			Hitch();
 			List<Collider> all = new List<Collider>();
 			foreach (Collider c in Object.FindObjectsOfType<Collider>()) if (c.enabled) all.Add(c);
 			Bounds[] box = new Bounds[all.Count];
@@ -282,27 +290,32 @@ namespace UnityEngine
 				}
 				else
 				{
-					c.a.gameObject.SendMessage(messages[i], Hit(c.a, c.b), SendMessageOptions.DontRequireReceiver);
-					c.b.gameObject.SendMessage(messages[i], Hit(c.b, c.a), SendMessageOptions.DontRequireReceiver);
+					Body(c.a).SendMessage(messages[i], Hit(c.a, c.b), SendMessageOptions.DontRequireReceiver);
+					Body(c.b).SendMessage(messages[i], Hit(c.b, c.a), SendMessageOptions.DontRequireReceiver);
 				}
 			}
 		}
 
-		// Each joint pulls its connected body, from the bodies at the head of a chain down to its end.
-		static void Hitch()
+		// A joint binds its two bodies whichever holds it: the bodies hitched to from are placed from it
+		// outward, each at its pose relative to the one before it. Returns from and the placed bodies.
+		internal static List<Rigidbody> Hitch(Rigidbody from)
 		{
 			Joint[] joints = Object.FindObjectsOfType<Joint>();
-			HashSet<Rigidbody> pulled = new HashSet<Rigidbody>();
-			foreach (Joint j in joints) if (j.connectedBody != null) pulled.Add(j.connectedBody);
-			foreach (Joint j in joints) if (!pulled.Contains(j.GetComponent<Rigidbody>())) Pull(j);
+			List<Rigidbody> train = new List<Rigidbody> { from };
+			for (int i = 0; i < train.Count; i++)
+				foreach (Joint j in joints)
+				{
+					Rigidbody holder = j.GetComponent<Rigidbody>(), other = j.connectedBody;
+					bool back = other == train[i];
+					if (other == null || holder != train[i] && !back || train.Contains(back ? holder : other)) continue;
+					j.Pull(back);
+					train.Add(back ? holder : other);
+				}
+			return train;
 		}
 
-		static void Pull(Joint joint)
-		{
-			if (joint.connectedBody == null) return;
-			joint.Pull();
-			foreach (Joint next in joint.connectedBody.GetComponents<Joint>()) Pull(next);
-		}
+		// A collider on a rigidbody's child is part of that body: the body's object hears its collisions.
+		static GameObject Body(Collider c) { return c.attachedRigidbody != null ? c.attachedRigidbody.gameObject : c.gameObject; }
 
 		static bool Joined(Rigidbody x, Rigidbody y)
 		{
