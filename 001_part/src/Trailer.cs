@@ -28,10 +28,10 @@ public class Trailer : MonoBehaviour {
   /// </summary>
   private static void ReplaceWheels(ref Transform[] wheelNodes, GameObject wheelPrefab, Transform wheelParent) {
 
-    // Only a warning is logged here; the loop below still runs and instantiates this prefab for
-    // every non-null node.
+    // Without a prefab a warning is logged and the original wheels stay.
     if (null == wheelPrefab) {
       Debug.LogWarning(string.Format("trailer {0} is missing a wheel prefab", wheelParent.name));
+      return;
     }
 
     for (int i = 0; i < wheelNodes.Length; ++i) {

@@ -213,7 +213,7 @@ public class CarKIScript : MonoBehaviour {
 		frontlight2.renderer.enabled = zustand;
 		backlight1.renderer.enabled = zustand;
 		backlight2.renderer.enabled = zustand;
-		(car_light.GetComponent(typeof(Light)) as Light).enabled = false;
+		(car_light.GetComponent(typeof(Light)) as Light).enabled = zustand;
 		my_licht_an = zustand;
 	}
 	

@@ -176,7 +176,7 @@ public class LanguageScript : MonoBehaviour
                     alt_culture_string = "it";
                     break;
                 case SystemLanguage.Japanese:
-                    alt_culture_string = "jp";
+                    alt_culture_string = "ja";
                     break;
                 case SystemLanguage.Polish:
                     alt_culture_string = "pl";

@@ -74,7 +74,11 @@ public class MenuTrucksDesign : MenuTrucksPage
     private void RefreshColor()
     {
         var c = truckData.lack_col;
+        var chosen = truckColorHSV;
         truckColorHSV = c.AsHSV();
+        // Grey and black carry no hue, and black no saturation either: the chosen ones stay.
+        if (truckColorHSV.g == 0) truckColorHSV.r = chosen.r;
+        if (truckColorHSV.b == 0) truckColorHSV.g = chosen.g;
         // White has no meaningful hue, so the hue slider keeps its last position. Saturation and
         // value are set directly instead.
         if (c == Color.white)

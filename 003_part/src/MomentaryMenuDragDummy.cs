@@ -22,9 +22,9 @@ public class MomentaryMenuDragDummy : MonoBehaviour,
 
     public virtual void OnBeginDrag(PointerEventData pointerData)
     {
-        // Detached while dragging so it can follow the pointer. With raycasts off, the object
-        // under the pointer receives the drop instead of the dummy.
-        xform.SetParent(null);
+        // Moved up to its canvas while dragging so it can follow the pointer and is still drawn.
+        // With raycasts off, the object under the pointer receives the drop instead of the dummy.
+        xform.SetParent(xform.GetComponentInParent<Canvas>().transform);
         canvasGroup.blocksRaycasts = false;
     }
 

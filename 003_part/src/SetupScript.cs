@@ -527,6 +527,10 @@ public class SetupScript : MonoBehaviour
 		// This slider is also reversed: the left end, labelled soft, is 5 and the right end,
 		// labelled strong, is 1.
 		config_steer_reduce = GUI.HorizontalSlider(new Rect(rectHG.x + 426f / utils.sf, rectHG.y + 439f / utils.sf, 749f / utils.sf, 34f / utils.sf), config_steer_reduce, 5f, 1f);
+		if (stop_reverse)
+		{
+			GUI.DrawTexture(new Rect(rectHG.x + 440f / utils.sf, rectHG.y + 695f / utils.sf, 44f / utils.sf, 48f / utils.sf), bmpHaken);
+		}
 		GUI.skin.label.fontSize = (int)(24f / utils.sf);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.normal.textColor = Color.white;

@@ -624,7 +624,7 @@ public class TruckScript : MonoBehaviour
 		string pfad = "file://" + Application.dataPath + "/../" + "MOD/" + objTrailer.name + "/banner.png";
 		WWW www = new WWW(pfad);
 		yield return www;
-		if (null != www.texture)
+		if (null == www.error && null != www.texture)
 		{
 			mod_werbung1.renderer.material.mainTexture = www.texture;
 			mod_werbung2.renderer.material.mainTexture = www.texture;
@@ -1104,11 +1104,11 @@ public class TruckScript : MonoBehaviour
 			{
 				textMesh.text = truck_data.sign_driver;
 			}
-			if (null != gameObject3)
+			if (null != gameObject3 && truck_data.sign_driver.Length > 0)
 			{
 				// Stretches the driver text along x so its larger extent fills 80% of the sign's
 				// larger extent. Example: a sign extent of 2.0 gives 1.6, so a text 0.8 wide is
-				// scaled by 2.
+				// scaled by 2. An empty text has no extent and keeps its scale.
 				float num = gameObject3.renderer.bounds.size.x * 0.8f;
 				float num2 = gameObject3.renderer.bounds.size.z * 0.8f;
 				float num3 = textMesh.renderer.bounds.size.x;
@@ -1881,6 +1881,8 @@ public class TruckScript : MonoBehaviour
 	{
 		Destroy(rspiegel1_cam);
 		Destroy(rspiegel2_cam);
+		Destroy(rspiegel1_tex);
+		Destroy(rspiegel2_tex);
 		GameObject gameObject = GameObject.Find("COCKPIT/cockpit3d/rspiegel1");
 		if (null != gameObject)
 		{

@@ -365,6 +365,7 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					butterflies.particleEmitter.minEmission = butterfliesFade;
 					butterflies.particleEmitter.maxEmission = butterfliesFade;
 					if (!(butterfliesFade > 0)) butterfliesFade = 0;
+					if (!(windyLeavesFade > 0)) windyLeavesFade = 0;
 					snow.emissionRate = minSnowIntensity;
 					snowMistFog.emissionRate = minSnowFogIntensity;
 					rain.emissionRate = minRainIntensity;
@@ -411,7 +412,7 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					if (!(fade < 0.15f)) sun.enabled = false;
 					if (!(fade < 1)) fade = 1;
 					if (!(fadeStormClouds < 1)) fadeStormClouds = 1;
-					if (!(windSound.audio.volume < 0)) windSound.audio.volume = 0;
+					if (!(windSound.audio.volume > 0)) windSound.audio.volume = 0;
 					// Light rain caps the rain sound at 0.3.
 					if (!(rainSound.audio.volume < 0.3f)) rainSound.audio.volume = 0.3f;
 					// Light rain holds time at 0.5, which it reaches in about 3.6 s at 0.14 per
@@ -591,6 +592,7 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					butterflies.particleEmitter.minEmission = butterfliesFade;
 					butterflies.particleEmitter.maxEmission = butterfliesFade;
 					if (!(butterfliesFade > 0)) butterfliesFade = 0;
+					if (!(windyLeavesFade > 0)) windyLeavesFade = 0;
 					snow.emissionRate = minSnowIntensity;
 					snowMistFog.emissionRate = minSnowFogIntensity;
 					rain.emissionRate = minRainIntensity;

@@ -19,9 +19,8 @@ public class WindradScript : MonoBehaviour
     {
         if(!(Time.time <= timer))
         {
-            // One frame's deltaTime per 0.1 s step: at 60 fps about 0.33 degrees, roughly 3.3 per
-            // second.
-            transform.Rotate(0,0,( Time.deltaTime * 20));
+            // One 0.1 s step per 0.1 s: 2 degrees, about 20 per second at any frame rate.
+            transform.Rotate(0,0,( 0.1F * 20));
             timer = Time.time + 0.1F;
         }
     }

@@ -83,9 +83,11 @@ public class _Sound : MonoBehaviour
 					break;
 				}
 			}
-			// An unknown name or an unloaded clip plays nothing and leaves the throttle untouched.
+			// An unknown name or an unloaded clip plays nothing, drops its object and leaves the
+			// throttle untouched.
 			if (asrc.clip == null)
 			{
+				UnityEngine.Object.Destroy((UnityEngine.Object)src);
 				return;
 			}
 			src.transform.position = wo.transform.position;
@@ -108,7 +110,7 @@ public class _Sound : MonoBehaviour
 		UnityEngine.Object tmp = Resources.Load(RuntimeServices.op_Addition("sound/", was));
 		asrc.clip = tmp as AudioClip;
 		asrc.Play();
-		UnityEngine.Object.Destroy((UnityEngine.Object)src, asrc.clip.length);
+		UnityEngine.Object.Destroy((UnityEngine.Object)src, (asrc.clip != null) ? asrc.clip.length : 0f);
 	}
 
 	public virtual void Main()

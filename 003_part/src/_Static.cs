@@ -79,7 +79,7 @@ public class _Static : MonoBehaviour
 				string[] kv = data[i].Split(new char[1]
 				{
 					System.Convert.ToChar("=")
-				});
+				}, 2);
 				return kv[1];
 			}
 		}

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.SystemLanguage and WWW (the engine is not available here). There is
-// no network: a request ends at once with no text and no texture.
+// no network: a request ends at once with no text, no texture and an error.
 namespace UnityEngine
 {
 	public enum SystemLanguage
@@ -15,5 +15,6 @@ namespace UnityEngine
 
 		public string text { get { return ""; } }
 		public Texture2D texture { get { return null; } }
+		public string error { get { return "not loaded"; } }
 	}
 }
