@@ -198,7 +198,7 @@ public class MiniMapScript : MonoBehaviour
 		{
 			int j;
 			bool has_goods = false;
-			for(j =0; j < wirt_script.db_mp[num].benoetigt.Length; j++)
+			for(j =0; null != wirt_script.db_mp[num].benoetigt && j < wirt_script.db_mp[num].benoetigt.Length; j++)
 			{
 				string goodsName = wirt_script.db_mp[num].benoetigt[j];
 				if (IsEligible(goodsName))
