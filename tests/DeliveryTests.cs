@@ -108,6 +108,16 @@ public class DeliveryTests : TestWorld
 	}
 
 	[Fact]
+	public void TheLastGoodOfTheTableIsRolledForSitesToo()
+	{
+		StartGame();
+		// Machines, the last good and the only one of rank 2, can be rerolled in at a rank 1 site (mp_3).
+		string[] rolled = Enumerable.Range(0, 200).SelectMany(i => economy.Get_Benoetigte_Gueter(economy.db_mp[2].rank)).ToArray();
+		Assert.Contains("machines", rolled);
+		Assert.Equal(0, Engine.ErrorCount);
+	}
+
+	[Fact]
 	public void AtTheLastPointACargoItDoesNotNeedStaysOnTheTruck()
 	{
 		StartWithNeeds("food", "food", "food", "food", "steel");

@@ -119,15 +119,15 @@ public class WirtschaftScript : MonoBehaviour {
 		for ( int i = 0; i < db_gut.Length; i++ ) {
 			int n = i;
 			if ( !db_gut[ n ].rank.Equals( siteRank ) )
-				n = UnityEngine.Random.Range( 0, db_gut.Length - 1 );
+				n = UnityEngine.Random.Range( 0, db_gut.Length );
 			if ( !db_gut[ n ].rank.Equals( siteRank ) )
-				n = UnityEngine.Random.Range( 0, db_gut.Length - 1 );
+				n = UnityEngine.Random.Range( 0, db_gut.Length );
 			list[ i ] = db_gut[ n ].id;
 		}
 		// 49 random swaps mix the list so the first entries taken below vary between sites.
 		for ( int i = 1; i < 50; i++ ) {
-			int ran1 = UnityEngine.Random.Range( 0, list.Length - 1 );
-			int ran2 = UnityEngine.Random.Range( 0, list.Length - 1 );
+			int ran1 = UnityEngine.Random.Range( 0, list.Length );
+			int ran2 = UnityEngine.Random.Range( 0, list.Length );
 			string tmp = list[ ran1 ];
 			list[ ran1 ] = list[ ran2 ];
 			list[ ran2 ] = tmp;
