@@ -102,7 +102,8 @@ public class MenuTrucksDesign : MenuTrucksPage
 
         doorSwatch.color = c;
 
-        // The preview truck is repainted on every colour change.
-        truckPreview.Setze_LackFarbe(truckData.lack_col);
+        // The preview truck, when there is one, is repainted on every colour change.
+        if (null != truckPreview)
+            truckPreview.Setze_LackFarbe(truckData.lack_col);
     }
 }
