@@ -175,8 +175,8 @@ public class GUIScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only types 2 and 98 load a texture. Any other type, including 91, reuses whatever bmpDialog
-	/// already holds.
+	/// Types 2, 91 and 98 load their texture. Any other type reuses whatever bmpDialog already
+	/// holds.
 	/// </summary>
 	public virtual void Init_Dialog (int typ, string txt) {
 	
@@ -186,7 +186,7 @@ public class GUIScript : MonoBehaviour {
 		txtDialog = txt;
 		
 		if (typ == 2) bmpDialog = (Texture2D)Resources.Load("gui/dialog_ok");
-		if (typ == 98) bmpDialog = (Texture2D)Resources.Load("gui/dialog_cancel_yes");
+		if (typ == 91 || typ == 98) bmpDialog = (Texture2D)Resources.Load("gui/dialog_cancel_yes");
 		
 		// The dialog is a quarter of the screen wide and centred, with its height kept to the
 		// texture's aspect ratio. sfDialog maps texture pixels to screen pixels.
