@@ -103,6 +103,7 @@ public class TrucksMenuTests : TestWorld
 		string page = Trucks + "PageDesign/";
 		Open(0, "TabDesign");
 		Assert.Contains("PREVIEW/light_1: active=True", Run("show PREVIEW/light_1"));
+		// The plate list ends with a line break: Prev from the first plate steps onto the last one.
 		Run("press " + page + "Door/ButtonNext", "press " + page + "Plate/ButtonPrev", "set " + page + "Name Anna",
 			"set " + page + "Saturation 0.8", "set " + page + "Hue 0.5", "set " + page + "Value 0.6");
 		Color paint = OnMain<TruckScript>().truck_data[1].lack_col;

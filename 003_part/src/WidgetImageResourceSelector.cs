@@ -67,8 +67,8 @@ public class WidgetImageResourceSelector : MonoBehaviour
         imageDir = IO.Path.GetDirectoryName(imageListFilePath);
         var textAsset = Resources.Load(imageListFilePath) as TextAsset;
         // Lines are trimmed so Windows line endings do not leave a carriage return in the resource
-        // name.
-        imageNames = textAsset.text.Split('\n');
+        // name, and the text is trimmed so a final line break adds no empty name.
+        imageNames = textAsset.text.Trim().Split('\n');
         for (int i = 0; i < imageNames.Length; i++) imageNames[i] = imageNames[i].Trim();
     }
 }
