@@ -21,7 +21,7 @@ public class MomentaryMenuButton : MonoBehaviour,
 
     public virtual void OnPointerClick(PointerEventData pointerData)
     {
-        button.onClick.Invoke();
+        // The Button on this object runs onClick for the click itself.
     }
 
     public virtual void OnPointerEnter(PointerEventData pointerData)
