@@ -88,7 +88,11 @@ public class TouchCamera : MonoBehaviour, IPointerDownHandler, IDragHandler, IPo
     if (-1 == pointerId) {
       rval = Input.mousePosition;
     } else {
-      rval = Input.GetTouch(pointerId).position;
+      // The pointer id is the finger id, which stops matching the touch index once an earlier
+      // finger lifts.
+      for (int i = 0; i < Input.touchCount; i++) {
+        if (Input.GetTouch(i).fingerId == pointerId) rval = Input.GetTouch(i).position;
+      }
     }
     return rval;
   }

@@ -27,6 +27,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
+		public int fingerId;
 		public Vector2 position;
 	}
 
@@ -95,6 +96,8 @@ namespace UnityEngine
 			return axisName == "Mouse X" ? mouseDelta.x * 0.1f : axisName == "Mouse Y" ? mouseDelta.y * 0.1f : 0f;
 		}
 
+		// No touch screen: no touches.
+		public static int touchCount { get { return 0; } }
 		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
 	}
 }
