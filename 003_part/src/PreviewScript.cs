@@ -148,6 +148,11 @@ public class PreviewScript : UnityEngine.MonoBehaviour
 
     public virtual void Check_Truck_MOD()
     {
+        if ((truck_script == null))
+        {
+            return;
+        }
+
         int nr = utils.GetTruckNr(objTruck.name.Substring(2));
         TruckScript.Check_Truck_MOD(this.gameObject, truck_script.truck_data[nr], ("PREVIEW/TRUCKS/" + objTruck.name));
     }
