@@ -95,6 +95,8 @@ public class PreviewScript : UnityEngine.MonoBehaviour
         {
             if (truckPreviewPairs[i].name.Contains(wer))
             {
+                // A model of an earlier match is replaced, so it goes too.
+                UnityEngine.Object.Destroy(objTruck);
                 objTruck = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(truckPreviewPairs[i].prefab)))));
                 objTruck.transform.position = dir_trucks.transform.position;
                 objTruck.transform.parent = dir_trucks.transform;
