@@ -85,6 +85,7 @@ public class PreviewScript : UnityEngine.MonoBehaviour
         }
 
         UnityEngine.Object.Destroy(objTruck);
+        objTruck = null;
         // Every pair whose name contains the id is instantiated, but only the last match stays in
         // objTruck, so an id that is a substring of another id can replace the intended model.
         for (
@@ -108,7 +109,12 @@ public class PreviewScript : UnityEngine.MonoBehaviour
         }
 
         // Paint and mods are applied only after the new model exists and is named. If no pair
-        // matched, objTruck stays destroyed and both calls read a destroyed object.
+        // matched, there is no model to paint.
+        if (objTruck == null)
+        {
+            return;
+        }
+
         Setze_LackFarbe();
         Check_Truck_MOD();
     }
