@@ -64,6 +64,19 @@ public class SocialTests : TestWorld
 		Assert.Equal(1, local[0].rank);
 		Assert.Equal(2, local[999].value);
 		Assert.Contains("uploaded to [LongHaulLeaderboard], best 5000", log);
+
+		// A board where the lower score is better: a full table swaps its highest for a lower one.
+		foreach (long time in new long[] { 30, 10, 20, 5, 40 })
+			LapTimes.Add(time);
+		LapTimes.Local((scores, total, id, domain, start, end, self) => local = scores);
+		Assert.Equal(new long[] { 5, 10, 20 }, Array.ConvertAll(local, s => s.value));
 		Assert.Equal(0, Engine.ErrorCount);
+	}
+
+	// A board the game could add through LeaderboardsManager's own members: three entries, lowest first.
+	class LapTimes : LeaderboardsManager
+	{
+		public static void Add(long time) { AddScore("LapTimes", time, true, null, 3); }
+		public static void Local(RequestScoresCallback callback) { GetScores("LapTimes", true, ScoreDomain.Local, 1, 10, false, callback); }
 	}
 }

@@ -250,9 +250,9 @@ namespace Ralleno
 						{
 							LeaderboardsManager.SaveScore prevScore = LeaderboardsManager.GetSaveScore( string.Format( LeaderboardsManager.LEADERBOARD_ENTRY_FORMAT, leaderboardID, i ) );
 
-							// With ascending false, CompareTo puts the best score first, so the
-							// worst is the entry comparing greatest; ascending flips the test.
-							if( worstScore == null || ( leaderboardAscending && prevScore.CompareTo( worstScore ) < 0 ) || ( !leaderboardAscending && prevScore.CompareTo( worstScore ) > 0 ) )
+							// CompareTo puts the best score first in either direction, so the
+							// worst is the entry comparing greatest.
+							if( worstScore == null || prevScore.CompareTo( worstScore ) > 0 )
 							{
 								worstScore = prevScore;
 								worstIndex = i;
@@ -262,7 +262,7 @@ namespace Ralleno
 						// The new score replaces the worst only if it sorts ahead of it. With an
 						// equal score it carries a later date, so it compares greater and the
 						// older entry stays.
-						if( ( leaderboardAscending && newSaveScore.CompareTo( worstScore ) > 0 ) || ( !leaderboardAscending && newSaveScore.CompareTo( worstScore ) < 0 ) )
+						if( newSaveScore.CompareTo( worstScore ) < 0 )
 						{
 							Debug.Log( "Submit score [" + saveScore.score + "]" );
 
