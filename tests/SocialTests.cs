@@ -73,6 +73,24 @@ public class SocialTests : TestWorld
 		Assert.Equal(0, Engine.ErrorCount);
 	}
 
+	[Fact]
+	public void ABoardSteamCannotFindAnswersItsRequestsAsFailedAndTheNextBoardIsServed()
+	{
+		StartGame(() => Steamworks.SteamUserStats.RemoveLeaderboardForTests("LongHaulLeaderboard"));
+		LeaderboardsManager.AddMissionScore(700);
+		int answers = 0;
+		IScore[] global = new IScore[0];
+		LeaderboardsManager.GetMissionScores(LeaderboardsManager.ScoreDomain.Global, 1, 10, false, (scores, total, id, domain, start, end, self) => { answers++; global = scores; });
+		LapTimes.Add(30);
+		string log = Run("frames 10");
+
+		Assert.Equal(1, answers);
+		Assert.Null(global);
+		Assert.DoesNotContain("uploaded to [LongHaulLeaderboard]", log);
+		Assert.Contains("uploaded to [LapTimes]", log);
+		Assert.Equal(0, Engine.ErrorCount);
+	}
+
 	// A board the game could add through LeaderboardsManager's own members: three entries, lowest first.
 	class LapTimes : LeaderboardsManager
 	{

@@ -20,6 +20,7 @@ namespace Steamworks
 		private static List<string> unstored = new List<string>();
 		private static List<Leaderboard> leaderboards = new List<Leaderboard>();
 		private static Dictionary<ulong, LeaderboardEntry_t[]> downloads = new Dictionary<ulong, LeaderboardEntry_t[]>();
+		private static List<string> missingLeaderboards = new List<string>();
 
 		internal static void Reset()
 		{
@@ -27,6 +28,13 @@ namespace Steamworks
 			unstored.Clear();
 			leaderboards.Clear();
 			downloads.Clear();
+			missingLeaderboards.Clear();
+		}
+
+		// For a test to call: FindLeaderboard answers this name as not found.
+		public static void RemoveLeaderboardForTests(string name)
+		{
+			missingLeaderboards.Add(name);
 		}
 
 		private static ulong GameID()
@@ -79,9 +87,11 @@ namespace Steamworks
 			return true;
 		}
 
-		// Every name is found; a new name starts an empty leaderboard.
+		// Every name is found but a removed one; a new name starts an empty leaderboard.
 		public static ulong FindLeaderboard(string name)
 		{
+			if (missingLeaderboards.Contains(name))
+				return CallResult<LeaderboardFindResult_t>.Post(new LeaderboardFindResult_t());
 			int index = leaderboards.FindIndex(l => l.name == name);
 			if (index < 0)
 			{

@@ -529,8 +529,9 @@ namespace Ralleno
         }
 
         /// <summary>
-        /// On failure the handle is zeroed. Update then treats the board as unfound and finds it
-        /// again. The state is reset only if a find was the pending step.
+        /// On failure the handle is zeroed, and the board's queued scores and requests are dropped
+        /// and answered as failed, so Update moves on to the next board. The state is reset only if
+        /// a find was the pending step.
         /// </summary>
         private void OnLeaderboardFindResult(LeaderboardFindResult_t callback, bool ioFailure)
         {
@@ -547,12 +548,36 @@ namespace Ralleno
             }
             else
             {
+                string leaderboardID;
+                List<Action<string, bool>> uploadCallbacks;
+                List<SteamLeaderboardScoreRequest> downloads;
                 lock (this)
                 {
                     steamCurrentLeaderboard = (SteamLeaderboard_t)0;
                     if (steamLeaderboardState == SteamLeaderboardState.Finding)
                     {
                         steamLeaderboardState = SteamLeaderboardState.None;
+                    }
+                    leaderboardID = steamCurrentLeaderboardID;
+                    steamLeaderboardsScoresToUpload.Remove(leaderboardID);
+                    steamLeaderboardScoresToUploadCallbacks.Remove(leaderboardID, out uploadCallbacks);
+                    steamLeaderboardsScoresToDownload.Remove(leaderboardID, out downloads);
+                }
+                if (uploadCallbacks != null)
+                {
+                    foreach (Action<string, bool> uploadCallback in uploadCallbacks)
+                    {
+                        uploadCallback(leaderboardID, false);
+                    }
+                }
+                if (downloads != null)
+                {
+                    foreach (SteamLeaderboardScoreRequest request in downloads)
+                    {
+                        foreach (RequestScoresCallback scoresCallback in request.callbacks)
+                        {
+                            scoresCallback(null, 0, request.leaderboardID, request.domain, request.startIndex, request.endIndex, request.requestSelfScore);
+                        }
                     }
                 }
             }
@@ -769,8 +794,7 @@ namespace Ralleno
             if (handleLeaderboard)
             {
                 // A zero handle means no leaderboard has been found yet, or the last find failed.
-                // A failed find leaves the ID set, so the next pass picks an ID and retries the
-                // find.
+                // A failed find drops that board's queue, so the next pass picks another ID.
                 if (steamCurrentLeaderboard != (SteamLeaderboard_t)0)
                 {
                     IScore uploadScore = null;
