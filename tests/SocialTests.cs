@@ -23,6 +23,18 @@ public class SocialTests : TestWorld
 	}
 
 	[Fact]
+	public void AFailedSignInIsTriedAgainFromTheMainMenu()
+	{
+		StartGame(() => Steamworks.SteamUserStats.FailStatsRequestForTests());
+		Assert.False(SocialManager.Instance.SocialFeaturesAvailable);
+
+		string log = Run("key escape", "key f2", "press UI/Menus/MenuMain/ButtonAchievements", "frames 2", "press UI/Menus/MenuMain/ButtonAchievements");
+
+		Assert.True(SocialManager.Instance.SocialLoadComplete);
+		Assert.Contains("Steam overlay: Achievements", log);
+	}
+
+	[Fact]
 	public void TheFifthFinishedJobUnlocksTheMissionsAchievementOnce()
 	{
 		StartWithNeeds("wood", "steel", "steel", "steel", "steel");

@@ -21,6 +21,7 @@ namespace Steamworks
 		private static List<Leaderboard> leaderboards = new List<Leaderboard>();
 		private static Dictionary<ulong, LeaderboardEntry_t[]> downloads = new Dictionary<ulong, LeaderboardEntry_t[]>();
 		private static List<string> missingLeaderboards = new List<string>();
+		private static bool failStatsRequest;
 
 		internal static void Reset()
 		{
@@ -29,6 +30,13 @@ namespace Steamworks
 			leaderboards.Clear();
 			downloads.Clear();
 			missingLeaderboards.Clear();
+			failStatsRequest = false;
+		}
+
+		// For a test to call: the next stats request is answered with a failure.
+		public static void FailStatsRequestForTests()
+		{
+			failStatsRequest = true;
 		}
 
 		// For a test to call: FindLeaderboard answers this name as not found.
@@ -49,7 +57,8 @@ namespace Steamworks
 
 		public static bool RequestCurrentStats()
 		{
-			Callback<UserStatsReceived_t>.Post(new UserStatsReceived_t { m_nGameID = GameID(), m_eResult = EResult.k_EResultOK });
+			Callback<UserStatsReceived_t>.Post(new UserStatsReceived_t { m_nGameID = GameID(), m_eResult = failStatsRequest ? EResult.k_EResultInvalidParam : EResult.k_EResultOK });
+			failStatsRequest = false;
 			return true;
 		}
 

@@ -95,8 +95,8 @@ namespace Ralleno
         private bool socialFeaturesAvailable = false;
         private bool socialLoadComplete = false;
         /// <summary>
-        /// Sets up Steam stats once, then resets the load flags and fires onInitialized(false) once
-        /// login and data are both complete. It does nothing while social features are already
+        /// Sets up Steam stats once (again after a failed stats reply), then resets the load flags
+        /// and fires onInitialized(false) once login and data are both complete. It does nothing while social features are already
         /// available. The force parameter is not read.
         /// </summary>
         public void LogIn(bool force)
@@ -217,7 +217,8 @@ namespace Ralleno
 
         /// <summary>
         /// Ignores stats meant for another app ID. Login is marked complete on both success and
-        /// failure, so onInitialized always follows a stats reply.
+        /// failure, so onInitialized always follows a stats reply. After a failure the next LogIn
+        /// requests the stats again.
         /// </summary>
         private void OnUserStatsReceived(UserStatsReceived_t callback)
         {
@@ -257,6 +258,7 @@ namespace Ralleno
                 else
                 {
                     Debug.Log("Steam user stats receive failure [" + callback.m_eResult + "]");
+                    initialized = false;
 
                     lock (socialLoadLock)
                     {
