@@ -21,7 +21,8 @@ public abstract class TestWorld : IDisposable
 	}
 
 	// The start from the title to the running game, as the README's example begins; returns the log.
-	protected static string StartGame(Action beforeBoot = null)
+	// atPress runs right after the title's key press, while the game loads.
+	protected static string StartGame(Action beforeBoot = null, Action atPress = null)
 	{
 		Steamworks.SteamAPI.ResetForTests();
 		Soomla.Store.SoomlaStore.ResetForTests();
@@ -29,7 +30,9 @@ public abstract class TestWorld : IDisposable
 		((IDictionary)typeof(Ralleno.AchievementManager).GetField("achievementSocialMap", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		if (beforeBoot != null) beforeBoot();
 		Program.Boot();
-		return Run("frames 2", "send screen_title OnIntroFinished", "key space", "send screen_title OnOutroFinished", "frames 60", "send screen_title OnGameLoaded");
+		string log = Run("frames 2", "send screen_title OnIntroFinished", "key space");
+		if (atPress != null) atPress();
+		return log + Run("send screen_title OnOutroFinished", "frames 60", "send screen_title OnGameLoaded");
 	}
 
 	// Into the game with the tutorial closed and the goods the points need fixed (they are rolled at

@@ -47,7 +47,11 @@ public class SelectionManager : MonoBehaviour
 
     void Select(GameObject obj)
     {
-        EventSystem.current.SetSelectedGameObject(obj);
+        EventSystem es = EventSystem.current;
+
+        if (null != es) {
+            es.SetSelectedGameObject(obj);
+        }
     }
 
     public bool IsSelected (GameObject obj)
@@ -80,6 +84,10 @@ public class SelectionManager : MonoBehaviour
     void Update ()
     {
         EventSystem es = EventSystem.current;
+
+        if (null == es) {
+            return;
+        }
 
         // Lost focus goes back to the last selected object, or to the event system's first
         // selected one if none was seen.

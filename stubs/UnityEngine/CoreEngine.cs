@@ -62,6 +62,7 @@ namespace UnityEngine
 			Resources.Reset();
 			PlayerPrefs.Load();
 			Screen.Reset();
+			EventSystems.EventSystem.Reset();
 		}
 
 		public static void LoadScene(string name)

@@ -43,6 +43,9 @@ namespace UnityEngine.EventSystems
 
 		protected void OnEnable() => enabledSystems.Add(this);
 		protected void OnDisable() => enabledSystems.Remove(this);
+
+		// A new run starts with none enabled (Engine.Reset).
+		internal static void Reset() => enabledSystems.Clear();
 	}
 
 	public class BaseEventData
