@@ -96,8 +96,8 @@ namespace Ralleno
         private bool socialLoadComplete = false;
         /// <summary>
         /// Sets up Steam stats once (again after a failed stats reply), then resets the load flags
-        /// and fires onInitialized(false) once login and data are both complete. It does nothing while social features are already
-        /// available. The force parameter is not read.
+        /// and fires onInitialized(false) once login and data are both complete. It does nothing
+        /// while social features are already available. The force parameter is not read.
         /// </summary>
         public void LogIn(bool force)
         {
