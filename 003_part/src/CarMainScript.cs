@@ -79,6 +79,11 @@ public class CarMainScript : MonoBehaviour {
 			// the first two and last three waypoints.
 			if(e == 0)pos = alle_wp[Random.Range(2,cnt_wp-3)];
 			else pos = GetNewPos();
+			// With no free waypoint left, no further cars are placed.
+			if(pos == null){
+				Destroy(tmp0x);
+				break;
+			}
 			script.start_pos = pos;
 			tmp0x.transform.position = pos.transform.position;
 			tmp0x.transform.parent = dir_car.transform;
@@ -89,9 +94,10 @@ public class CarMainScript : MonoBehaviour {
 		Vector3 dir = new Vector3(main_cam.transform.position.x,0,main_cam.transform.position.z);
 		bool gefunden = false;
 		GameObject go = null;
-		// This loops until a spot qualifies, so if every waypoint is taken or too near the camera
-		// it never returns.
-		while(!gefunden){
+		// Random waypoints are tried until one qualifies; after ten tries per waypoint it gives up
+		// and returns null.
+		int versuche = 0;
+		while(!gefunden && versuche++ < cnt_wp*10){
 			int rd_num = Random.Range(0,cnt_wp);
 			bool ok = true;
 			foreach (Transform a in this.dir_car.transform){
