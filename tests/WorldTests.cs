@@ -58,6 +58,24 @@ public class WorldTests : TestWorld
 	}
 
 	[Fact]
+	public void ATrafficCarStopsAtTheEndOfALaneWithNoSectionOrOppositeLaneAfterIt()
+	{
+		Play();
+		// With the opposite lanes renamed, lane1a's end in section_2 and lane1b's in section_1 lead nowhere.
+		GameObject.Find("MAP/Street_1/section_1/lane1a").name = "lane3a";
+		GameObject.Find("MAP/Street_1/section_2/lane1b").name = "lane3b";
+		CarKIScript[] cars = GameObject.Find("LEVEL/CARS").GetComponentsInChildren<CarKIScript>();
+		for (int i = 0; i < 120 && cars.All(c => c.next_wp != null); i++) Run("frames 15");
+		CarKIScript car = cars.First(c => c.next_wp == null);
+		Vector3 end = car.transform.position;
+		Run("frames 30");
+
+		Assert.Equal("p10", car.akt_wp.name);
+		Assert.Equal(end, car.transform.position);
+		Assert.Equal(0, Engine.ErrorCount);
+	}
+
+	[Fact]
 	public void OnlyTheThreeByThreeTerrainTilesAroundTheCameraStayEnabled()
 	{
 		Play();

@@ -262,7 +262,8 @@ public class CarKIScript : MonoBehaviour {
 			next_wp = car_main.Get_Next_Abschnitt_WP(akt_wp,lane_parent);
 			 if(next_wp == null)Highway_Ende();
 		}
-		// next_wp can be null here when neither a section nor an opposite lane is found.
+		// With neither a section nor an opposite lane the car stays at the lane's end.
+		if(next_wp == null)return false;
 		entf_next_wp = Vector3.Distance(gameObject.transform.position,next_wp.transform.position);
 		return true;
 	}
