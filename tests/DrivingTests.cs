@@ -107,6 +107,22 @@ public class DrivingTests : TestWorld
 	}
 
 	[Fact]
+	public void ATruckLeftOnItsSideIsPutBackWhereItLastStoodAndTheAccidentIsShown()
+	{
+		StartDriving();
+		Transform truck = Truck.objTruck.transform;
+		Vector3 stood = truck.position;
+		// Upright at its start for a wheel check (every 2 s), then on its side 10 units east.
+		Run("frames 70", "move ROAD_TRAIN/truck3 10 0 -20");
+		truck.rotation = Quaternion.Euler(0f, 0f, 90f);
+
+		Assert.Contains("Your truck had an accident.", Run("frames 300"));
+		Assert.Equal(stood, truck.position);
+		Assert.True((truck.rotation * Vector3.up).y > 0.99f);
+		Assert.Equal(0, Engine.ErrorCount);
+	}
+
+	[Fact]
 	public void DrivingStraightTheNeedleShowsTheWheelsSpeedAndTheTruckEndsAtTheWall()
 	{
 		StartDriving();

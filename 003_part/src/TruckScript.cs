@@ -1516,7 +1516,7 @@ public class TruckScript : MonoBehaviour
 			}
 			gui_script.Init_Dialog(2, lang_script._LANG("lang_truck_accident"));
 		}
-		else
+		else if (wheels_ground > 2)
 		{
 			cnt_contact_error = 0;
 			reset_pos = objTruck.transform.position;

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.WheelCollider and its JointSpring, WheelFrictionCurve and WheelHit
 // (the engine is not available here): holds what is set. The vehicle stand-in sets rpm; with no
-// physics engine a wheel always stands on the ground.
+// physics engine a wheel stands on the ground unless it is tilted more than 60 degrees (its vehicle
+// on its side or roof).
 namespace UnityEngine
 {
 	public class WheelCollider : Collider
@@ -18,7 +19,7 @@ namespace UnityEngine
 		public bool GetGroundHit(out WheelHit hit)
 		{
 			hit = new WheelHit();
-			return true;
+			return (transform.rotation * Vector3.up).y > 0.5f;
 		}
 	}
 
