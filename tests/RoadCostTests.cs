@@ -106,7 +106,12 @@ public class RoadCostTests : TestWorld
 		Vector3 start = animal.transform.position;
 		Run("key escape");
 		for (int i = 0; i < 60 && Vector3.Distance(animal.transform.position, start) < 20f; i++) Run("frames 15");
+		// A lamp over it, as a tree would be, is no vehicle.
 		Vector3 at = animal.transform.position;
+		Run(FormattableString.Invariant($"move LEVEL/lamp_1 {at.x} 0 {at.z}"), "frames 5", "move LEVEL/lamp_1 -120 0 -20");
+		Assert.Equal(damage, Game.akt_mission.gesamt_schaden);
+		Assert.True(animal.activeSelf);
+		at = animal.transform.position;
 		Run(FormattableString.Invariant($"move ROAD_TRAIN/truck3 {at.x} 0 {at.z}"), "frames 5");
 		Assert.Equal(damage + 500, Game.akt_mission.gesamt_schaden);
 		Assert.False(animal.activeSelf);

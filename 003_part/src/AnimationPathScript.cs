@@ -168,14 +168,14 @@ public class AnimationPathScript : MonoBehaviour {
 			if( hit.collider.name.IndexOf("Road") >= 0 )				animObj.transform.position = hit.point;
 												else if(  hit.collider.name.IndexOf("Terrain") >= 0 ||
 												  		  hit.collider.name.IndexOf("Boeschung") >= 0) animObj.transform.position = hit.point;
-												else
+												else if( hit.transform.root.name == "ROAD_TRAIN" )
 			{
 				// truck
 				if( Time.time > start_timer )
 				{
 					Debug.Log( "hit.collider.name: "+hit.collider.name );
 					
-					// Any other collider below counts as a vehicle. Damage is applied, and the
+					// A road train collider below counts as the vehicle. Damage is applied, and the
 					// animal is hidden and reset to startObj. Update_Bewegen activates it again
 					// after the new pause.
 					if( game_script != null ) game_script.Init_Schaden( Schaden, "TIER");

@@ -207,6 +207,7 @@ namespace UnityEngine
 		Vector3 localScl = Vector3.one;
 
 		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
+		public Transform root { get { return parentT == null ? this : parentT.root; } }
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
