@@ -104,6 +104,14 @@ public class WorldTests : TestWorld
 		Assert.False(lamp.collider.isTrigger);
 		Assert.False(lamp.rigidbody.isKinematic);
 		Assert.True(_Sound.last_sound_timer > 0);
+
+		// A traffic car, whose origin lies below its body, knocks it over too.
+		Run("move ROAD_TRAIN/truck3 0 0 -20", "send LEVEL/lamp_1 ResetObject");
+		Assert.True(lamp.collider.isTrigger);
+		Transform car = GameObject.Find("LEVEL/CARS/car_1").transform;
+		Vector3 at = new Vector3(-120f, 0f, -20f) - car.forward * 2.5f;
+		Run(FormattableString.Invariant($"move LEVEL/CARS/car_1 {at.x} 0 {at.z}"), "frames 2");
+		Assert.False(lamp.collider.isTrigger);
 		Assert.Equal(0, Engine.ErrorCount);
 	}
 

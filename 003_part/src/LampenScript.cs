@@ -97,7 +97,7 @@ public class LampenScript : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider colli)
     {
-         Vector3 alt_v = colli.ClosestPointOnBounds ( colli.gameObject.transform.position ); 
+         Vector3 alt_v = colli.ClosestPointOnBounds ( this.collider.bounds.center ); 
         if ( colli.name  ==  "First Person Controller" )
         {
             return ;
