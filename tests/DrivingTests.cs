@@ -103,6 +103,12 @@ public class DrivingTests : TestWorld
 		view = camera.transform.rotation;
 		Run("hold Mouse1", "mouse 640 360", "frames 1", "mouse 840 420", "frames 5", "release Mouse1");
 		Assert.True(Quaternion.Angle(view, camera.transform.rotation) > 10f);
+
+		// In the free camera the arrow keys move the focus point: the left arrow to the view's left.
+		Transform focus = GameObject.Find("CamTarget").transform;
+		Vector3 at = focus.position;
+		Run("key f9", "hold LeftArrow", "frames 15", "release LeftArrow");
+		Assert.True(Vector3.Dot(focus.position - at, Camera.main.transform.rotation * Vector3.right) < -1f);
 		Assert.Equal(0, Engine.ErrorCount);
 	}
 

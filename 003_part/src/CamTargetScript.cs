@@ -75,9 +75,9 @@ public class CamTargetScript : MonoBehaviour
                     transform.Translate(0, 0, -v * Time.deltaTime, Camera.main.transform);  
                 
                 if (Input.GetKey(KeyCode.LeftArrow))                        
-                    transform.Translate(v * Time.deltaTime, 0, 0, Camera.main.transform);  
+                    transform.Translate(-v * Time.deltaTime, 0, 0, Camera.main.transform);  
                 if (Input.GetKey(KeyCode.RightArrow))
-                    transform.Translate(-v * Time.deltaTime, 0, 0, Camera.main.transform);              
+                    transform.Translate(v * Time.deltaTime, 0, 0, Camera.main.transform);              
             }
 
 
