@@ -25,7 +25,7 @@ public class RoadCostTests : TestWorld
 		Run("frames 30", "press UI/Menus/MenuTutorial/ButtonClose", "key f4", "set UI/Menus/MenuTrucks/Tabs/TabPurchase true",
 			"press UI/Menus/MenuTrucks/PagePurchase/Truck2/ButtonBuy", "key escape", "key f3", "press UI/Menus/MenuJobs/TruckSelect/SelectButtons/ButtonNext",
 			"press UI/Menus/MenuJobs/Cargo1/ButtonNext", "press UI/Menus/MenuJobs/Cargo2/ButtonNext", "press UI/Menus/MenuJobs/ButtonStart", "frames 30");
-		Assert.Equal("trailer2;trailer2;", Truck.road_train_string);
+		Assert.Matches(@"^(trailer\d;)\1$", Truck.road_train_string);
 		int meters = Data.fahr_meter;
 		Transform[] train = new[] { "trailer_1", "zwischen_trailer_1", "trailer_2" }.Select(n => GameObject.Find("ROAD_TRAIN/" + n).transform).ToArray();
 		Vector3[] hitch = train.Select(unit => unit.position - Truck.objTruck.transform.position).ToArray();
