@@ -42,7 +42,7 @@ public class Trailer : MonoBehaviour {
         continue;
       }
 
-      GameObject replacementWheelObject = Instantiate(wheelPrefab) as GameObject;
+      GameObject replacementWheelObject = Instantiate(wheelPrefab);
       replacementWheelObject.name = originalXform.name;
       Transform replacementWheelXform = replacementWheelObject.GetComponent<Transform>();
 
