@@ -75,7 +75,7 @@ namespace Ralleno
             {
                 if (achievementManagerPrefab != null)
                 {
-                    instance = Instantiate(achievementManagerPrefab) as AchievementManager;
+                    instance = Instantiate(achievementManagerPrefab);
                     return instance;
                 }
 
