@@ -1,5 +1,5 @@
 // Stand-in for the missing half of the third-party UniStorm class UniStormWeatherSystem_JS (its other
-// half, WeatherForecaster, is in 003_part/src): the fields, the Update that advances the day and calls
+// half, WeatherForecaster, is in src/): the fields, the Update that advances the day and calls
 // WeatherForecaster, and a plain Lightning. Written from how the game's files use the class.
 using UnityEngine;
 
