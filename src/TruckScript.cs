@@ -144,19 +144,19 @@ public class TruckScript : MonoBehaviour
 		{
 			// Keyboard or pad, on-screen wheel and optional tilt are summed and then clamped, so
 			// any one of them alone can reach full lock.
-			float num = cInput.GetAxis("Steer");
-			num += touchControls.steeringWheel.amount;
-			num += ((!SetupScript.use_steering_tilt) ? 0f : Input.acceleration.x);
-			num = Mathf.Clamp(num, -1f, 1f);
-			cc_script.steerInput = num;
-			float num2 = cInput.GetAxis("Accel");
-			num2 += ((!touchControls.accelerator.IsPressed()) ? 0f : 1f);
-			num2 = Mathf.Clamp01(num2);
-			cc_script.motorInput = num2;
-			float num3 = cInput.GetAxis("Brake");
-			num3 += ((!touchControls.brake.IsPressed()) ? 0f : 1f);
-			num3 = Mathf.Clamp01(num3);
-			cc_script.brakeInput = num3;
+			float steer = cInput.GetAxis("Steer");
+			steer += touchControls.steeringWheel.amount;
+			steer += ((!SetupScript.use_steering_tilt) ? 0f : Input.acceleration.x);
+			steer = Mathf.Clamp(steer, -1f, 1f);
+			cc_script.steerInput = steer;
+			float accel = cInput.GetAxis("Accel");
+			accel += ((!touchControls.accelerator.IsPressed()) ? 0f : 1f);
+			accel = Mathf.Clamp01(accel);
+			cc_script.motorInput = accel;
+			float brake = cInput.GetAxis("Brake");
+			brake += ((!touchControls.brake.IsPressed()) ? 0f : 1f);
+			brake = Mathf.Clamp01(brake);
+			cc_script.brakeInput = brake;
 			if (cInput.GetKeyDown("GearToggle"))
 			{
 				ToggleShiftDirection();
@@ -174,12 +174,12 @@ public class TruckScript : MonoBehaviour
 		cc_script.motorInput = ((cc_script.brakeInput <= 0.05f) ? cc_script.motorInput : 0f);
 		// The handbrake is held only when there is no throttle and the rear left wheel rpm is zero
 		// or negative.
-		bool flag = cc_script.motorInput > 0f;
-		if (!flag)
+		bool moving = cc_script.motorInput > 0f;
+		if (!moving)
 		{
-			flag = cc_script.WheelRL.m_wheel.rpm > 0f;
+			moving = cc_script.WheelRL.m_wheel.rpm > 0f;
 		}
-		cc_script.handbrakeInput = ((!flag) ? 1 : 0);
+		cc_script.handbrakeInput = ((!moving) ? 1 : 0);
 		Update_All_Wheels();
 		Update_Edy_Verhalten();
 		Check_Wheel_Contact();
@@ -261,9 +261,9 @@ public class TruckScript : MonoBehaviour
 		{
 			// Rough speed from the front left wheel: rpm / 2 * pi * radius / 12. Example: 100 rpm
 			// with radius 0.5 gives about 6.5, under the limit of 10.
-			float num = cc_script.WheelFL.m_wheel.rpm / 2f * 3.1415f * cc_script.WheelFL.m_wheel.radius / 12f;
+			float speed = cc_script.WheelFL.m_wheel.rpm / 2f * 3.1415f * cc_script.WheelFL.m_wheel.radius / 12f;
 			cc_script.maxSpeed = 10f;
-			if (!(num <= cc_script.maxSpeed))
+			if (!(speed <= cc_script.maxSpeed))
 			{
 				cc_script.gearInput = 0;
 				cc_script.brakeInput = 1f;
@@ -285,46 +285,46 @@ public class TruckScript : MonoBehaviour
 		road_train_trailers.Clear();
 		trailerAnzahlWheel = 0;
 		trailerAnzahlPhysicWheel = 0;
-		GameObject gameObject = null;
-		int num = 0;
-		int num2 = 0;
+		GameObject trailer = null;
+		int zwischen_nr = 0;
+		int trailer_nr = 0;
 		Debug.Log("Init_Road_Train() " + wie);
-		string[] array = wie.Split(";"[0]);
-		for (int i = 0; i < array.Length; i++)
+		string[] trailer_namen = wie.Split(';');
+		for (int i = 0; i < trailer_namen.Length; i++)
 		{
-			string text = array[i];
-			if (i == 0 && text.Length > 3)
+			string trailer_name = trailer_namen[i];
+			if (i == 0 && trailer_name.Length > 3)
 			{
 				// Setze_Stuetze runs before the rename because it matches on the prefab name.
-				gameObject = Init_Trailer(text, null, true, null);
-				gameObject.transform.parent = dir_road_train.transform;
-				Setze_Stuetze(gameObject.name, false);
-				num2++;
+				trailer = Init_Trailer(trailer_name, null, true, null);
+				trailer.transform.parent = dir_road_train.transform;
+				Setze_Stuetze(trailer.name, false);
+				trailer_nr++;
 				// The name trailer_N is what Get_Road_Train_Info, Set_Road_Train_Info and the next
 				// segment's kupplung_h lookup use.
-				gameObject.name = "trailer_" + num2;
-				road_train_trailers.Add(text);
+				trailer.name = "trailer_" + trailer_nr;
+				road_train_trailers.Add(trailer_name);
 			}
-			else if (text.Length > 3)
+			else if (trailer_name.Length > 3)
 			{
-				num++;
-				GameObject gameObject3 = Make_Zwischen_Trailer(GameObject.Find(gameObject.name + "/kupplung_h"), num);
+				zwischen_nr++;
+				GameObject zwischen = Make_Zwischen_Trailer(GameObject.Find(trailer.name + "/kupplung_h"), zwischen_nr);
 				// With mit_kupplung false the units are only placed, not jointed together.
 				if (mit_kupplung)
 				{
-					Make_Kupplung(gameObject3, gameObject, GameObject.Find(gameObject.name + "/kupplung_h").transform.position);
+					Make_Kupplung(zwischen, trailer, GameObject.Find(trailer.name + "/kupplung_h").transform.position);
 				}
-				gameObject3.transform.parent = dir_road_train.transform;
-				gameObject = Init_Trailer(text, null, false, GameObject.Find(gameObject3.name + "/kuppel_auflieger"));
-				gameObject.transform.parent = dir_road_train.transform;
-				Setze_Stuetze(gameObject.name, false);
+				zwischen.transform.parent = dir_road_train.transform;
+				trailer = Init_Trailer(trailer_name, null, false, GameObject.Find(zwischen.name + "/kuppel_auflieger"));
+				trailer.transform.parent = dir_road_train.transform;
+				Setze_Stuetze(trailer.name, false);
 				if (mit_kupplung)
 				{
-					Make_Kupplung(gameObject, gameObject3, GameObject.Find(gameObject3.name + "/kuppel_auflieger").transform.position);
+					Make_Kupplung(trailer, zwischen, GameObject.Find(zwischen.name + "/kuppel_auflieger").transform.position);
 				}
-				num2++;
-				gameObject.name = "trailer_" + num2;
-				road_train_trailers.Add(text);
+				trailer_nr++;
+				trailer.name = "trailer_" + trailer_nr;
+				road_train_trailers.Add(trailer_name);
 			}
 		}
 	}
@@ -335,11 +335,11 @@ public class TruckScript : MonoBehaviour
 	/// </summary>
 	public virtual GameObject Make_Zwischen_Trailer(GameObject wo, int nr)
 	{
-		UnityEngine.Object original = Resources.Load("3d/trailer_zwischen/prefab_trailer_zwischen");
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(original, wo.transform.position, wo.transform.rotation);
-		gameObject.transform.localScale = new Vector3(trailer_scale, trailer_scale, trailer_scale);
-		gameObject.name = "zwischen_trailer_" + nr;
-		Rigidbody rigidbody = (Rigidbody)gameObject.AddComponent(typeof(Rigidbody));
+		UnityEngine.Object prefab = Resources.Load("3d/trailer_zwischen/prefab_trailer_zwischen");
+		GameObject zwischen = (GameObject)UnityEngine.Object.Instantiate(prefab, wo.transform.position, wo.transform.rotation);
+		zwischen.transform.localScale = new Vector3(trailer_scale, trailer_scale, trailer_scale);
+		zwischen.name = "zwischen_trailer_" + nr;
+		Rigidbody rigidbody = (Rigidbody)zwischen.AddComponent(typeof(Rigidbody));
 		rigidbody.mass = 500f;
 		rigidbody.collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;
 		rigidbody.interpolation = RigidbodyInterpolation.Interpolate;
@@ -347,22 +347,22 @@ public class TruckScript : MonoBehaviour
 		rigidbody.solverIterationCount = 100;
 		rigidbody.drag = 1f;
 		trailerAnzahlPhysicWheel++;
-		cc_wheelTrailer[trailerAnzahlPhysicWheel] = (WheelCollider)Init_Physic_Wheel("wheel1", gameObject, 2);
+		cc_wheelTrailer[trailerAnzahlPhysicWheel] = (WheelCollider)Init_Physic_Wheel("wheel1", zwischen, 2);
 		trailerAnzahlPhysicWheel++;
-		cc_wheelTrailer[trailerAnzahlPhysicWheel] = (WheelCollider)Init_Physic_Wheel("wheel2", gameObject, 2);
+		cc_wheelTrailer[trailerAnzahlPhysicWheel] = (WheelCollider)Init_Physic_Wheel("wheel2", zwischen, 2);
 		for (int i = 1; i <= 4; i++)
 		{
-			GameObject gameObject3 = GameObject.Find(gameObject.name + "/wheel" + i);
+			GameObject wheel = GameObject.Find(zwischen.name + "/wheel" + i);
 			trailerAnzahlWheel++;
-			wheelTrailer[trailerAnzahlWheel] = gameObject3;
+			wheelTrailer[trailerAnzahlWheel] = wheel;
 		}
-		GameObject gameObject4 = GameObject.Find(gameObject.name + "/colli1");
-		if (null != gameObject4)
+		GameObject colli = GameObject.Find(zwischen.name + "/colli1");
+		if (null != colli)
 		{
-			gameObject4.AddComponent(typeof(BoxCollider));
-			gameObject4.renderer.enabled = false;
+			colli.AddComponent(typeof(BoxCollider));
+			colli.renderer.enabled = false;
 		}
-		return gameObject;
+		return zwischen;
 	}
 
 	/// <summary>
@@ -376,7 +376,7 @@ public class TruckScript : MonoBehaviour
 		wer.AddComponent(typeof(CharacterJoint));
 		((CharacterJoint)wer.GetComponent(typeof(CharacterJoint))).connectedBody = wem.rigidbody;
 		((CharacterJoint)wer.GetComponent(typeof(CharacterJoint))).axis = Vector3.up;
-		((CharacterJoint)wer.GetComponent(typeof(CharacterJoint))).anchor = new Vector3(0f, 0f, 0f);
+		((CharacterJoint)wer.GetComponent(typeof(CharacterJoint))).anchor = Vector3.zero;
 		// SoftJointLimit is a struct, so each limit is copied, changed and written back.
 		SoftJointLimit lowTwistLimit = ((CharacterJoint)wer.GetComponent(typeof(CharacterJoint))).lowTwistLimit;
 		lowTwistLimit.limit = -70f;
@@ -387,7 +387,7 @@ public class TruckScript : MonoBehaviour
 		SoftJointLimit swing1Limit = ((CharacterJoint)wer.GetComponent(typeof(CharacterJoint))).swing1Limit;
 		swing1Limit.limit = 10f;
 		((CharacterJoint)wer.GetComponent(typeof(CharacterJoint))).swing1Limit = swing1Limit;
-		((CharacterJoint)wer.GetComponent(typeof(CharacterJoint))).swingAxis = new Vector3(0f, 1f, 0f);
+		((CharacterJoint)wer.GetComponent(typeof(CharacterJoint))).swingAxis = Vector3.up;
 		wer.rigidbody.isKinematic = false;
 		wem.rigidbody.isKinematic = false;
 	}
@@ -405,25 +405,25 @@ public class TruckScript : MonoBehaviour
 		road_train_info[0] = new c_train_info();
 		road_train_info[0].pos = GameObject.Find("ROAD_TRAIN/" + objTruck.name).transform.position;
 		road_train_info[0].rot = GameObject.Find("ROAD_TRAIN/" + objTruck.name).transform.rotation;
-		int num = 1;
-		// num counts trailer/zwischen_trailer pairs while i steps over slots two at a time. The i
-		// + 1 < childCount bound keeps the last trailer from looking for a zwischen_trailer behind
-		// it.
+		int trailer_nr = 1;
+		// trailer_nr counts trailer/zwischen_trailer pairs while i steps over slots two at a time.
+		// The i + 1 < childCount bound keeps the last trailer from looking for a zwischen_trailer
+		// behind it.
 		for (int i = 1; i <= childCount; i += 2)
 		{
 			if (childCount > 1)
 			{
 				road_train_info[i] = new c_train_info();
-				road_train_info[i].pos = GameObject.Find("ROAD_TRAIN/trailer_" + num).transform.position;
-				road_train_info[i].rot = GameObject.Find("ROAD_TRAIN/trailer_" + num).transform.rotation;
+				road_train_info[i].pos = GameObject.Find("ROAD_TRAIN/trailer_" + trailer_nr).transform.position;
+				road_train_info[i].rot = GameObject.Find("ROAD_TRAIN/trailer_" + trailer_nr).transform.rotation;
 			}
 			if (i + 1 < childCount)
 			{
 				road_train_info[i + 1] = new c_train_info();
-				road_train_info[i + 1].pos = GameObject.Find("ROAD_TRAIN/zwischen_trailer_" + num).transform.position;
-				road_train_info[i + 1].rot = GameObject.Find("ROAD_TRAIN/zwischen_trailer_" + num).transform.rotation;
+				road_train_info[i + 1].pos = GameObject.Find("ROAD_TRAIN/zwischen_trailer_" + trailer_nr).transform.position;
+				road_train_info[i + 1].rot = GameObject.Find("ROAD_TRAIN/zwischen_trailer_" + trailer_nr).transform.rotation;
 			}
-			num++;
+			trailer_nr++;
 		}
 	}
 
@@ -436,22 +436,22 @@ public class TruckScript : MonoBehaviour
 		int childCount = dir_road_train.transform.childCount;
 		objTruck.transform.position = road_train_info[0].pos;
 		objTruck.transform.rotation = road_train_info[0].rot;
-		int num = 1;
+		int trailer_nr = 1;
 		for (int i = 1; i <= childCount; i += 2)
 		{
 			if (childCount > 1)
 			{
-				Debug.Log("Set_Road_Train_Info() trailer_" + num);
-				GameObject.Find("ROAD_TRAIN/trailer_" + num).transform.position = road_train_info[i].pos;
-				GameObject.Find("ROAD_TRAIN/trailer_" + num).transform.rotation = road_train_info[i].rot;
+				Debug.Log("Set_Road_Train_Info() trailer_" + trailer_nr);
+				GameObject.Find("ROAD_TRAIN/trailer_" + trailer_nr).transform.position = road_train_info[i].pos;
+				GameObject.Find("ROAD_TRAIN/trailer_" + trailer_nr).transform.rotation = road_train_info[i].rot;
 			}
 			if (i + 1 < childCount)
 			{
-				Debug.Log("Set_Road_Train_Info() zwischen_trailer_" + num);
-				GameObject.Find("ROAD_TRAIN/zwischen_trailer_" + num).transform.position = road_train_info[i + 1].pos;
-				GameObject.Find("ROAD_TRAIN/zwischen_trailer_" + num).transform.rotation = road_train_info[i + 1].rot;
+				Debug.Log("Set_Road_Train_Info() zwischen_trailer_" + trailer_nr);
+				GameObject.Find("ROAD_TRAIN/zwischen_trailer_" + trailer_nr).transform.position = road_train_info[i + 1].pos;
+				GameObject.Find("ROAD_TRAIN/zwischen_trailer_" + trailer_nr).transform.rotation = road_train_info[i + 1].rot;
 			}
-			num++;
+			trailer_nr++;
 		}
 	}
 
@@ -499,7 +499,7 @@ public class TruckScript : MonoBehaviour
 	public virtual GameObject Init_Trailer(string wer, Texture2D werbung, bool gekuppelt, GameObject wohin)
 	{
 		Debug.Log("Init_Trailer() " + "3d/" + wer + "/prefab_" + wer);
-		UnityEngine.Object original = Resources.Load("3d/" + wer + "/prefab_" + wer);
+		UnityEngine.Object prefab = Resources.Load("3d/" + wer + "/prefab_" + wer);
 		Vector3 position;
 		Quaternion rotation;
 		if (gekuppelt)
@@ -513,11 +513,11 @@ public class TruckScript : MonoBehaviour
 			position = wohin.transform.position;
 			rotation = wohin.transform.rotation;
 		}
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(original, position, rotation);
-		gameObject.name = wer;
-		objTrailer = gameObject;
-		gameObject.transform.localScale = new Vector3(trailer_scale, trailer_scale, trailer_scale);
-		Rigidbody rigidbody = (Rigidbody)gameObject.AddComponent(typeof(Rigidbody));
+		GameObject trailer = (GameObject)UnityEngine.Object.Instantiate(prefab, position, rotation);
+		trailer.name = wer;
+		objTrailer = trailer;
+		trailer.transform.localScale = new Vector3(trailer_scale, trailer_scale, trailer_scale);
+		Rigidbody rigidbody = (Rigidbody)trailer.AddComponent(typeof(Rigidbody));
 		rigidbody.mass = 1300f;
 		rigidbody.collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;
 		rigidbody.interpolation = RigidbodyInterpolation.Interpolate;
@@ -527,11 +527,11 @@ public class TruckScript : MonoBehaviour
 		// Up to ten visual wheels, wheel1 to wheel10; missing ones are skipped.
 		for (int i = 1; i <= 10; i++)
 		{
-			GameObject gameObject2 = GameObject.Find(objTrailer.name + "/wheel" + i);
-			if (null != gameObject2)
+			GameObject wheel = GameObject.Find(objTrailer.name + "/wheel" + i);
+			if (null != wheel)
 			{
 				trailerAnzahlWheel++;
-				wheelTrailer[trailerAnzahlWheel] = gameObject2;
+				wheelTrailer[trailerAnzahlWheel] = wheel;
 			}
 		}
 		// Only wheel1 and wheel2 get physics colliders.
@@ -545,11 +545,11 @@ public class TruckScript : MonoBehaviour
 		}
 		for (int k = 1; k <= 3; k++)
 		{
-			GameObject gameObject3 = GameObject.Find(objTrailer.name + "/colli" + k);
-			if (null != gameObject3)
+			GameObject colli = GameObject.Find(objTrailer.name + "/colli" + k);
+			if (null != colli)
 			{
-				gameObject3.AddComponent(typeof(BoxCollider));
-				gameObject3.renderer.enabled = false;
+				colli.AddComponent(typeof(BoxCollider));
+				colli.renderer.enabled = false;
 			}
 		}
 		objTrailer.AddComponent(typeof(TruckCollisionScript));
@@ -575,7 +575,7 @@ public class TruckScript : MonoBehaviour
 		}
 		// Any trailer lowers top speed by 5 in Update_Edy_Verhalten.
 		trailer_mit_ladung = true;
-		return gameObject;
+		return trailer;
 	}
 
 	public virtual void Destroy_Trailer()
@@ -586,7 +586,7 @@ public class TruckScript : MonoBehaviour
 		}
 		objTruck.rigidbody.isKinematic = true;
 		trailerAnzahlWheel = 0;
-		UnityEngine.Object.Destroy((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint)));
+		UnityEngine.Object.Destroy(objTruck.GetComponent(typeof(CharacterJoint)));
 		UnityEngine.Object.Destroy(objTrailer.gameObject);
 		objTrailer = null;
 		trailer_mit_ladung = false;
@@ -595,25 +595,25 @@ public class TruckScript : MonoBehaviour
 
 	public virtual void Setze_Trailer_Werbung(Texture2D bmp)
 	{
-		GameObject gameObject = GameObject.Find(objTrailer.name + "/mod_werbung1");
-		GameObject gameObject2 = GameObject.Find(objTrailer.name + "/mod_werbung2");
-		gameObject.renderer.material.mainTexture = bmp;
-		gameObject2.renderer.material.mainTexture = bmp;
-		gameObject.renderer.enabled = true;
-		gameObject2.renderer.enabled = true;
+		GameObject mod_werbung1 = GameObject.Find(objTrailer.name + "/mod_werbung1");
+		GameObject mod_werbung2 = GameObject.Find(objTrailer.name + "/mod_werbung2");
+		mod_werbung1.renderer.material.mainTexture = bmp;
+		mod_werbung2.renderer.material.mainTexture = bmp;
+		mod_werbung1.renderer.enabled = true;
+		mod_werbung2.renderer.enabled = true;
 	}
 
 	public virtual void Verstecke_Werbung()
 	{
-		GameObject gameObject = GameObject.Find(objTrailer.name + "/mod_werbung1");
-		GameObject gameObject2 = GameObject.Find(objTrailer.name + "/mod_werbung2");
-		if (null != gameObject)
+		GameObject mod_werbung1 = GameObject.Find(objTrailer.name + "/mod_werbung1");
+		GameObject mod_werbung2 = GameObject.Find(objTrailer.name + "/mod_werbung2");
+		if (null != mod_werbung1)
 		{
-			gameObject.renderer.enabled = false;
+			mod_werbung1.renderer.enabled = false;
 		}
-		if (null != gameObject2)
+		if (null != mod_werbung2)
 		{
-			gameObject2.renderer.enabled = false;
+			mod_werbung2.renderer.enabled = false;
 		}
 	}
 
@@ -633,15 +633,15 @@ public class TruckScript : MonoBehaviour
 
 	public virtual void Init_Staub_Emitter(string wo)
 	{
-		GameObject gameObject = GameObject.Find(wo);
-		if (null != gameObject)
+		GameObject ziel = GameObject.Find(wo);
+		if (null != ziel)
 		{
-			GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(StaubEmitter, gameObject.transform.position, Quaternion.identity);
-			gameObject2.name = "StaubEmitter";
-			gameObject2.transform.parent = gameObject.transform;
-			StaubEmitterScript staubEmitterScript = (StaubEmitterScript)gameObject2.AddComponent(typeof(StaubEmitterScript));
+			GameObject staub_emitter = (GameObject)UnityEngine.Object.Instantiate(StaubEmitter, ziel.transform.position, Quaternion.identity);
+			staub_emitter.name = "StaubEmitter";
+			staub_emitter.transform.parent = ziel.transform;
+			StaubEmitterScript staubEmitterScript = (StaubEmitterScript)staub_emitter.AddComponent(typeof(StaubEmitterScript));
 			staubEmitterScript.steuer_script = (TruckScript)this.transform.GetComponent(typeof(TruckScript));
-			staubEmitterScript.emitter = (ParticleEmitter)gameObject2.GetComponent(typeof(ParticleEmitter));
+			staubEmitterScript.emitter = (ParticleEmitter)staub_emitter.GetComponent(typeof(ParticleEmitter));
 		}
 	}
 
@@ -666,14 +666,14 @@ public class TruckScript : MonoBehaviour
 		// created.
 		if (null != objTrailer && null != cc_wheelTrailer[1])
 		{
-			int num = 1;
-			while (num <= trailerAnzahlWheel)
+			int i = 1;
+			while (i <= trailerAnzahlWheel)
 			{
-				if (null != wheelTrailer[num])
+				if (null != wheelTrailer[i])
 				{
-					wheelTrailer[num].transform.Rotate(cc_script.WheelRL.m_wheel.rpm * 6f * Time.deltaTime, 0f, 0f);
+					wheelTrailer[i].transform.Rotate(cc_script.WheelRL.m_wheel.rpm * 6f * Time.deltaTime, 0f, 0f);
 				}
-				num++;
+				i++;
 			}
 		}
 	}
@@ -691,18 +691,18 @@ public class TruckScript : MonoBehaviour
 		physicMaterial.bounciness = 0f;
 		physicMaterial.frictionCombine = PhysicMaterialCombine.Maximum;
 		physicMaterial.bounceCombine = PhysicMaterialCombine.Average;
-		GameObject gameObject = GameObject.Find(par.name + "/" + was);
-		if (null != gameObject)
+		GameObject wheel = GameObject.Find(par.name + "/" + was);
+		if (null != wheel)
 		{
-			GameObject gameObject2 = new GameObject(was + "Collider");
-			gameObject2.transform.parent = par.transform;
-			WheelCollider wheelCollider = (WheelCollider)gameObject2.AddComponent(typeof(WheelCollider));
+			GameObject wheel_colli = new GameObject(was + "Collider");
+			wheel_colli.transform.parent = par.transform;
+			WheelCollider wheelCollider = (WheelCollider)wheel_colli.AddComponent(typeof(WheelCollider));
 			// Radius is half the rendered height plus 0.03. Example: a wheel 1.0 tall gives 0.53.
-			wheelCollider.radius = gameObject.renderer.bounds.size.y / 2f + 0.03f;
+			wheelCollider.radius = wheel.renderer.bounds.size.y / 2f + 0.03f;
 			wheelCollider.center = Vector3.zero;
 			wheelCollider.transform.position = par.transform.position;
-			wheelCollider.transform.position = gameObject.transform.position;
-			wheelCollider.transform.rotation = gameObject.transform.rotation;
+			wheelCollider.transform.position = wheel.transform.position;
+			wheelCollider.transform.rotation = wheel.transform.rotation;
 			JointSpring suspensionSpring;
 			// typ is boxed, so it is compared through the Boo runtime equality rather than by
 			// reference.
@@ -745,7 +745,7 @@ public class TruckScript : MonoBehaviour
 				sidewaysFriction2.stiffness = 0.5f;
 				wheelCollider.sidewaysFriction = sidewaysFriction2;
 			}
-			return gameObject2.collider;
+			return wheel_colli.collider;
 		}
 		return null;
 	}
@@ -762,7 +762,7 @@ public class TruckScript : MonoBehaviour
 		objTruck.AddComponent(typeof(CharacterJoint));
 		((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint))).connectedBody = objTrailer.rigidbody;
 		((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint))).axis = Vector3.up;
-		((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint))).anchor = new Vector3(0f, 0f, 0f);
+		((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint))).anchor = Vector3.zero;
 		float y = truckKupplung.transform.localPosition.y + 0.2f;
 		Vector3 anchor = ((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint))).anchor;
 		anchor.y = y;
@@ -776,7 +776,7 @@ public class TruckScript : MonoBehaviour
 		SoftJointLimit swing1Limit = ((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint))).swing1Limit;
 		swing1Limit.limit = 10f;
 		((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint))).swing1Limit = swing1Limit;
-		((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint))).swingAxis = new Vector3(0f, 1f, 0f);
+		((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint))).swingAxis = Vector3.up;
 		objTruck.rigidbody.isKinematic = false;
 		objTrailer.rigidbody.isKinematic = false;
 		Setze_Stuetze(objTrailer.name, false);
@@ -788,38 +788,38 @@ public class TruckScript : MonoBehaviour
 	/// </summary>
 	public virtual void Setze_Stuetze(string wer, bool zustand)
 	{
-		GameObject gameObject = null;
+		GameObject stuetze = null;
 		if (wer == "trailer1")
 		{
-			gameObject = GameObject.Find(wer + "/subD/subD_7/stuetze");
-			gameObject.renderer.enabled = zustand;
+			stuetze = GameObject.Find(wer + "/subD/subD_7/stuetze");
+			stuetze.renderer.enabled = zustand;
 		}
 		else if (wer == "trailer2")
 		{
-			gameObject = GameObject.Find(wer + "/subD/subD_1/stuetze");
-			gameObject.renderer.enabled = zustand;
+			stuetze = GameObject.Find(wer + "/subD/subD_1/stuetze");
+			stuetze.renderer.enabled = zustand;
 		}
 		else if (wer == "trailer3")
 		{
-			gameObject = GameObject.Find(wer + "/subD/stuetze");
-			gameObject.renderer.enabled = zustand;
+			stuetze = GameObject.Find(wer + "/subD/stuetze");
+			stuetze.renderer.enabled = zustand;
 		}
 		else if (wer == "trailer4")
 		{
-			gameObject = GameObject.Find(wer + "/subD/stuetze");
-			gameObject.renderer.enabled = zustand;
+			stuetze = GameObject.Find(wer + "/subD/stuetze");
+			stuetze.renderer.enabled = zustand;
 		}
 		else if (wer == "trailer5")
 		{
-			gameObject = GameObject.Find(wer + "/subD/stuetze");
-			gameObject.renderer.enabled = zustand;
+			stuetze = GameObject.Find(wer + "/subD/stuetze");
+			stuetze.renderer.enabled = zustand;
 		}
 		else
 		{
-			gameObject = GameObject.Find(wer + "/subD/stuetze");
-			if (null != gameObject)
+			stuetze = GameObject.Find(wer + "/subD/stuetze");
+			if (null != stuetze)
 			{
-				gameObject.renderer.enabled = zustand;
+				stuetze.renderer.enabled = zustand;
 			}
 		}
 	}
@@ -857,21 +857,21 @@ public class TruckScript : MonoBehaviour
 		// Aligns all wheels to the front left height, and each front and rear pair to a common z,
 		// so the left and right wheels of an axle match.
 		float alle_y = wheelFL.transform.position.y;
-		Vector3 position = wheelFR.transform.position;
-		position.y = alle_y;
-		wheelFR.transform.position = position;
-		Vector3 position2 = wheelRL.transform.position;
-		position2.y = alle_y;
-		wheelRL.transform.position = position2;
-		Vector3 position3 = wheelRR.transform.position;
-		position3.y = alle_y;
-		wheelRR.transform.position = position3;
-		Vector3 position4 = wheelFR.transform.position;
-		position4.z = wheelFL.transform.position.z;
-		wheelFR.transform.position = position4;
-		Vector3 position5 = wheelRR.transform.position;
-		position5.z = wheelRL.transform.position.z;
-		wheelRR.transform.position = position5;
+		Vector3 pos_fr_y = wheelFR.transform.position;
+		pos_fr_y.y = alle_y;
+		wheelFR.transform.position = pos_fr_y;
+		Vector3 pos_rl_y = wheelRL.transform.position;
+		pos_rl_y.y = alle_y;
+		wheelRL.transform.position = pos_rl_y;
+		Vector3 pos_rr_y = wheelRR.transform.position;
+		pos_rr_y.y = alle_y;
+		wheelRR.transform.position = pos_rr_y;
+		Vector3 pos_fr_z = wheelFR.transform.position;
+		pos_fr_z.z = wheelFL.transform.position.z;
+		wheelFR.transform.position = pos_fr_z;
+		Vector3 pos_rr_z = wheelRR.transform.position;
+		pos_rr_z.z = wheelRL.transform.position.z;
+		wheelRR.transform.position = pos_rr_z;
 		Set_Wheel(car.name + "/body/WheelFL", car.name + "/Mesh/Wheels/PivotFL/WheelMeshFL", car.name + "/CollidersWheels/WheelFL");
 		Set_Wheel(car.name + "/body/WheelFR", car.name + "/Mesh/Wheels/PivotFR/WheelMeshFR", car.name + "/CollidersWheels/WheelFR");
 		Set_Wheel(car.name + "/body/WheelRL2", car.name + "/Mesh/Wheels/PivotRL/WheelMeshRL", car.name + "/CollidersWheels/WheelRL");
@@ -1021,27 +1021,26 @@ public class TruckScript : MonoBehaviour
 	/// </summary>
 	public virtual void Set_Wheel(string was, string wohin, string colli)
 	{
-		GameObject gameObject = GameObject.Find(was);
-		GameObject gameObject2 = GameObject.Find(wohin);
+		GameObject wheel = GameObject.Find(was);
+		GameObject wheel_mesh = GameObject.Find(wohin);
 		// Read before reparenting, because the pivot takes this x below.
-		Vector3 position = gameObject.transform.position;
-		gameObject.transform.parent = gameObject2.transform;
-		GameObject gameObject3 = GameObject.Find(colli);
-		gameObject3.transform.position = gameObject.transform.position;
-		Vector3 pivotPosition = gameObject2.transform.parent.position;
-		pivotPosition.x = position.x;
-		gameObject2.transform.parent.position = pivotPosition;
-		float num = gameObject.renderer.bounds.size.y / 2f + 0.02f;
-		((WheelCollider)gameObject3.GetComponent(typeof(WheelCollider))).radius = num;
-		((WheelCollider)gameObject3.GetComponent(typeof(WheelCollider))).suspensionDistance = 0.1f;
-		gameObject.transform.localPosition = Vector3.zero;
+		Vector3 wheel_pos = wheel.transform.position;
+		wheel.transform.parent = wheel_mesh.transform;
+		GameObject wheel_colli = GameObject.Find(colli);
+		wheel_colli.transform.position = wheel.transform.position;
+		Vector3 pivotPosition = wheel_mesh.transform.parent.position;
+		pivotPosition.x = wheel_pos.x;
+		wheel_mesh.transform.parent.position = pivotPosition;
+		((WheelCollider)wheel_colli.GetComponent(typeof(WheelCollider))).radius = wheel.renderer.bounds.size.y / 2f + 0.02f;
+		((WheelCollider)wheel_colli.GetComponent(typeof(WheelCollider))).suspensionDistance = 0.1f;
+		wheel.transform.localPosition = Vector3.zero;
 		if (colli.IndexOf("WheelFL") >= 0 || colli.IndexOf("WheelRL") >= 0)
 		{
-			((WheelCollider)gameObject3.GetComponent(typeof(WheelCollider))).transform.Translate(0.2f, 0f, 0f);
+			wheel_colli.GetComponent(typeof(WheelCollider)).transform.Translate(0.2f, 0f, 0f);
 		}
 		if (colli.IndexOf("WheelFR") >= 0 || colli.IndexOf("WheelRR") >= 0)
 		{
-			((WheelCollider)gameObject3.GetComponent(typeof(WheelCollider))).transform.Translate(-0.2f, 0f, 0f);
+			wheel_colli.GetComponent(typeof(WheelCollider)).transform.Translate(-0.2f, 0f, 0f);
 		}
 	}
 
@@ -1067,89 +1066,89 @@ public class TruckScript : MonoBehaviour
 			return;
 		}
 		Debug.Log("Check_Truck_MOD found " + wer);
-		GameObject gameObject = GameObject.Find(wer + "/sign_door");
-		GameObject gameObject2 = GameObject.Find(wer + "/sign_door.2");
-		if (null == gameObject || null == gameObject2)
+		GameObject sign_door = GameObject.Find(wer + "/sign_door");
+		GameObject sign_door2 = GameObject.Find(wer + "/sign_door.2");
+		if (null == sign_door || null == sign_door2)
 		{
 			Debug.Log("ERROR: kein mod_door!");
 		}
 		else
 		{
-			UnityEngine.Object @object = Resources.Load("mods/sign_door/" + truck_data.sign_door);
-			if (@object != null)
+			UnityEngine.Object door_tex = Resources.Load("mods/sign_door/" + truck_data.sign_door);
+			if (door_tex != null)
 			{
-				gameObject.renderer.material.mainTexture = (Texture)@object;
-				gameObject.renderer.enabled = true;
-				gameObject2.renderer.material.mainTexture = (Texture)@object;
-				gameObject2.renderer.enabled = true;
+				sign_door.renderer.material.mainTexture = (Texture)door_tex;
+				sign_door.renderer.enabled = true;
+				sign_door2.renderer.material.mainTexture = (Texture)door_tex;
+				sign_door2.renderer.enabled = true;
 			}
 			else
 			{
-				gameObject.renderer.enabled = false;
-				gameObject2.renderer.enabled = false;
+				sign_door.renderer.enabled = false;
+				sign_door2.renderer.enabled = false;
 			}
 		}
-		GameObject gameObject3 = GameObject.Find(wer + "/sign_driver");
-		GameObject gameObject4 = GameObject.Find(wer + "/sign_driver/sign_driver_text");
+		GameObject sign_driver = GameObject.Find(wer + "/sign_driver");
+		GameObject sign_driver_text = GameObject.Find(wer + "/sign_driver/sign_driver_text");
 		TextMesh textMesh = null;
-		if (null == gameObject4)
+		if (null == sign_driver_text)
 		{
 			Debug.Log("ERROR: kein mod_driver!");
 		}
 		else if (truck_data.sign_driver != null)
 		{
 			textMesh = null;
-			textMesh = (TextMesh)gameObject4.GetComponent(typeof(TextMesh));
+			textMesh = (TextMesh)sign_driver_text.GetComponent(typeof(TextMesh));
 			if (null != textMesh)
 			{
 				textMesh.text = truck_data.sign_driver;
 			}
-			if (null != gameObject3 && truck_data.sign_driver.Length > 0)
+			if (null != sign_driver && truck_data.sign_driver.Length > 0)
 			{
 				// Stretches the driver text along x so its larger extent fills 80% of the sign's
 				// larger extent. Example: a sign extent of 2.0 gives 1.6, so a text 0.8 wide is
 				// scaled by 2. An empty text has no extent and keeps its scale.
-				float num = gameObject3.renderer.bounds.size.x * 0.8f;
-				float num2 = gameObject3.renderer.bounds.size.z * 0.8f;
-				float num3 = textMesh.renderer.bounds.size.x;
-				float num4 = textMesh.renderer.bounds.size.z;
-				float num5 = ((!(num <= num2)) ? num : num2);
-				float num6 = ((!(num3 <= num4)) ? num3 : num4);
-				float num7 = num5 / num6;
+				float sign_x = sign_driver.renderer.bounds.size.x * 0.8f;
+				float sign_z = sign_driver.renderer.bounds.size.z * 0.8f;
+				float text_x = textMesh.renderer.bounds.size.x;
+				float text_z = textMesh.renderer.bounds.size.z;
+				float sign_max = ((!(sign_x <= sign_z)) ? sign_x : sign_z);
+				float text_max = ((!(text_x <= text_z)) ? text_x : text_z);
+				float faktor = sign_max / text_max;
 				Vector3 localScale = textMesh.transform.localScale;
-				localScale.x *= num7;
+				localScale.x *= faktor;
 				textMesh.transform.localScale = localScale;
 			}
 		}
-		GameObject gameObject5 = GameObject.Find(wer + "/sign_truck");
-		if (null == gameObject5)
+		GameObject sign_truck = GameObject.Find(wer + "/sign_truck");
+		if (null == sign_truck)
 		{
 			Debug.Log("ERROR: kein mod_truck!");
 			return;
 		}
-		UnityEngine.Object object3 = Resources.Load("mods/sign_plate/" + truck_data.sign_plate);
-		if (object3 != null)
+		UnityEngine.Object plate_tex = Resources.Load("mods/sign_plate/" + truck_data.sign_plate);
+		if (plate_tex != null)
 		{
-			gameObject5.renderer.material.mainTexture = (Texture)object3;
-			gameObject5.renderer.enabled = true;
+			sign_truck.renderer.material.mainTexture = (Texture)plate_tex;
+			sign_truck.renderer.enabled = true;
 		}
 		else
 		{
-			gameObject5.renderer.enabled = false;
+			sign_truck.renderer.enabled = false;
 		}
 	}
 
 	public virtual void Setze_LackFarbe(Color col)
 	{
-		GameObject gameObject = GameObject.Find(objTruck.name + "/body");
-		Setze_Farbe(gameObject.transform, col);
+		GameObject body = GameObject.Find(objTruck.name + "/body");
+		Setze_Farbe(body.transform, col);
 	}
 
 	public virtual void Setze_LackFarbe()
 	{
 		Debug.Log("Setze_LackFarbe() ...");
-		GameObject gameObject = GameObject.Find(objTruck.name + "/body");
-		Setze_Farbe(gameObject.transform, truck_data[utils.GetTruckNr(objTruck.name)].lack_col);
+		GameObject body = GameObject.Find(objTruck.name + "/body");
+		Setze_Farbe(body.transform, truck_data[utils.GetTruckNr(objTruck.name)].lack_col);
 	}
 
 	/// <summary>
@@ -1179,21 +1178,21 @@ public class TruckScript : MonoBehaviour
 	/// </summary>
 	public virtual void Update_ShinyState(bool force)
 	{
-		float num = truck_data[akt_truck].fahr_meter / 1000f;
-		float num2 = num - truck_data[akt_truck].km_lastclean;
-		float num3 = num2 / 750f;
-		if (!(num3 <= 1f))
+		float km = truck_data[akt_truck].fahr_meter / 1000f;
+		float km_since_clean = km - truck_data[akt_truck].km_lastclean;
+		float dirt = km_since_clean / 750f;
+		if (!(dirt <= 1f))
 		{
-			num3 = 1f;
+			dirt = 1f;
 		}
-		float pct = 1f - num3;
+		float pct = 1f - dirt;
 		// Materials are updated only when forced, after 25 km since the last update, or when the
 		// last wash is at or past the km of the last update.
-		if (!(lastShinyUpdate <= num - 25f) && truck_data[akt_truck].km_lastclean < lastShinyUpdate && !force)
+		if (!(lastShinyUpdate <= km - 25f) && truck_data[akt_truck].km_lastclean < lastShinyUpdate && !force)
 		{
 			return;
 		}
-		lastShinyUpdate = (int)num;
+		lastShinyUpdate = (int)km;
 		if (null != objTruck)
 		{
 			Set_Paint_Shiny(objTruck.transform, pct);
@@ -1203,7 +1202,7 @@ public class TruckScript : MonoBehaviour
 	public virtual void Set_Paint_Shiny(Transform obj, float pct)
 	{
 		// Reflection runs from 0.6 fully dirty to 1.3 clean; pct 0.6 gives 1.02.
-		float num = 0.6f + 0.7f * pct;
+		float reflect = 0.6f + 0.7f * pct;
 		foreach (Transform item in obj)
 		{
 			if (null != item.gameObject.renderer && item.gameObject.renderer.materials.Length > 0)
@@ -1212,7 +1211,7 @@ public class TruckScript : MonoBehaviour
 				{
 					if (item.gameObject.renderer.materials[i].name.Contains("CarPaint"))
 					{
-						item.gameObject.renderer.materials[i].SetFloat("_ReflectIntensity", num);
+						item.gameObject.renderer.materials[i].SetFloat("_ReflectIntensity", reflect);
 					}
 				}
 			}
@@ -1233,7 +1232,7 @@ public class TruckScript : MonoBehaviour
 		swerfer.light.enabled = zustand;
 		Setze_Flares(objTruck.name + "/body", zustand);
 		// Trailer lights follow only while the truck holds a joint.
-		if (null != objTrailer && null != (CharacterJoint)objTruck.rigidbody.GetComponent(typeof(CharacterJoint)))
+		if (null != objTrailer && null != objTruck.rigidbody.GetComponent(typeof(CharacterJoint)))
 		{
 			Setze_Flares(objTrailer.name, zustand);
 		}
@@ -1245,23 +1244,23 @@ public class TruckScript : MonoBehaviour
 	/// </summary>
 	public virtual void Setze_Flares(string wer, bool zustand)
 	{
-		GameObject gameObject = GameObject.Find(wer);
-		if (null == gameObject)
+		GameObject obj = GameObject.Find(wer);
+		if (null == obj)
 		{
 			return;
 		}
-		Material material = (Material)Resources.Load("my_mat/mat_scheinwerfer_rot");
-		Material material2 = (Material)Resources.Load("my_mat/mat_scheinwerfer_weiss");
-		foreach (Transform item in gameObject.transform)
+		Material mat_rot = (Material)Resources.Load("my_mat/mat_scheinwerfer_rot");
+		Material mat_weiss = (Material)Resources.Load("my_mat/mat_scheinwerfer_weiss");
+		foreach (Transform item in obj.transform)
 		{
 			if (item.name.IndexOf("front_light") >= 0)
 			{
-				item.gameObject.renderer.material = material2;
+				item.gameObject.renderer.material = mat_weiss;
 				item.gameObject.renderer.enabled = zustand;
 			}
 			if (item.name.IndexOf("back_light") >= 0)
 			{
-				item.gameObject.renderer.material = material;
+				item.gameObject.renderer.material = mat_rot;
 				item.gameObject.renderer.enabled = zustand;
 			}
 		}
@@ -1370,23 +1369,23 @@ public class TruckScript : MonoBehaviour
 			{
 				cc_script.maxSpeed = max_speed;
 			}
-			int num = 0;
+			int speed_bonus = 0;
 			switch (truck_data[akt_truck].motor_upgrade)
 			{
 			case 0:
-				num = 0;
+				speed_bonus = 0;
 				break;
 			case 1:
-				num = 3;
+				speed_bonus = 3;
 				break;
 			case 2:
-				num = 6;
+				speed_bonus = 6;
 				break;
 			case 3:
-				num = 9;
+				speed_bonus = 9;
 				break;
 			}
-			cc_script.maxSpeed += num;
+			cc_script.maxSpeed += speed_bonus;
 			// Reversing, seen as negative front left rpm, caps speed at 3.
 			if (null != cc_script.WheelFL.m_wheel && !(cc_script.WheelFL.m_wheel.rpm >= 0f))
 			{
@@ -1431,31 +1430,31 @@ public class TruckScript : MonoBehaviour
 	{
 		// Maps world x/z to an alphamap texel. Example: a terrain 1000 wide with a 512 alphamap
 		// and the truck 250 from the terrain origin gives x 128.
-		int x = (int)((worldPos.x - terrainPos.x) / terrainData.size.x * (float)terrainData.alphamapWidth);
-		int y = (int)((worldPos.z - terrainPos.z) / terrainData.size.z * (float)terrainData.alphamapHeight);
+		int x = (int)((worldPos.x - terrainPos.x) / terrainData.size.x * terrainData.alphamapWidth);
+		int y = (int)((worldPos.z - terrainPos.z) / terrainData.size.z * terrainData.alphamapHeight);
 		float[,,] alphamaps = terrainData.GetAlphamaps(x, y, 1, 1);
 		// The last alphamap dimension is the layer count, so the result holds one weight per
 		// layer.
-		float[] array = new float[alphamaps.GetUpperBound(2) + 1];
-		for (int i = 0; i < array.Length; i++)
+		float[] textureMix = new float[alphamaps.GetUpperBound(2) + 1];
+		for (int i = 0; i < textureMix.Length; i++)
 		{
-			array[i] = alphamaps[0, 0, i];
+			textureMix[i] = alphamaps[0, 0, i];
 		}
-		return array;
+		return textureMix;
 	}
 
 	public virtual int GetMainTexture(Vector3 worldPos)
 	{
 		float[] textureMix = GetTextureMix(worldPos);
-		float num = 0f;
+		float max_mix = 0f;
 		int result = 0;
 		for (int i = 0; i < textureMix.Length; i++)
 		{
 			// Strict greater-than keeps the lower index on ties; all-zero weights give 0.
-			if (!(textureMix[i] <= num))
+			if (!(textureMix[i] <= max_mix))
 			{
 				result = i;
-				num = textureMix[i];
+				max_mix = textureMix[i];
 			}
 		}
 		return result;
@@ -1508,7 +1507,7 @@ public class TruckScript : MonoBehaviour
 			objTruck.transform.rotation = reset_rot;
 			reset_pos = objTruck.transform.position;
 			reset_rot = objTruck.transform.rotation;
-			if (null != objTrailer && null != (CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint)) && ((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint))).connectedBody != null)
+			if (null != objTrailer && null != objTruck.GetComponent(typeof(CharacterJoint)) && ((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint))).connectedBody != null)
 			{
 				objTrailer.transform.position = reset_pos;
 				objTrailer.transform.rotation = trailer_rot;
@@ -1521,7 +1520,7 @@ public class TruckScript : MonoBehaviour
 			cnt_contact_error = 0;
 			reset_pos = objTruck.transform.position;
 			reset_rot = objTruck.transform.rotation;
-			if (null != objTrailer && null != (CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint)) && ((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint))).connectedBody != null)
+			if (null != objTrailer && null != objTruck.GetComponent(typeof(CharacterJoint)) && ((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint))).connectedBody != null)
 			{
 				trailer_rot = objTrailer.transform.rotation;
 			}
@@ -1539,7 +1538,7 @@ public class TruckScript : MonoBehaviour
 		cnt_contact_error = 0;
 		reset_pos = objTruck.transform.position;
 		reset_rot = objTruck.transform.rotation;
-		if (null != objTrailer && null != (CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint)) && ((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint))).connectedBody != null)
+		if (null != objTrailer && null != objTruck.GetComponent(typeof(CharacterJoint)) && ((CharacterJoint)objTruck.GetComponent(typeof(CharacterJoint))).connectedBody != null)
 		{
 			trailer_rot = objTrailer.transform.rotation;
 		}
@@ -1587,26 +1586,26 @@ public class TruckScript : MonoBehaviour
 		}
 		if (!(Time.time <= timer_fahrdaten))
 		{
-			float num = Vector3.Distance(truck_data[akt_truck].save_pos, objTruck.transform.position);
+			float strecke = Vector3.Distance(truck_data[akt_truck].save_pos, objTruck.transform.position);
 			// Jumps over 100 units between samples, such as teleports, count as 0 distance, though
 			// save_pos still moves on.
-			if (!(num <= 100f))
+			if (!(strecke <= 100f))
 			{
-				num = 0f;
+				strecke = 0f;
 			}
-			if (!(num >= 100f))
+			if (!(strecke >= 100f))
 			{
 				// The running total is truncated to int on each sample.
-				truck_data[akt_truck].fahr_meter = (int)(truck_data[akt_truck].fahr_meter + num * utils.MAP_SCALE);
-				game_script.Strecke_Gefahren(num * utils.MAP_SCALE);
+				truck_data[akt_truck].fahr_meter = (int)(truck_data[akt_truck].fahr_meter + strecke * utils.MAP_SCALE);
+				game_script.Strecke_Gefahren(strecke * utils.MAP_SCALE);
 			}
 			truck_data[akt_truck].save_pos = objTruck.transform.position;
 			truck_data[akt_truck].save_rot = objTruck.transform.rotation.eulerAngles;
 			// Fuel use is distance / 500 per sample. Example: 10 units driven burns 0.02.
-			float num2 = num * 100f / 50000f;
-			if (!(num2 <= 0f))
+			float verbrauch = strecke * 100f / 50000f;
+			if (!(verbrauch <= 0f))
 			{
-				truck_data[akt_truck].tank = truck_data[akt_truck].tank - num2;
+				truck_data[akt_truck].tank = truck_data[akt_truck].tank - verbrauch;
 			}
 			// An empty tank is clamped to 0 and Tank_Leer refills it.
 			if (!(truck_data[akt_truck].tank > 0f))
@@ -1666,13 +1665,12 @@ public class TruckScript : MonoBehaviour
 	/// </summary>
 	public virtual void Load_Truck_Data()
 	{
-		int num = 0;
 		Debug.Log("Load_Truck_Data() ...");
 		for (int i = 1; i <= 5; i++)
 		{
 			truck_data[i].name = utils.GetTruckName(i);
-			truck_data[i].gekauft = PlayerPrefs.GetInt("td_gekauft_" + i, num);
-			truck_data[i].fahr_meter = PlayerPrefs.GetInt("td_km_" + i, num);
+			truck_data[i].gekauft = PlayerPrefs.GetInt("td_gekauft_" + i, 0);
+			truck_data[i].fahr_meter = PlayerPrefs.GetInt("td_km_" + i, 0);
 			truck_data[i].km_wartung = PlayerPrefs.GetInt("td_wartung_" + i, 0);
 			truck_data[i].km_oel = PlayerPrefs.GetInt("td_oel_" + i, 0);
 			truck_data[i].km_filter = PlayerPrefs.GetInt("td_filter_" + i, 0);
@@ -1741,38 +1739,37 @@ public class TruckScript : MonoBehaviour
 	public virtual void Init_Rueckspiegel()
 	{
 		// The show_rueckspiegel preference defaults to 0, which leaves mirrors off.
-		int @int = PlayerPrefs.GetInt("show_rueckspiegel", 0);
-		if (@int == 0)
+		if (PlayerPrefs.GetInt("show_rueckspiegel", 0) == 0)
 		{
 			return;
 		}
-		int num2 = 40;
-		int num3 = 20;
+		int fov = 40;
+		int depth = 20;
 		rspiegel1_cam = new GameObject("rspiegel_cam1");
 		rspiegel1_cam.AddComponent(typeof(Camera));
 		rspiegel1_cam.AddComponent(typeof(InvertCameraScript));
 		rspiegel1_cam.AddComponent(typeof(CameraAlphaScript));
-		rspiegel1_cam.camera.depth = num3;
+		rspiegel1_cam.camera.depth = depth;
 		rspiegel1_cam.camera.aspect = 0.59090906f;
 		// The left mirror is 100×200 pixels, 10 from the left and 20 from the top; screen y counts
 		// from the bottom.
 		rspiegel1_cam.camera.pixelRect = new Rect(10f, Screen.height - 200 - 20, 100f, 200f);
-		rspiegel1_cam.camera.fieldOfView = num2;
+		rspiegel1_cam.camera.fieldOfView = fov;
 		rspiegel1_cam.camera.renderingPath = RenderingPath.VertexLit;
 		// Layer 13 (bit 8192) is left out of the mirror view.
 		rspiegel1_cam.camera.cullingMask = ~8192;
-		GameObject gameObject = GameObject.Find(objTruck.name + "/body/rspiegel_1");
-		if (null != gameObject)
+		GameObject spiegel = GameObject.Find(objTruck.name + "/body/rspiegel_1");
+		if (null != spiegel)
 		{
-			rspiegel1_cam.transform.position = gameObject.transform.position;
+			rspiegel1_cam.transform.position = spiegel.transform.position;
 			// Turned 180° about y and z relative to the mirror object, so the camera faces back
 			// along the truck.
-			Vector3 vector = gameObject.transform.rotation.eulerAngles + new Vector3(0f, 180f, 180f);
+			Vector3 euler = spiegel.transform.rotation.eulerAngles + new Vector3(0f, 180f, 180f);
 			Quaternion rotation = rspiegel1_cam.transform.rotation;
-			rotation.eulerAngles = vector;
+			rotation.eulerAngles = euler;
 			rspiegel1_cam.transform.rotation = rotation;
-			gameObject.renderer.enabled = false;
-			rspiegel1_cam.transform.parent = gameObject.transform;
+			spiegel.renderer.enabled = false;
+			rspiegel1_cam.transform.parent = spiegel.transform;
 		}
 		else
 		{
@@ -1782,22 +1779,22 @@ public class TruckScript : MonoBehaviour
 		rspiegel2_cam.AddComponent(typeof(Camera));
 		rspiegel2_cam.AddComponent(typeof(InvertCameraScript));
 		rspiegel2_cam.AddComponent(typeof(CameraAlphaScript));
-		rspiegel2_cam.camera.depth = num3;
+		rspiegel2_cam.camera.depth = depth;
 		rspiegel2_cam.camera.aspect = 0.59090906f;
 		rspiegel2_cam.camera.pixelRect = new Rect(Screen.width - 100 - 10, Screen.height - 200 - 20, 100f, 200f);
-		rspiegel2_cam.camera.fieldOfView = num2;
+		rspiegel2_cam.camera.fieldOfView = fov;
 		rspiegel2_cam.camera.renderingPath = RenderingPath.VertexLit;
 		rspiegel2_cam.camera.cullingMask = ~8192;
-		gameObject = GameObject.Find(objTruck.name + "/body/rspiegel_2");
-		if (null != gameObject)
+		spiegel = GameObject.Find(objTruck.name + "/body/rspiegel_2");
+		if (null != spiegel)
 		{
-			rspiegel2_cam.transform.position = gameObject.transform.position;
-			Vector3 vector2 = gameObject.transform.rotation.eulerAngles + new Vector3(0f, 180f, 180f);
+			rspiegel2_cam.transform.position = spiegel.transform.position;
+			Vector3 euler2 = spiegel.transform.rotation.eulerAngles + new Vector3(0f, 180f, 180f);
 			Quaternion rotation2 = rspiegel2_cam.transform.rotation;
-			rotation2.eulerAngles = vector2;
+			rotation2.eulerAngles = euler2;
 			rspiegel2_cam.transform.rotation = rotation2;
-			gameObject.renderer.enabled = false;
-			rspiegel2_cam.transform.parent = gameObject.transform;
+			spiegel.renderer.enabled = false;
+			rspiegel2_cam.transform.parent = spiegel.transform;
 		}
 		rspiegel1_spr = (Texture2D)Resources.Load("3d/objekte/spiegel_r");
 		rspiegel2_spr = (Texture2D)Resources.Load("3d/objekte/spiegel_l");
@@ -1829,15 +1826,15 @@ public class TruckScript : MonoBehaviour
 		Debug.Log("Update_Rueckspiegel() " + typeof(bool));
 		if (setup_script.show_rueckspiegel == 0)
 		{
-			GameObject gameObject = GameObject.Find("COCKPIT/cockpit3d/rspiegel1");
-			if (null != gameObject)
+			GameObject spiegel = GameObject.Find("COCKPIT/cockpit3d/rspiegel1");
+			if (null != spiegel)
 			{
-				gameObject.renderer.enabled = false;
+				spiegel.renderer.enabled = false;
 			}
-			gameObject = GameObject.Find("COCKPIT/cockpit3d/rspiegel2");
-			if (null != gameObject)
+			spiegel = GameObject.Find("COCKPIT/cockpit3d/rspiegel2");
+			if (null != spiegel)
 			{
-				gameObject.renderer.enabled = false;
+				spiegel.renderer.enabled = false;
 			}
 		}
 		else if (cockpit_an)
@@ -1849,17 +1846,17 @@ public class TruckScript : MonoBehaviour
 			rspiegel1_cam.camera.targetTexture = rspiegel1_tex;
 			rspiegel2_cam.camera.targetTexture = rspiegel2_tex;
 			CockpitScript cockpitScript = (CockpitScript)GameObject.Find("COCKPIT").GetComponent(typeof(CockpitScript));
-			GameObject gameObject2 = GameObject.Find(cockpitScript.cockpit_name + "/rspiegel1");
-			if (null != gameObject2)
+			GameObject spiegel = GameObject.Find(cockpitScript.cockpit_name + "/rspiegel1");
+			if (null != spiegel)
 			{
-				gameObject2.renderer.material.mainTexture = rspiegel1_tex;
-				gameObject2.renderer.enabled = true;
+				spiegel.renderer.material.mainTexture = rspiegel1_tex;
+				spiegel.renderer.enabled = true;
 			}
-			gameObject2 = GameObject.Find(cockpitScript.cockpit_name + "/rspiegel2");
-			if (null != gameObject2)
+			spiegel = GameObject.Find(cockpitScript.cockpit_name + "/rspiegel2");
+			if (null != spiegel)
 			{
-				gameObject2.renderer.material.mainTexture = rspiegel2_tex;
-				gameObject2.renderer.enabled = true;
+				spiegel.renderer.material.mainTexture = rspiegel2_tex;
+				spiegel.renderer.enabled = true;
 			}
 		}
 		else
@@ -1883,15 +1880,15 @@ public class TruckScript : MonoBehaviour
 		Destroy(rspiegel2_cam);
 		Destroy(rspiegel1_tex);
 		Destroy(rspiegel2_tex);
-		GameObject gameObject = GameObject.Find("COCKPIT/cockpit3d/rspiegel1");
-		if (null != gameObject)
+		GameObject spiegel = GameObject.Find("COCKPIT/cockpit3d/rspiegel1");
+		if (null != spiegel)
 		{
-			gameObject.renderer.enabled = false;
+			spiegel.renderer.enabled = false;
 		}
-		gameObject = GameObject.Find("COCKPIT/cockpit3d/rspiegel2");
-		if (null != gameObject)
+		spiegel = GameObject.Find("COCKPIT/cockpit3d/rspiegel2");
+		if (null != spiegel)
 		{
-			gameObject.renderer.enabled = false;
+			spiegel.renderer.enabled = false;
 		}
 	}
 
