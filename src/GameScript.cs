@@ -151,9 +151,9 @@ public class GameScript : MonoBehaviour
 		Career.Load();
 
 		// Truck_Camera
-		GameObject obj2;
-		obj2 = GameObject.Find( "Main Camera" ); 
-		cam_orbit = (CamMouseOrbit) obj2.GetComponent(typeof (CamMouseOrbit));
+		GameObject mainCamera;
+		mainCamera = GameObject.Find( "Main Camera" ); 
+		cam_orbit = (CamMouseOrbit) mainCamera.GetComponent(typeof (CamMouseOrbit));
 		
 		// Sonstiges
 		map_wechsel = false;
@@ -381,16 +381,15 @@ public class GameScript : MonoBehaviour
 		StartCoroutine( truck_script.Remove_Trailer_From_Train( trailer_info ));
 		
 		// make icon invisible
-		GameObject temp = GameObject.Find( wo + "/" + was );
-		if( temp != null )
-			 temp.renderer.enabled = false;						
+		GameObject icon = GameObject.Find( wo + "/" + was );
+		if( icon != null )
+			 icon.renderer.enabled = false;						
 
 		akt_mission.gesamt_gueter += gutschrift;
 		akt_mission.deliveryCount += 1;
 
 		//update database for save
-		string[] teil = wo.Split("_"[0]);
-		string[] wert = was.Split("_"[0]);
+		string[] wert = was.Split('_');
 		// was looks like "waffen_3", so nr is the zero-based index 2 into benoetigt. Clearing that
 		// entry records the delivery in the data that Save_Last_Data writes.
 		int nr = int.Parse( wert[1] ) - 1;
@@ -757,7 +756,7 @@ public class GameScript : MonoBehaviour
      	{		
 	   	 	// Boundary meshes named with "grenze" are hidden at every depth below wo. wo itself is
 	   	 	// not checked.
-	   	 	if( (MeshRenderer) tr.GetComponent(typeof (MeshRenderer)) != null)
+	   	 	if( tr.GetComponent(typeof (MeshRenderer)) != null)
 	   	 		 if( tr.name.IndexOf("grenze") >= 0)
 	   	 		 		tr.gameObject.renderer.enabled = false;
 
@@ -772,13 +771,13 @@ public class GameScript : MonoBehaviour
 	public virtual void Make_Collider( Transform wo) {
 	   	// A MeshCollider is added wherever a MeshRenderer is found, recursing through the whole
 	   	// hierarchy.
-	   	if( (MeshRenderer) wo.GetComponent(typeof (MeshRenderer)) != null) // Collider
+	   	if( wo.GetComponent(typeof (MeshRenderer)) != null) // Collider
 	   		wo.gameObject.AddComponent(typeof(MeshCollider));
 			
 		// Collider und Co suchen
 		foreach (Transform tr in wo)	
      	{		
-	   	 	if( (MeshRenderer) tr.GetComponent(typeof (MeshRenderer)) != null) // Collider
+	   	 	if( tr.GetComponent(typeof (MeshRenderer)) != null) // Collider
 	   	 		tr.gameObject.AddComponent(typeof(MeshCollider));
 
 			// weitersuchen
@@ -1095,7 +1094,7 @@ public class GameScript : MonoBehaviour
 			// rather than by the count written before them.
 			while (!sr.EndOfStream) {
 				string txt = sr.ReadLine();
-				string[] str = txt.Split(";"[0]);
+				string[] str = txt.Split(';');
 				load_db_mp[mpi] = new c_mp();
 				
 				load_db_mp[mpi].map = str[0];
@@ -1145,7 +1144,7 @@ public class GameScript : MonoBehaviour
 		// This strips the enclosing brackets that ToString writes around the components, e.g.
 		// "(0.0000, 0.7071, 0.0000, 0.7071)".
 		string etxt = was.Substring(1, was.Length-2);
-		string[] grd = etxt.Split(","[0]);
+		string[] grd = etxt.Split(',');
 
 		erg.x = float.Parse(grd[0]);
 		erg.y = float.Parse(grd[1]);
@@ -1158,7 +1157,7 @@ public class GameScript : MonoBehaviour
 	public virtual Vector3 GetVector3(string was) {
 		Vector3 erg = new Vector3();
 		string etxt = was.Substring(1, was.Length-2);
-		string[] grd = etxt.Split(","[0]);
+		string[] grd = etxt.Split(',');
 
 		erg.x = float.Parse(grd[0]);
 		erg.y = float.Parse(grd[1]);

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class SetupScript : MonoBehaviour
@@ -187,7 +185,7 @@ public class SetupScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Outside the editor, settings are saved only through GAME_END.
+	/// Outside the editor, disabling saves nothing; GAME_END saves the settings.
 	/// </summary>
 	public virtual void OnDisable()
 	{
@@ -579,7 +577,7 @@ public class SetupScript : MonoBehaviour
 		// columns 1 and 2 hold the two bindings that can be changed.
 		for (int i = 0; i < cInput.length; i++)
 		{
-			float rowY = rectHG.y + (float)(280 + i * 50) / utils.sf;
+			float rowY = rectHG.y + (280 + i * 50) / utils.sf;
 			GUI.Box(new Rect(rectHG.x + 35f / utils.sf, rowY, 300f / utils.sf, 50f / utils.sf), cInput.GetText(i, 0));
 			if (GUI.Button(new Rect(rectHG.x + 732f / utils.sf, rowY, 400f / utils.sf, 50f / utils.sf), cInput.GetText(i, 1)))
 			{
@@ -641,22 +639,14 @@ public class SetupScript : MonoBehaviour
 		{
 			return;
 		}
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(terrainRoot.transform);
-		while (enumerator.MoveNext())
+		foreach (Transform child in terrainRoot.transform)
 		{
-			object current = enumerator.Current;
-			if (!(current is Transform))
-			{
-				current = RuntimeServices.Coerce(current, typeof(Transform));
-			}
-			Transform child = (Transform)current;
 			Terrain terrain = (Terrain)child.GetComponent(typeof(Terrain));
-			UnityRuntimeServices.Update(enumerator, child);
 			terrain.treeDistance = show_trees_distance;
 			terrain.treeCrossFadeLength = 40f;
 			// Deriving the billboard distance from the tree distance keeps the two in proportion
 			// at every slider position.
-			terrain.treeBillboardDistance = (float)show_trees_distance * 0.125f;
+			terrain.treeBillboardDistance = show_trees_distance * 0.125f;
 			terrain.detailObjectDistance = 200f;
 			terrain.detailObjectDensity = 0.5f;
 		}
@@ -678,8 +668,7 @@ public class SetupScript : MonoBehaviour
 	{
 		if (game_script != null)
 		{
-			GameObject fPC_main_camera = game_script.FPC_main_camera;
-			((Camera)fPC_main_camera.GetComponent(typeof(Camera))).farClipPlane = show_farclip;
+			((Camera)game_script.FPC_main_camera.GetComponent(typeof(Camera))).farClipPlane = show_farclip;
 		}
 	}
 
@@ -792,8 +781,8 @@ public class SetupScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This applies all stored weather settings in one call. Setze_Day_Period and Setze_Nebel run
-	/// again after the coroutines have started, so dayLength and fog are set straight away.
+	/// This applies all stored weather settings in one call. Setze_Day_Period runs again after the
+	/// coroutines have started, and Setze_Nebel after it, so dayLength and fog are set straight away.
 	/// </summary>
 	public virtual void Setze_Wetter()
 	{
@@ -809,7 +798,7 @@ public class SetupScript : MonoBehaviour
 	/// </summary>
 	public virtual void Setze_Nebel()
 	{
-		unistorm_script.fogDensity = (float)show_fog / 10000f;
+		unistorm_script.fogDensity = show_fog / 10000f;
 	}
 
 	public virtual void Set_Ambient_Volume()
@@ -817,17 +806,9 @@ public class SetupScript : MonoBehaviour
 		GameObject ambientSound = GameObject.Find("AMBIENT_SOUND");
 		if (ambientSound != null)
 		{
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(ambientSound.transform);
-			while (enumerator.MoveNext())
+			foreach (Transform child in ambientSound.transform)
 			{
-				object current = enumerator.Current;
-				if (!(current is Transform))
-				{
-					current = RuntimeServices.Coerce(current, typeof(Transform));
-				}
-				Transform child = (Transform)current;
 				((AudioSource)child.GetComponent(typeof(AudioSource))).volume = vol_ambient;
-				UnityRuntimeServices.Update(enumerator, child);
 			}
 		}
 	}
