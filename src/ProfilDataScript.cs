@@ -91,7 +91,7 @@ public class ProfilDataScript : MonoBehaviour
             if (UnityEngine.Input.GetKeyDown("p")) this.Init_Profilfenster();
             if (UnityEngine.Input.GetKeyDown("r"))
             {
-                for (int i = 1; i <= 5; ++i) this.StartCoroutine_Auto(this.Reset_Profil((object) i));
+                for (int i = 1; i <= this.max_profile; ++i) this.StartCoroutine_Auto(this.Reset_Profil(i));
             }
         }
     }
@@ -109,7 +109,7 @@ public class ProfilDataScript : MonoBehaviour
     /// </summary>
     public virtual void Init_Profilfenster()
     {
-        for (int index = 1; index <= 5; ++index)
+        for (int index = 1; index <= this.max_profile; ++index)
         {
             this.eingabe_status[index] = this.profil_status[index].ToString();
             this.eingabe_konto[index] = this.profil_konto[index].ToString();
@@ -132,7 +132,7 @@ public class ProfilDataScript : MonoBehaviour
     {
         // Switches to Unity's default skin so the window's look does not depend on any custom
         // skin.
-        UnityEngine.GUI.skin = (UnityEngine.GUISkin) null;
+        UnityEngine.GUI.skin = null;
         UnityEngine.GUI.skin.label.alignment = UnityEngine.TextAnchor.UpperLeft;
         UnityEngine.GUI.Label(new UnityEngine.Rect(5f, 20f, 60f, 20f), "Name");
         UnityEngine.GUI.Label(new UnityEngine.Rect(110f, 20f, 60f, 20f), "St");
@@ -140,35 +140,35 @@ public class ProfilDataScript : MonoBehaviour
         UnityEngine.GUI.Label(new UnityEngine.Rect(190f, 20f, 30f, 20f), "Truck");
         UnityEngine.GUI.Label(new UnityEngine.Rect(220f, 20f, 30f, 20f), "Crane");
         UnityEngine.GUI.Label(new UnityEngine.Rect(250f, 20f, 30f, 20f), "BFZ");
-        for (int i = 1; i <= 5; ++i)
+        for (int i = 1; i <= this.max_profile; ++i)
         {
             // Profile rows sit 20 pixels apart, starting at y = 40, so profile 5 is drawn at y =
             // 120.
-            int num = (i - 1) * 20 + 40;
+            int y = (i - 1) * 20 + 40;
             // The name is edited in place. The other fields go through string buffers and are only
             // applied when the save button is pressed.
             this.profil_name[i] = UnityEngine.GUI.TextField(
-                new UnityEngine.Rect(5f, (float) num, 100f, 20f), this.profil_name[i], 30);
+                new UnityEngine.Rect(5f, y, 100f, 20f), this.profil_name[i], 30);
             this.eingabe_status[i] = UnityEngine.GUI.TextField(
-                new UnityEngine.Rect(110f, (float) num, 20f, 20f), this.eingabe_status[i], 2);
+                new UnityEngine.Rect(110f, y, 20f, 20f), this.eingabe_status[i], 2);
             this.eingabe_konto[i] = UnityEngine.GUI.TextField(
-                new UnityEngine.Rect(140f, (float) num, 60f, 20f), this.eingabe_konto[i], 8);
+                new UnityEngine.Rect(140f, y, 60f, 20f), this.eingabe_konto[i], 8);
             this.eingabe_truck[i] = UnityEngine.GUI.TextField(
-                new UnityEngine.Rect(190f, (float) num, 30f, 20f), this.eingabe_truck[i], 1);
+                new UnityEngine.Rect(190f, y, 30f, 20f), this.eingabe_truck[i], 1);
             this.eingabe_crane1[i] = UnityEngine.GUI.TextField(
-                new UnityEngine.Rect(220f, (float) num, 30f, 20f), this.eingabe_crane1[i], 1);
+                new UnityEngine.Rect(220f, y, 30f, 20f), this.eingabe_crane1[i], 1);
             this.eingabe_bfz1[i] = UnityEngine.GUI.TextField(
-                new UnityEngine.Rect(250f, (float) num, 30f, 20f), this.eingabe_bfz1[i], 1);
+                new UnityEngine.Rect(250f, y, 30f, 20f), this.eingabe_bfz1[i], 1);
             this.eingabe_erledigt[i] = UnityEngine.GUI.TextField(
-                new UnityEngine.Rect(290f, (float) num, 120f, 20f), this.eingabe_erledigt[i], 80);
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(420f, (float) num, 70f, 20f), "RESET"))
-                this.StartCoroutine_Auto(this.Reset_Profil((object) i));
+                new UnityEngine.Rect(290f, y, 120f, 20f), this.eingabe_erledigt[i], 80);
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(420f, y, 70f, 20f), "RESET"))
+                this.StartCoroutine_Auto(this.Reset_Profil(i));
         }
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(5f, 150f, 100f, 20f), "speichern"))
         {
-            for (int index = 1; index <= 5; ++index)
+            for (int index = 1; index <= this.max_profile; ++index)
             {
-                // A field that does not parse as a number is stored as whatever parseInt returns.
+                // A field that is not a number makes parseInt throw, so nothing below runs.
                 this.profil_status[index] = UnityBuiltins.parseInt(this.eingabe_status[index]);
                 this.profil_konto[index] = UnityBuiltins.parseInt(this.eingabe_konto[index]);
                 this.profil_truck[index] = UnityBuiltins.parseInt(this.eingabe_truck[index]);
@@ -190,7 +190,7 @@ public class ProfilDataScript : MonoBehaviour
         this.profil_konto[RuntimeServices.UnboxInt32(this.akt_profil)] = summe;
         // The key is built as "profil_konto" plus the profile number, for example "profil_konto3",
         // which matches the key used by Read_Profile and Write_Profile.
-        System.Object o = RuntimeServices.InvokeBinaryOperator("op_Addition", (object) "profil_konto", this.akt_profil);
+        System.Object o = RuntimeServices.InvokeBinaryOperator("op_Addition", "profil_konto", this.akt_profil);
         if (!(o is string)) o = RuntimeServices.Coerce(o, typeof(string));
         // Only the balance is written to PlayerPrefs here. All other fields reach storage only
         // through Write_Profile.
@@ -205,22 +205,22 @@ public class ProfilDataScript : MonoBehaviour
     /// </summary>
     public virtual int Get_Sterne()
     {
-        int num1 = this.profil_truck[RuntimeServices.UnboxInt32(this.akt_profil)];
-        int num2 = this.profil_crane1[RuntimeServices.UnboxInt32(this.akt_profil)];
-        int num3 = this.profil_bfz1[RuntimeServices.UnboxInt32(this.akt_profil)];
-        int num4 = 0;
+        int truck = this.profil_truck[RuntimeServices.UnboxInt32(this.akt_profil)];
+        int crane = this.profil_crane1[RuntimeServices.UnboxInt32(this.akt_profil)];
+        int bfz = this.profil_bfz1[RuntimeServices.UnboxInt32(this.akt_profil)];
+        int sterne = 0;
         // A crane or BFZ value other than 0 or 1 matches no rule, which gives 0 stars. For example
         // truck 5, crane 2, BFZ 0 gives 0.
-        if (num1 >= 1 && num2 == 0 && num3 == 0) num4 = 1;
-        if (num1 >= 2 && num2 == 0 && num3 == 0) num4 = 2;
-        if (num1 >= 2 && num2 == 1 && num3 == 0) num4 = 3;
-        if (num1 >= 3 && num2 == 1 && num3 == 0) num4 = 4;
+        if (truck >= 1 && crane == 0 && bfz == 0) sterne = 1;
+        if (truck >= 2 && crane == 0 && bfz == 0) sterne = 2;
+        if (truck >= 2 && crane == 1 && bfz == 0) sterne = 3;
+        if (truck >= 3 && crane == 1 && bfz == 0) sterne = 4;
         // For example truck 4, crane 1, BFZ 0 gives 5 stars. Adding BFZ 1 gives 6, and truck 5
         // with both flags set gives 7.
-        if (num1 >= 4 && num2 == 1 && num3 == 0) num4 = 5;
-        if (num1 >= 4 && num2 == 1 && num3 == 1) num4 = 6;
-        if (num1 >= 5 && num2 == 1 && num3 == 1) num4 = 7;
-        return num4;
+        if (truck >= 4 && crane == 1 && bfz == 0) sterne = 5;
+        if (truck >= 4 && crane == 1 && bfz == 1) sterne = 6;
+        if (truck >= 5 && crane == 1 && bfz == 1) sterne = 7;
+        return sterne;
     }
 
     /// <summary>
@@ -229,60 +229,54 @@ public class ProfilDataScript : MonoBehaviour
     /// </summary>
     public virtual void Read_Profile()
     {
-        UnityEngine.Debug.Log((object) "*** Read_Profile()");
+        UnityEngine.Debug.Log("*** Read_Profile()");
         for (int index = 1; index <= this.max_profile; ++index)
         {
             // The default name is the localized player label, a space, then the profile number, so
             // scriptLang must already be set. Awake assigns it before calling this method.
             this.profil_name[index] = UnityEngine.PlayerPrefs.GetString(
-                RuntimeServices.op_Addition("profil_name", (object) index),
-                RuntimeServices.op_Addition(
-                    RuntimeServices.op_Addition(this.scriptLang._LANG("lang_name_player"), " "), (object) index));
+                "profil_name" + index,
+                this.scriptLang._LANG("lang_name_player") + " " + index);
             this.profil_status[index] =
-                UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("profil_status", (object) index), 0);
+                UnityEngine.PlayerPrefs.GetInt("profil_status" + index, 0);
             this.profil_konto[index] =
-                UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("profil_konto", (object) index), 0);
+                UnityEngine.PlayerPrefs.GetInt("profil_konto" + index, 0);
             this.profil_finale[index] =
-                UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("profil_finale", (object) index), 0);
+                UnityEngine.PlayerPrefs.GetInt("profil_finale" + index, 0);
             this.profil_truck[index] =
-                UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("profil_truck", (object) index), 1);
+                UnityEngine.PlayerPrefs.GetInt("profil_truck" + index, 1);
             this.profil_tank1[index] =
                 UnityEngine.PlayerPrefs.GetInt(
-                    RuntimeServices.op_Addition(
-                        RuntimeServices.op_Addition("profil_tank", (object) index), "_1"), 50);
+                    "profil_tank" + index + "_1", 50);
             this.profil_tank2[index] =
                 UnityEngine.PlayerPrefs.GetInt(
-                    RuntimeServices.op_Addition(
-                        RuntimeServices.op_Addition("profil_tank", (object) index), "_2"), 50);
+                    "profil_tank" + index + "_2", 50);
             this.profil_tank3[index] =
                 UnityEngine.PlayerPrefs.GetInt(
-                    RuntimeServices.op_Addition(
-                        RuntimeServices.op_Addition("profil_tank", (object) index), "_3"), 50);
+                    "profil_tank" + index + "_3", 50);
             this.profil_tank4[index] =
                 UnityEngine.PlayerPrefs.GetInt(
-                    RuntimeServices.op_Addition(
-                        RuntimeServices.op_Addition("profil_tank", (object) index), "_4"), 50);
+                    "profil_tank" + index + "_4", 50);
             this.profil_tank5[index] =
                 UnityEngine.PlayerPrefs.GetInt(
-                    RuntimeServices.op_Addition(
-                        RuntimeServices.op_Addition("profil_tank", (object) index), "_5"), 50);
+                    "profil_tank" + index + "_5", 50);
             this.profil_crane1[index] =
-                UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("profil_crane1", (object) index), 0);
+                UnityEngine.PlayerPrefs.GetInt("profil_crane1" + index, 0);
             this.profil_bfz1[index] =
-                UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("profil_bfz1", (object) index), 0);
+                UnityEngine.PlayerPrefs.GetInt("profil_bfz1" + index, 0);
             this.profil_erledigt[index] = UnityEngine.PlayerPrefs.GetString(
-                RuntimeServices.op_Addition("profil_erledigt", (object) index), string.Empty);
+                "profil_erledigt" + index, string.Empty);
             this.profil_truck2_kauf[index] = UnityEngine.PlayerPrefs.GetInt(
-                RuntimeServices.op_Addition("profil_truck2_kauf", (object) index), 0);
+                "profil_truck2_kauf" + index, 0);
             this.profil_truck3_kauf[index] = UnityEngine.PlayerPrefs.GetInt(
-                RuntimeServices.op_Addition("profil_truck3_kauf", (object) index), 0);
+                "profil_truck3_kauf" + index, 0);
             this.profil_truck4_kauf[index] = UnityEngine.PlayerPrefs.GetInt(
-                RuntimeServices.op_Addition("profil_truck4_kauf", (object) index), 0);
+                "profil_truck4_kauf" + index, 0);
             this.profil_truck5_kauf[index] = UnityEngine.PlayerPrefs.GetInt(
-                RuntimeServices.op_Addition("profil_truck5_kauf", (object) index), 0);
+                "profil_truck5_kauf" + index, 0);
         }
         // If no active profile has been stored yet, profile 1 becomes the active one.
-        this.akt_profil = (object) UnityEngine.PlayerPrefs.GetInt("profil_akt", 1);
+        this.akt_profil = UnityEngine.PlayerPrefs.GetInt("profil_akt", 1);
     }
 
     /// <summary>
@@ -291,47 +285,47 @@ public class ProfilDataScript : MonoBehaviour
     /// </summary>
     public virtual void Write_Profile()
     {
-        UnityEngine.Debug.Log((object) "*** Write_Profile()");
+        UnityEngine.Debug.Log("*** Write_Profile()");
         for (int index = 1; index <= this.max_profile; ++index)
         {
-            UnityEngine.PlayerPrefs.SetString(RuntimeServices.op_Addition("profil_name", (object) index),
+            UnityEngine.PlayerPrefs.SetString("profil_name" + index,
                 this.profil_name[index]);
-            UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("profil_status", (object) index),
+            UnityEngine.PlayerPrefs.SetInt("profil_status" + index,
                 this.profil_status[index]);
-            UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("profil_konto", (object) index),
+            UnityEngine.PlayerPrefs.SetInt("profil_konto" + index,
                 this.profil_konto[index]);
-            UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("profil_finale", (object) index),
+            UnityEngine.PlayerPrefs.SetInt("profil_finale" + index,
                 this.profil_finale[index]);
-            UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("profil_truck", (object) index),
+            UnityEngine.PlayerPrefs.SetInt("profil_truck" + index,
                 this.profil_truck[index]);
             UnityEngine.PlayerPrefs.SetInt(
-                RuntimeServices.op_Addition(RuntimeServices.op_Addition("profil_tank", (object) index), "_1"),
+                "profil_tank" + index + "_1",
                 this.profil_tank1[index]);
             UnityEngine.PlayerPrefs.SetInt(
-                RuntimeServices.op_Addition(RuntimeServices.op_Addition("profil_tank", (object) index), "_2"),
+                "profil_tank" + index + "_2",
                 this.profil_tank2[index]);
             UnityEngine.PlayerPrefs.SetInt(
-                RuntimeServices.op_Addition(RuntimeServices.op_Addition("profil_tank", (object) index), "_3"),
+                "profil_tank" + index + "_3",
                 this.profil_tank3[index]);
             UnityEngine.PlayerPrefs.SetInt(
-                RuntimeServices.op_Addition(RuntimeServices.op_Addition("profil_tank", (object) index), "_4"),
+                "profil_tank" + index + "_4",
                 this.profil_tank4[index]);
             UnityEngine.PlayerPrefs.SetInt(
-                RuntimeServices.op_Addition(RuntimeServices.op_Addition("profil_tank", (object) index), "_5"),
+                "profil_tank" + index + "_5",
                 this.profil_tank5[index]);
-            UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("profil_crane1", (object) index),
+            UnityEngine.PlayerPrefs.SetInt("profil_crane1" + index,
                 this.profil_crane1[index]);
-            UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("profil_bfz1", (object) index),
+            UnityEngine.PlayerPrefs.SetInt("profil_bfz1" + index,
                 this.profil_bfz1[index]);
-            UnityEngine.PlayerPrefs.SetString(RuntimeServices.op_Addition("profil_erledigt", (object) index),
+            UnityEngine.PlayerPrefs.SetString("profil_erledigt" + index,
                 this.profil_erledigt[index]);
-            UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("profil_truck2_kauf", (object) index),
+            UnityEngine.PlayerPrefs.SetInt("profil_truck2_kauf" + index,
                 this.profil_truck2_kauf[index]);
-            UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("profil_truck3_kauf", (object) index),
+            UnityEngine.PlayerPrefs.SetInt("profil_truck3_kauf" + index,
                 this.profil_truck3_kauf[index]);
-            UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("profil_truck4_kauf", (object) index),
+            UnityEngine.PlayerPrefs.SetInt("profil_truck4_kauf" + index,
                 this.profil_truck4_kauf[index]);
-            UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("profil_truck5_kauf", (object) index),
+            UnityEngine.PlayerPrefs.SetInt("profil_truck5_kauf" + index,
                 this.profil_truck5_kauf[index]);
         }
         UnityEngine.PlayerPrefs.SetInt("profil_akt", RuntimeServices.UnboxInt32(this.akt_profil));
@@ -343,7 +337,7 @@ public class ProfilDataScript : MonoBehaviour
     /// </summary>
     public virtual IEnumerator Reset_Profil(System.Object nr)
     {
-        UnityEngine.Debug.Log(RuntimeServices.InvokeBinaryOperator("op_Addition", (object) "Reset_Profil() ", nr));
+        UnityEngine.Debug.Log(RuntimeServices.InvokeBinaryOperator("op_Addition", "Reset_Profil() ", nr));
         int index = RuntimeServices.UnboxInt32(nr);
         // The debug window's input fields are cleared as well, so an open window shows zeros
         // instead of the old values. The truck field shows 0 even though the stored truck level is
@@ -359,7 +353,7 @@ public class ProfilDataScript : MonoBehaviour
         // through a reset.
         string nameKey = ProfilDataScript.Prefs_Key("profil_name", nr);
         string nameDefault = ProfilDataScript.Prefs_Key(
-            RuntimeServices.op_Addition(this.scriptLang._LANG("lang_name_player"), " "), nr);
+            this.scriptLang._LANG("lang_name_player") + " ", nr);
         UnityEngine.PlayerPrefs.SetString(nameKey, nameDefault);
         UnityEngine.PlayerPrefs.SetInt(ProfilDataScript.Prefs_Key("profil_status", nr), 0);
         UnityEngine.PlayerPrefs.SetInt(ProfilDataScript.Prefs_Key("profil_konto", nr), 0);
@@ -387,7 +381,7 @@ public class ProfilDataScript : MonoBehaviour
     /// </summary>
     private static string Prefs_Key(string prefix, System.Object nr)
     {
-        System.Object o = RuntimeServices.InvokeBinaryOperator("op_Addition", (object) prefix, nr);
+        System.Object o = RuntimeServices.InvokeBinaryOperator("op_Addition", prefix, nr);
         if (!(o is string)) o = RuntimeServices.Coerce(o, typeof(string));
         return (string) o;
     }
