@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -61,35 +60,35 @@ public class LampenScript : MonoBehaviour
             }
             else
             {
-                bool my_bool = false; 
+                bool dunkel = false; 
                 // Without the sun object, it counts as dark when the ambient red is 0.2 or less.
                 if ( (!(RenderSettings.ambientLight.r > 0.2f))  )
                 {
-                    my_bool = true;
+                    dunkel = true;
                 }
                 if ( unistorm_sun != null )
                 {
                     // When the sun object exists, its light overrides the ambient test: a red of
                     // 0.3 or less, or a disabled light, means dark.
-                    my_bool = ((Light ) unistorm_sun.GetComponent ( typeof( Light ) ) ).color.r <= 0.3f || !(((Light ) unistorm_sun.GetComponent ( typeof( Light ) ) ).enabled);
+                    dunkel = ((Light ) unistorm_sun.GetComponent ( typeof( Light ) ) ).color.r <= 0.3f || !(((Light ) unistorm_sun.GetComponent ( typeof( Light ) ) ).enabled);
                 }
                 // SetActive is only called when the state actually changes.
-                if ( objLight . gameObject . activeSelf != my_bool )
+                if ( objLight . gameObject . activeSelf != dunkel )
                 {
-                    objLight . gameObject . SetActive ( my_bool ); 
+                    objLight . gameObject . SetActive ( dunkel ); 
                 }
                 if ( halo != null )
                 {
-                    Vector3 my_v = Camera.main.transform.position - transform.position; 
+                    Vector3 zur_cam = Camera.main.transform.position - transform.position; 
                     // The glow fades linearly with camera distance. With the default 200, it is 1
                     // at the lamp, 0.5 at 100 units, and 0 at 200 or beyond. It only updates once
                     // per second.
-                    float alt_f = 1 - my_v.magnitude / haloFadeDistance; 
-                    if ( !(alt_f >= 0)  )
+                    float helligkeit = 1 - zur_cam.magnitude / haloFadeDistance; 
+                    if ( !(helligkeit >= 0)  )
                     {
-                        alt_f = 0;
+                        helligkeit = 0;
                     }
-                    halo . brightness  = alt_f;
+                    halo . brightness  = helligkeit;
                 }
             }
         }
@@ -97,14 +96,14 @@ public class LampenScript : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider colli)
     {
-         Vector3 alt_v = colli.ClosestPointOnBounds ( this.collider.bounds.center ); 
+         Vector3 kontakt = colli.ClosestPointOnBounds ( this.collider.bounds.center ); 
         if ( colli.name  ==  "First Person Controller" )
         {
             return ;
         }
         // A contact point above world height 0.5 knocks the lamp over: it becomes a solid,
         // non-kinematic body and plays a crash sound.
-        if ( (!(alt_v.y <= 0.5f))  )
+        if ( (!(kontakt.y <= 0.5f))  )
         {
             this.collider.isTrigger = false; 
             if ( this.rigidbody  !=  null )
@@ -135,8 +134,8 @@ public class LampenScript : MonoBehaviour
     public virtual void Klang(string was)
     {
          // The clip is loaded from Resources under sound/ by name.
-         AudioClip alt_clip = ((AudioClip ) Resources . Load ( RuntimeServices . op_Addition ( "sound/", was ))); 
-        audioSource . clip  =  alt_clip;
+         AudioClip clip = ((AudioClip ) Resources . Load ( "sound/" + was)); 
+        audioSource . clip  =  clip;
         audioSource  .  Play (); 
     }
 

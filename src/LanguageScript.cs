@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -28,86 +27,85 @@ public class LanguageScript : MonoBehaviour
         {
             return ;
         }
- SystemLanguage alt_lang;
+ SystemLanguage lang;
  // The system language is kept whenever the Steam language name matches none of the names below.
- alt_lang  =   Application . systemLanguage ;
+ lang  =   Application . systemLanguage ;
 
-        string alt_string = Steamworks.SteamApps.GetCurrentGameLanguage();
-        alt_string = alt_string.ToLowerInvariant();
- string alt = alt_string; 
+        string steam_lang = Steamworks.SteamApps.GetCurrentGameLanguage();
+        steam_lang = steam_lang.ToLowerInvariant();
      {
                 // These are Steam language names. brazilian and portuguese both map to Portuguese,
                 // and schinese and tchinese both map to Chinese.
-                if (alt == "arabic")
-                    alt_lang = SystemLanguage.Arabic ;
-                else if (alt == "brazilian")
-                    alt_lang = SystemLanguage.Portuguese ;
-                else if (alt == "bulgarian")
-                    alt_lang = SystemLanguage.Bulgarian ;
-                else if (alt == "czech")
-                    alt_lang = SystemLanguage.Czech ;
-                else if (alt == "danish")
-                    alt_lang = SystemLanguage.Danish ;
-                else if (alt == "dutch")
-                    alt_lang = SystemLanguage.Dutch ;
-                else if (alt == "english")
-                    alt_lang = SystemLanguage.English ;
-                else if (alt == "finnish")
-                    alt_lang = SystemLanguage.Finnish ;
-                else if (alt == "french")
-                    alt_lang = SystemLanguage.French ;
-                else if (alt == "german")
-                    alt_lang = SystemLanguage.German ;
-                else if (alt == "greek")
-                    alt_lang = SystemLanguage.Greek ;
-                else if (alt == "hungarian")
-                    alt_lang = SystemLanguage.Hungarian ;
-                else if (alt == "italian")
-                    alt_lang = SystemLanguage.Italian ;
-                else if (alt == "japanese")
-                    alt_lang = SystemLanguage.Japanese ;
-                else if (alt == "koreana")
-                    alt_lang = SystemLanguage.Korean ;
-                else if (alt == "norwegian")
-                    alt_lang = SystemLanguage.Norwegian ;
-                else if (alt == "polish")
-                    alt_lang = SystemLanguage.Polish ;
-                else if (alt == "portuguese")
-                    alt_lang = SystemLanguage.Portuguese ;
-                else if (alt == "romanian")
-                    alt_lang = SystemLanguage.Romanian ;
-                else if (alt == "russian")
-                    alt_lang = SystemLanguage.Russian ;
-                else if (alt == "schinese")
-                    alt_lang = SystemLanguage.Chinese ;
-                else if (alt == "spanish")
-                    alt_lang = SystemLanguage.Spanish ;
-                else if (alt == "swedish")
-                    alt_lang = SystemLanguage.Swedish ;
-                else if (alt == "tchinese")
-                    alt_lang = SystemLanguage.Chinese ;
-                else if (alt == "thai")
-                    alt_lang = SystemLanguage.Thai ;
-                else if (alt == "turkish")
-                    alt_lang = SystemLanguage.Turkish ;
-                else if (alt == "ukrainian")
-                    alt_lang = SystemLanguage.Ukrainian ;
+                if (steam_lang == "arabic")
+                    lang = SystemLanguage.Arabic ;
+                else if (steam_lang == "brazilian")
+                    lang = SystemLanguage.Portuguese ;
+                else if (steam_lang == "bulgarian")
+                    lang = SystemLanguage.Bulgarian ;
+                else if (steam_lang == "czech")
+                    lang = SystemLanguage.Czech ;
+                else if (steam_lang == "danish")
+                    lang = SystemLanguage.Danish ;
+                else if (steam_lang == "dutch")
+                    lang = SystemLanguage.Dutch ;
+                else if (steam_lang == "english")
+                    lang = SystemLanguage.English ;
+                else if (steam_lang == "finnish")
+                    lang = SystemLanguage.Finnish ;
+                else if (steam_lang == "french")
+                    lang = SystemLanguage.French ;
+                else if (steam_lang == "german")
+                    lang = SystemLanguage.German ;
+                else if (steam_lang == "greek")
+                    lang = SystemLanguage.Greek ;
+                else if (steam_lang == "hungarian")
+                    lang = SystemLanguage.Hungarian ;
+                else if (steam_lang == "italian")
+                    lang = SystemLanguage.Italian ;
+                else if (steam_lang == "japanese")
+                    lang = SystemLanguage.Japanese ;
+                else if (steam_lang == "koreana")
+                    lang = SystemLanguage.Korean ;
+                else if (steam_lang == "norwegian")
+                    lang = SystemLanguage.Norwegian ;
+                else if (steam_lang == "polish")
+                    lang = SystemLanguage.Polish ;
+                else if (steam_lang == "portuguese")
+                    lang = SystemLanguage.Portuguese ;
+                else if (steam_lang == "romanian")
+                    lang = SystemLanguage.Romanian ;
+                else if (steam_lang == "russian")
+                    lang = SystemLanguage.Russian ;
+                else if (steam_lang == "schinese")
+                    lang = SystemLanguage.Chinese ;
+                else if (steam_lang == "spanish")
+                    lang = SystemLanguage.Spanish ;
+                else if (steam_lang == "swedish")
+                    lang = SystemLanguage.Swedish ;
+                else if (steam_lang == "tchinese")
+                    lang = SystemLanguage.Chinese ;
+                else if (steam_lang == "thai")
+                    lang = SystemLanguage.Thai ;
+                else if (steam_lang == "turkish")
+                    lang = SystemLanguage.Turkish ;
+                else if (steam_lang == "ukrainian")
+                    lang = SystemLanguage.Ukrainian ;
     }
-        SetLanguage( alt_lang );
+        SetLanguage( lang );
     }
 
     /// <summary> <para>Returns the localized string associated with the given <code>stringId</code>.</para></summary>
     public static string Text(string stringId)
     {
         Init();
-        string my_str = null;
-        if (strings.TryGetValue(stringId, out my_str))
+        string text = null;
+        if (strings.TryGetValue(stringId, out text))
         {
-            return my_str;
+            return text;
         }
         else
         {
-            Debug.LogWarning(RuntimeServices.op_Addition("LANG: Missing a string for ", stringId));
+            Debug.LogWarning("LANG: Missing a string for " + stringId);
             // A missing id is logged and returned as is, so the key shows on screen instead of
             // failing.
             return stringId;
@@ -117,11 +115,11 @@ public class LanguageScript : MonoBehaviour
     private static void SetLanguage(SystemLanguage language)
     {
         // The path uses the enum name, e.g. localized/German/in_game.
-        lang_pfad  =  RuntimeServices . op_Addition ( "localized/", language ); 
-        TextAsset alt_file = ((TextAsset ) Resources . Load ( RuntimeServices . op_Addition ( lang_pfad, "/in_game" ) )); 
-        if ( (null == alt_file)  )
+        lang_pfad  =  "localized/" + language; 
+        TextAsset file = ((TextAsset ) Resources . Load ( lang_pfad + "/in_game" )); 
+        if ( (null == file)  )
         {
-            Debug.Log(RuntimeServices.op_Addition("LANG: No strings found for ", language));
+            Debug.Log("LANG: No strings found for " + language);
             // The English check ends the recursion when the English file is missing too.
             if (!(SystemLanguage.English == language))
             {
@@ -135,65 +133,65 @@ public class LanguageScript : MonoBehaviour
             // Each line is "id;text". Lines starting with // and lines of three characters or
             // fewer are skipped. Only the first two fields are used, and a literal \n in the text
             // becomes a line break.
-            string[] alt = alt_file.text.Split("\n"[0]);
-            for (int my_i = 0; my_i < alt.Length; my_i++) 
+            string[] lines = file.text.Split('\n');
+            for (int i = 0; i < lines.Length; i++) 
             {
-                if (alt[my_i].StartsWith("//"))
+                if (lines[i].StartsWith("//"))
                 {
                     continue;
                 }
-                if (alt[my_i].Length > 3)
+                if (lines[i].Length > 3)
                 {
-                    string[] alt_str = alt[my_i].Split(';');
-                    string alt_stringId = alt_str[0];
-                    string alt_useString = alt_str[1];
-                    alt_useString = alt_useString.Replace("\\n", "\n");
+                    string[] fields = lines[i].Split(';');
+                    string id = fields[0];
+                    string text = fields[1];
+                    text = text.Replace("\\n", "\n");
                     try
                     {
-                        strings.Add(alt_stringId, alt_useString);
+                        strings.Add(id, text);
                     }
                     catch (ArgumentException e)
                     {
-                        Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("LANG: Error loading string: ", alt_stringId), "\n"), e));
+                        Debug.Log("LANG: Error loading string: " + id + "\n" + e);
                     }
                 }
             }
-            string alt_culture_string = String.Empty;
+            string culture_name = String.Empty;
             // The culture sets the grouping, currency and time separators. Languages not listed
             // fall back to en-US.
             switch (language)
             {
                 case SystemLanguage.Chinese:
-                    alt_culture_string = "zh";
+                    culture_name = "zh";
                     break;
                 case SystemLanguage.French:
-                    alt_culture_string = "fr";
+                    culture_name = "fr";
                     break;
                 case SystemLanguage.German:
-                    alt_culture_string = "de";
+                    culture_name = "de";
                     break;
                 case SystemLanguage.Italian:
-                    alt_culture_string = "it";
+                    culture_name = "it";
                     break;
                 case SystemLanguage.Japanese:
-                    alt_culture_string = "ja";
+                    culture_name = "ja";
                     break;
                 case SystemLanguage.Polish:
-                    alt_culture_string = "pl";
+                    culture_name = "pl";
                     break;
                 case SystemLanguage.Russian:
-                    alt_culture_string = "ru";
+                    culture_name = "ru";
                     break;
                 case SystemLanguage.Spanish:
-                    alt_culture_string = "es";
+                    culture_name = "es";
                     break;
                 default:
-                    alt_culture_string = "en-US";
+                    culture_name = "en-US";
                     break;
             }
             try
             {
-                culture = CultureInfo.CreateSpecificCulture(alt_culture_string);
+                culture = CultureInfo.CreateSpecificCulture(culture_name);
             }
             catch (Exception)
             {
@@ -209,8 +207,8 @@ public class LanguageScript : MonoBehaviour
         Init();
         // C0 means currency with no decimals. For 1000, en-US gives "$1,000", which becomes "CR
         // 1,000", while German gives "1.000 €", which becomes "1.000 CR ".
-        string alt = number . ToString ( "C0", culture ); 
-        return alt  .  Replace ( culture . NumberFormat . CurrencySymbol, "CR " );
+        string text = number . ToString ( "C0", culture ); 
+        return text  .  Replace ( culture . NumberFormat . CurrencySymbol, "CR " );
     }
 
     /// <summary> <para>Returns a time HH:MM:SS string for the given <code>seconds</code>.</para></summary>
@@ -219,8 +217,8 @@ public class LanguageScript : MonoBehaviour
         Init();
         // For 3725 seconds this gives "01:02:05". From 24 hours on, a "d." day prefix is added,
         // and only the colons take the culture's separator.
-        string alt_ts = TimeSpan . FromSeconds ( seconds  ) . ToString (); 
-        return alt_ts  .  Replace ( ":", culture . DateTimeFormat . TimeSeparator );
+        string text = TimeSpan . FromSeconds ( seconds  ) . ToString (); 
+        return text  .  Replace ( ":", culture . DateTimeFormat . TimeSeparator );
     }
 
     public virtual string _LANG(string stringId)
