@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -40,14 +39,14 @@ public class JumpScript : MonoBehaviour
         {
             // The typed name is looked up under MISSION first. Only if that fails is the name
             // mapped by Get_MP_from_Name tried.
-            GameObject my_obj = GameObject  .  Find ( RuntimeServices  .   op_Addition ( "MISSION/", jump_string )); 
-            string my_ort = RuntimeServices  .   op_Addition ( "MISSION/", jump_string ); 
+            GameObject my_obj = GameObject  .  Find ( "MISSION/" + jump_string); 
+            string my_ort = "MISSION/" + jump_string; 
             if (my_obj  ==  null )
             {
                 string alt_ort = wirt_script  .  Get_MP_from_Name ( jump_string ); 
-                Debug  .  Log ( RuntimeServices  .   op_Addition ( "real_ort: ", alt_ort )); 
-                my_obj  =  GameObject  .  Find ( RuntimeServices  .   op_Addition ( "MISSION/", alt_ort )); 
-                my_ort  =  RuntimeServices  .   op_Addition ( "MISSION/", alt_ort ); 
+                Debug  .  Log ( "real_ort: " + alt_ort); 
+                my_obj  =  GameObject  .  Find ( "MISSION/" + alt_ort); 
+                my_ort  =  "MISSION/" + alt_ort; 
             }
             // If neither name resolves to an object, nothing is moved.
             if (my_obj  ==  null)

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -51,7 +50,7 @@ public class _Sound : MonoBehaviour
 		// are dropped, not queued.
 		if (Time.time >= last_sound_timer)
 		{
-			GameObject src = new GameObject(RuntimeServices.op_Addition("audio_", was));
+			GameObject src = new GameObject("audio_" + was);
 			AudioSource asrc = (AudioSource)(src.AddComponent(typeof(AudioSource)) as AudioSource);
 			asrc.rolloffMode = AudioRolloffMode.Linear;
 			string s = was;
@@ -104,10 +103,10 @@ public class _Sound : MonoBehaviour
 	/// </summary>
 	public static void PlaySound(string was)
 	{
-		GameObject src = new GameObject(RuntimeServices.op_Addition("audio_", was));
+		GameObject src = new GameObject("audio_" + was);
 		AudioSource asrc = (AudioSource)(src.AddComponent(typeof(AudioSource)) as AudioSource);
 		asrc.rolloffMode = AudioRolloffMode.Linear;
-		UnityEngine.Object tmp = Resources.Load(RuntimeServices.op_Addition("sound/", was));
+		UnityEngine.Object tmp = Resources.Load("sound/" + was);
 		asrc.clip = tmp as AudioClip;
 		asrc.Play();
 		UnityEngine.Object.Destroy((UnityEngine.Object)src, (asrc.clip != null) ? asrc.clip.length : 0f);

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Runtime.CompilerServices;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -74,7 +73,7 @@ public class _Static : MonoBehaviour
 		});
 		for (int i = 0; i < data.Length; i++)
 		{
-			if (data[i].IndexOf(RuntimeServices.op_Addition(was, "=")) >= 0)
+			if (data[i].IndexOf(was + "=") >= 0)
 			{
 				string[] kv = data[i].Split(new char[1]
 				{

@@ -7,16 +7,6 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static string op_Addition(string lhs, string rhs)
-		{
-			return lhs + rhs;
-		}
-
-		public static string op_Addition(string lhs, object rhs)
-		{
-			return lhs + rhs;
-		}
-
 		// Only addition with a string on one side is late-bound in the scripts: it joins the two.
 		public static object InvokeBinaryOperator(string operatorName, object lhs, object rhs)
 		{
