@@ -31,8 +31,8 @@ public class PreviewScript : UnityEngine.MonoBehaviour
     {
         if ((UnityEngine.GameObject.Find("_MAIN") != null))
         {
-            truck_script = ((TruckScript)(((UnityEngine.GameObject)UnityEngine.GameObject.Find("_MAIN")).GetComponent(typeof(TruckScript))));
-            gui_script = ((GUIScript)(((UnityEngine.GameObject)UnityEngine.GameObject.Find("_MAIN")).GetComponent(typeof(GUIScript))));
+            truck_script = ((TruckScript)(UnityEngine.GameObject.Find("_MAIN").GetComponent(typeof(TruckScript))));
+            gui_script = ((GUIScript)(UnityEngine.GameObject.Find("_MAIN").GetComponent(typeof(GUIScript))));
         }
 
         dir_trucks = UnityEngine.GameObject.Find("PREVIEW/TRUCKS");
@@ -52,14 +52,12 @@ public class PreviewScript : UnityEngine.MonoBehaviour
 
     public virtual void OnEnable()
     {
-        PreviewScript _self = this;
-        _self.SetPreviewEnabled(true);
+        SetPreviewEnabled(true);
     }
 
     public virtual void OnDisable()
     {
-        PreviewScript _self = this;
-        _self.SetPreviewEnabled(false);
+        SetPreviewEnabled(false);
     }
 
     private void SetPreviewEnabled(bool previewEnabled)
@@ -78,8 +76,8 @@ public class PreviewScript : UnityEngine.MonoBehaviour
     {
         // The "p_" prefix is the cache key for the early return, and the later Substring(2) calls
         // strip exactly these two characters to recover the id.
-        string filename = ("p_" + wer);
-        if (((objTruck != null) && (objTruck.name == filename)))
+        string preview_name = ("p_" + wer);
+        if (((objTruck != null) && (objTruck.name == preview_name)))
         {
             return;
         }
@@ -88,23 +86,19 @@ public class PreviewScript : UnityEngine.MonoBehaviour
         objTruck = null;
         // Every pair whose name contains the id is instantiated, but only the last match stays in
         // objTruck, so an id that is a substring of another id can replace the intended model.
-        for (
-                var i = 0;
-                ((i < UnityScript.Lang.Extensions.get_length(((System.Array)(truckPreviewPairs)))));
-                i = (i + 1)
-                )
+        for (var i = 0; i < truckPreviewPairs.Length; i++)
         {
             if (truckPreviewPairs[i].name.Contains(wer))
             {
                 // A model of an earlier match is replaced, so it goes too.
                 UnityEngine.Object.Destroy(objTruck);
-                objTruck = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(truckPreviewPairs[i].prefab)))));
+                objTruck = UnityEngine.Object.Instantiate(truckPreviewPairs[i].prefab);
                 objTruck.transform.position = dir_trucks.transform.position;
                 objTruck.transform.parent = dir_trucks.transform;
-                objTruck.name = filename;
+                objTruck.name = preview_name;
                 // The layer is set on the whole hierarchy because Unity does not pass a parent's
                 // layer down to its children.
-                SetLayerRecursively(((UnityEngine.GameObject)(objTruck.gameObject)), UnityEngine.LayerMask.NameToLayer("PREVIEW"));
+                SetLayerRecursively(objTruck, UnityEngine.LayerMask.NameToLayer("PREVIEW"));
             }
         }
 
@@ -122,12 +116,9 @@ public class PreviewScript : UnityEngine.MonoBehaviour
     public virtual void SetLayerRecursively(UnityEngine.GameObject obj, int newLayer)
     {
         obj.layer = newLayer;
-        UnityEngine.Transform child;
-        System.Collections.IEnumerator iterator = obj.transform.GetEnumerator();
-        while (iterator.MoveNext())
+        foreach (UnityEngine.Transform child in obj.transform)
         {
-            child = ((UnityEngine.Transform)(iterator.Current));
-            SetLayerRecursively(((UnityEngine.GameObject)(child.gameObject)), newLayer);
+            SetLayerRecursively(child.gameObject, newLayer);
         }
     }
 
@@ -147,11 +138,11 @@ public class PreviewScript : UnityEngine.MonoBehaviour
             return;
         }
 
-        TruckScript truck_data = ((TruckScript)(((UnityEngine.GameObject)UnityEngine.GameObject.Find("_MAIN")).GetComponent(typeof(TruckScript))));
+        TruckScript main_truck = ((TruckScript)(UnityEngine.GameObject.Find("_MAIN").GetComponent(typeof(TruckScript))));
         int nr = utils.GetTruckNr(objTruck.name.Substring(2));
-        UnityEngine.Color farbe = truck_data.truck_data[nr].lack_col;
+        UnityEngine.Color farbe = main_truck.truck_data[nr].lack_col;
         UnityEngine.Debug.Log((((("Setze_LackFarbe() " + nr) + " col: ") + farbe)));
-        truck_data.Setze_Farbe(objTruck.transform, farbe);
+        main_truck.Setze_Farbe(objTruck.transform, farbe);
     }
 
     public virtual void Check_Truck_MOD()
