@@ -3,14 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 
 [Serializable]
 public class MiniMapScript : MonoBehaviour
 {
-	private int terrain_breite = (int) 7500;
+	private int terrain_breite = 7500;
 	private string current_map;
 	private Texture2D hgMap;
 	private bool map_an = false;
@@ -191,16 +189,16 @@ public class MiniMapScript : MonoBehaviour
 	
 	
 	
-	public virtual  bool GUI_Color_For_ActionPoint(int num)
+	public virtual  bool GUI_Color_For_ActionPoint(int mp_nr)
 	{
 		// In status 9 GUI.color is left as it was.
 		if (9 != game_script.mission_status)
 		{
 			int j;
 			bool has_goods = false;
-			for(j =0; null != wirt_script.db_mp[num].benoetigt && j < wirt_script.db_mp[num].benoetigt.Length; j++)
+			for(j =0; null != wirt_script.db_mp[mp_nr].benoetigt && j < wirt_script.db_mp[mp_nr].benoetigt.Length; j++)
 			{
-				string goodsName = wirt_script.db_mp[num].benoetigt[j];
+				string goodsName = wirt_script.db_mp[mp_nr].benoetigt[j];
 				if (IsEligible(goodsName))
 					has_goods = true;
 			}
@@ -490,28 +488,21 @@ public class MiniMapScript : MonoBehaviour
 
 	public virtual  void  Get_Tankstellen()
 	{
-		GameObject objintieren;
-		Transform intieren;
+		GameObject objTankstellen;
 		int i;
 		
-		objintieren = GameObject.Find("LEVEL/TANKSTELLE");
-		if (null == objintieren)
+		objTankstellen = GameObject.Find("LEVEL/TANKSTELLE");
+		if (null == objTankstellen)
 			Debug.LogError("Couldn't find tankstelle!");
 		else
 		{
 			// One slot for each direct child of LEVEL/TANKSTELLE, filled in child order.
-			posTanke = new Vector3[objintieren.transform.childCount];
+			posTanke = new Vector3[objTankstellen.transform.childCount];
 			i = 0;
 			
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(objintieren.transform);
-			while (enumerator2.MoveNext())
+			foreach (Transform tanke in objTankstellen.transform)
 			{
-				object item = enumerator2.Current;
-				if (!(item is Transform)) item = RuntimeServices.Coerce(item, typeof(Transform));
-				intieren = (Transform) item;
-				
-				posTanke[i] = intieren.transform.position;
-				UnityRuntimeServices.Update(enumerator2, intieren);
+				posTanke[i] = tanke.position;
 				i++;
 			}
 		}
@@ -519,14 +510,14 @@ public class MiniMapScript : MonoBehaviour
 
 	public virtual  void  Get_Depot()
 	{
-		GameObject objintieren;
+		GameObject objDepot;
 		
-		objintieren = GameObject.Find("LEVEL/MISSION/depot");
+		objDepot = GameObject.Find("LEVEL/MISSION/depot");
 		// Without a depot object, posDepot keeps its previous value and the icon is still drawn
 		// there.
-		if (null == objintieren)
+		if (null == objDepot)
 			return;
-		posDepot = objintieren.transform.position;
+		posDepot = objDepot.transform.position;
 	}
 	
 	public void Main(){
