@@ -52,8 +52,8 @@ public class CarKIScript : MonoBehaviour {
 			// Status 0 means a sensor found an obstacle: the car brakes at 30 units/s², so it
 			// stops from the top speed of 15 in 0.5 s.
 			if(speed > 0)speed-=30f*Time.deltaTime;
-			// hit_distance is 10 minus the linecast length, so a hit closer than 4 units from the
-			// marker stops the car at once.
+			// hit_distance is 10 minus the hit's distance from the marker, so a hit more than 4
+			// units from the marker, nearer the car, stops it at once.
 			if(hit_distance < 6)speed = 0;	
 			if(speed < 0) speed = 0;			
 		}
@@ -147,25 +147,22 @@ public class CarKIScript : MonoBehaviour {
 	
 	void Init_Car(){
 		speed = 15;
-		GameObject temp_s = start_pos;	
 		
-		gameObject.transform.position = temp_s.transform.position;
+		gameObject.transform.position = start_pos.transform.position;
 		
-		GameObject wer = this.gameObject;
-		foreach (Transform myChild in wer.transform){
+		foreach (Transform myChild in transform){
 			if(myChild.name == "spotlight_"){
-				GameObject temp01 = myChild.gameObject;
-				temp01.renderer.enabled = false;
-				temp01.AddComponent(typeof(Light));
-				(temp01.light as Light).type = LightType.Spot;
-				(temp01.light as Light).range = 50;
-				(temp01.light as Light).spotAngle = 80;
-				(temp01.light as Light).intensity = 3;;
-				Vector3 vec1 = new Vector3(10, 0, 0	);	
-				Quaternion d_rot = temp01.transform.rotation;
-				d_rot.eulerAngles = vec1;
-				temp01.transform.rotation = d_rot;
-				car_light = temp01;
+				GameObject spotlight = myChild.gameObject;
+				spotlight.renderer.enabled = false;
+				spotlight.AddComponent(typeof(Light));
+				spotlight.light.type = LightType.Spot;
+				spotlight.light.range = 50;
+				spotlight.light.spotAngle = 80;
+				spotlight.light.intensity = 3;
+				Quaternion d_rot = spotlight.transform.rotation;
+				d_rot.eulerAngles = new Vector3(10, 0, 0	);
+				spotlight.transform.rotation = d_rot;
+				car_light = spotlight;
 			}
 			if(myChild.name == "front_light_"){
 				frontlight1 = myChild.gameObject;
@@ -224,14 +221,14 @@ public class CarKIScript : MonoBehaviour {
 	}
 	
 	void Highway_Ende(){
-		string temp = akt_wp.transform.parent.name;
-		string tempx = null;
+		string lane_name = akt_wp.transform.parent.name;
+		string other_lane = null;
 		// The sixth character of the lane name chooses the opposite lane: a lane ending in a
 		// switches to lane1b, and otherwise to lane1a.
-		if( temp.Substring(5, 1) =="a")tempx = "lane1b";	 else tempx = "lane1a";
-		foreach (Transform friend in lane_parent.transform){
-			if(friend.name == tempx){
-				foreach (Transform myChild in friend){
+		if( lane_name.Substring(5, 1) =="a")other_lane = "lane1b";	 else other_lane = "lane1a";
+		foreach (Transform lane in lane_parent.transform){
+			if(lane.name == other_lane){
+				foreach (Transform myChild in lane){
 					if(myChild.name.IndexOf("p01")>=0){
 						akt_wp = myChild.gameObject;
 						// A name containing * lists alternative lanes, and one of them may be

@@ -54,9 +54,9 @@ public class CarMainScript : MonoBehaviour {
 	public void Init_All_Cars(){
 		dir_car = GameObject.Find("LEVEL/CARS");
 		if (dir_car == null){
-			GameObject temp00 = GameObject.Find("LEVEL");
+			GameObject level = GameObject.Find("LEVEL");
 			dir_car = new GameObject("CARS");
-			dir_car.transform.parent = temp00.transform;
+			dir_car.transform.parent = level.transform;
 		}
 		Shader shad = Shader.Find("Particles/VertexLit Blended");
 		Object mat_w = Resources.Load("my_mat/mat_scheinwerfer_weiss");
@@ -64,12 +64,12 @@ public class CarMainScript : MonoBehaviour {
 		// About 15% of the waypoints get a car, for example 400 waypoints giving 60 cars.
 		max_cars = cnt_wp*15/100;
 		for(int e=0;e<max_cars;e++){
-			int xxx = (int)Random.Range(0,prefabCar.Length);
-			GameObject tmp0x = (GameObject)Instantiate(prefabCar[xxx], Vector3.zero, Quaternion.identity);
+			int nr = Random.Range(0,prefabCar.Length);
+			GameObject car = (GameObject)Instantiate(prefabCar[nr], Vector3.zero, Quaternion.identity);
 			// Prefabs are scaled by 100, which the collider size in CarKIScript depends on.
-			tmp0x.transform.localScale = new Vector3(100,100,100);
-			tmp0x.name = "car_"+e;
-			CarKIScript script = tmp0x.gameObject.AddComponent(typeof(CarKIScript)) as CarKIScript;
+			car.transform.localScale = new Vector3(100,100,100);
+			car.name = "car_"+e;
+			CarKIScript script = car.gameObject.AddComponent(typeof(CarKIScript)) as CarKIScript;
 			script.car_main = GetComponent(typeof(CarMainScript)) as CarMainScript;
 			script.main_cam = main_cam;
 			script.mat_weiss = mat_w as Material;
@@ -81,17 +81,17 @@ public class CarMainScript : MonoBehaviour {
 			else pos = GetNewPos();
 			// With no free waypoint left, no further cars are placed.
 			if(pos == null){
-				Destroy(tmp0x);
+				Destroy(car);
 				break;
 			}
 			script.start_pos = pos;
-			tmp0x.transform.position = pos.transform.position;
-			tmp0x.transform.parent = dir_car.transform;
+			car.transform.position = pos.transform.position;
+			car.transform.parent = dir_car.transform;
 		}
 	}
 	
 	public GameObject GetNewPos(){
-		Vector3 dir = new Vector3(main_cam.transform.position.x,0,main_cam.transform.position.z);
+		Vector3 cam_pos = new Vector3(main_cam.transform.position.x,0,main_cam.transform.position.z);
 		bool gefunden = false;
 		GameObject go = null;
 		// Random waypoints are tried until one qualifies; after ten tries per waypoint it gives up
@@ -100,15 +100,15 @@ public class CarMainScript : MonoBehaviour {
 		while(!gefunden && versuche++ < cnt_wp*10){
 			int rd_num = Random.Range(0,cnt_wp);
 			bool ok = true;
-			foreach (Transform a in this.dir_car.transform){
-				float temp = Vector3.Distance(a.transform.position,alle_wp[rd_num].transform.position);
-				if(temp < 30) {
+			foreach (Transform car in this.dir_car.transform){
+				float entf = Vector3.Distance(car.transform.position,alle_wp[rd_num].transform.position);
+				if(entf < 30) {
 					ok = false;
 					break;
 				}
 			}
 			// Spawn points within 50 units of the camera's ground position are rejected.
-			if(Vector3.Distance(dir,alle_wp[rd_num].transform.position) < 50) ok = false;
+			if(Vector3.Distance(cam_pos,alle_wp[rd_num].transform.position) < 50) ok = false;
 			if(ok){
 				gefunden = true;
 				go = alle_wp[rd_num];
@@ -118,8 +118,8 @@ public class CarMainScript : MonoBehaviour {
 	}
 	
 	public void Find_Street(){
-		GameObject tmp00 = GameObject.Find("MAP");
-		foreach (Transform myChild0 in tmp00.transform){
+		GameObject map = GameObject.Find("MAP");
+		foreach (Transform myChild0 in map.transform){
 			if((myChild0.gameObject).activeSelf && myChild0.name.IndexOf("Street_")>=0){
 				street_map = myChild0.gameObject;
 			}
@@ -163,11 +163,11 @@ public class CarMainScript : MonoBehaviour {
 		GameObject alt_gef = gefunden;
 		// The part before the first * is the point itself, so index 0 keeps it and higher indices
 		// name sibling lanes under the same section.
-		string[] hallo = gefunden.name.Split("*"[0]);
-		int rd = Random.Range(0,hallo.Length);
+		string[] namen = gefunden.name.Split('*');
+		int rd = Random.Range(0,namen.Length);
 		if(rd == 0) return alt_gef;
 		else{
-			string wer = hallo[rd];
+			string wer = namen[rd];
 			foreach (Transform myChild01 in gefunden.transform.parent.transform.parent){
 				if(myChild01.name == wer){
 					foreach (Transform myChild001 in myChild01){

@@ -71,19 +71,19 @@ public class CockpitScript : MonoBehaviour {
 				// about local Z. Models 4 and 5 add a -90 degree base offset. With lr_r_max 2,
 				// full lock of 1 gives 360 degrees.
 				if (akt_lenkrad == 1) {
-					float lr_z_neu;
-					lr_z_neu = cc_script.steerInput * 180f * lr_r_max;
-					Quaternion rot_lenkrad = lenkrad.transform.localRotation;
-					Vector3 erad_lenkrad = rot_lenkrad.eulerAngles;
-					erad_lenkrad.y = lr_z_neu;
-					rot_lenkrad.eulerAngles = erad_lenkrad;
-					lenkrad.transform.localRotation = rot_lenkrad;
-				} else if (akt_lenkrad == 2 || akt_lenkrad == 3) {
 					float lr_y_neu;
 					lr_y_neu = cc_script.steerInput * 180f * lr_r_max;
 					Quaternion rot_lenkrad = lenkrad.transform.localRotation;
 					Vector3 erad_lenkrad = rot_lenkrad.eulerAngles;
-					erad_lenkrad.z = lr_y_neu;
+					erad_lenkrad.y = lr_y_neu;
+					rot_lenkrad.eulerAngles = erad_lenkrad;
+					lenkrad.transform.localRotation = rot_lenkrad;
+				} else if (akt_lenkrad == 2 || akt_lenkrad == 3) {
+					float lr_z_neu;
+					lr_z_neu = cc_script.steerInput * 180f * lr_r_max;
+					Quaternion rot_lenkrad = lenkrad.transform.localRotation;
+					Vector3 erad_lenkrad = rot_lenkrad.eulerAngles;
+					erad_lenkrad.z = lr_z_neu;
 					rot_lenkrad.eulerAngles = erad_lenkrad;
 					lenkrad.transform.localRotation = rot_lenkrad;				
 				} else if (akt_lenkrad == 4 || akt_lenkrad == 5) {
@@ -284,29 +284,29 @@ public class CockpitScript : MonoBehaviour {
 				cockpit_object = null;
 			}
 			
-			cockpit_object = (GameObject)Instantiate (cockpitPrefabs[ck]);
-			Transform parent = cockpit_object.transform;
+			cockpit_object = Instantiate (cockpitPrefabs[ck]);
+			Transform cockpit_trans = cockpit_object.transform;
 			// worldPositionStays false keeps the prefab's local offsets relative to this object.
-			parent.SetParent(transform, false);
+			cockpit_trans.SetParent(transform, false);
 			switch (ck) {
 				case 1:
-					lenkrad = parent.FindChild("lenkrad").gameObject;
+					lenkrad = cockpit_trans.FindChild("lenkrad").gameObject;
 					cockpit_name = "COCKPIT/1-links";
 					break;
 				case 2:
-					lenkrad = parent.FindChild("Steuer").gameObject;
+					lenkrad = cockpit_trans.FindChild("Steuer").gameObject;
 					cockpit_name = "COCKPIT/2-links";
 					break;
 				case 3:
-					lenkrad = parent.FindChild("Steuer").gameObject;
+					lenkrad = cockpit_trans.FindChild("Steuer").gameObject;
 					cockpit_name = "COCKPIT/2-rechts";
 					break;
 				case 4:
-					lenkrad = parent.FindChild("Steuer").gameObject;
+					lenkrad = cockpit_trans.FindChild("Steuer").gameObject;
 					cockpit_name = "COCKPIT/3-links";
 					break;
 				case 5:
-					lenkrad = parent.FindChild("Steuer").gameObject;
+					lenkrad = cockpit_trans.FindChild("Steuer").gameObject;
 					cockpit_name = "COCKPIT/3-rechts";
 					break;
 			}
@@ -315,17 +315,15 @@ public class CockpitScript : MonoBehaviour {
 
 		// Zeroes the wheel on the same axis Update turns it on, so it starts centred.
 		if (akt_lenkrad == 1) {
-			int lr_z_neu = 0;
 			Quaternion rot_lenkrad = lenkrad.transform.localRotation;
 			Vector3 erad_lenkrad = rot_lenkrad.eulerAngles;
-			erad_lenkrad.y = lr_z_neu;
+			erad_lenkrad.y = 0;
 			rot_lenkrad.eulerAngles = erad_lenkrad;
 			lenkrad.transform.localRotation = rot_lenkrad;
 		} else {
-			int lr_z_neu = 0;
 			Quaternion rot_lenkrad = lenkrad.transform.localRotation;
 			Vector3 erad_lenkrad = rot_lenkrad.eulerAngles;
-			erad_lenkrad.z = lr_z_neu;
+			erad_lenkrad.z = 0;
 			rot_lenkrad.eulerAngles = erad_lenkrad;
 			lenkrad.transform.localRotation = rot_lenkrad;
 		}

@@ -129,9 +129,9 @@ public class GUIScript : MonoBehaviour {
 			// The active slot is drawn fully opaque and the others at 40%. The alpha stays on
 			// GUI.color after the loop.
 			if (n == menu_modus){
-				float rAC = 1f; var ccAC = GUI.color; ccAC.a = rAC; GUI.color = ccAC;
+				var col = GUI.color; col.a = 1f; GUI.color = col;
 			} else {
-				float rAC = 0.4f; var ccAC = GUI.color; ccAC.a = rAC; GUI.color = ccAC;
+				var col = GUI.color; col.a = 0.4f; GUI.color = col;
 			}
 			
 			GUI.skin.label.font = fntGUI;
@@ -190,12 +190,12 @@ public class GUIScript : MonoBehaviour {
 		
 		// The dialog is a quarter of the screen wide and centred, with its height kept to the
 		// texture's aspect ratio. sfDialog maps texture pixels to screen pixels.
-		float rw = (float)Screen.width / 4f;
+		float rw = Screen.width / 4f;
 		float rh = rw * (bmpDialog.height) / (bmpDialog.width);
 		float rx = (Screen.width - rw) / 2;
 		float ry = (Screen.height - rh) / 2;
 		rectDialog = new Rect (rx, ry, rw, rh);
-		sfDialog = (float)bmpDialog.width / rw;
+		sfDialog = bmpDialog.width / rw;
 		
 		rectTxtDialog = new Rect (rectDialog.x + 20 / sfDialog, rectDialog.y + 15 / sfDialog, 354 / sfDialog, 153 / sfDialog);
 		

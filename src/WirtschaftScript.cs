@@ -189,9 +189,9 @@ public class WirtschaftScript : MonoBehaviour {
 	/// </summary>
 	public virtual void Setze_Neue_Preise_Gueter() {
 		for ( int i = 0; i < db_gut.Length; i++ ) {
-			int gaga = db_gut[ i ].fix_ertrag;
-			float schwindel = (float)gaga * 30.0f / 100.0f;
-			float neu = UnityEngine.Random.Range( gaga - schwindel, (float)gaga );
+			int fix_ertrag = db_gut[ i ].fix_ertrag;
+			float schwindel = fix_ertrag * 30.0f / 100.0f;
+			float neu = UnityEngine.Random.Range( fix_ertrag - schwindel, fix_ertrag );
 			db_gut[ i ].ertrag = (int)Abrunden( (int)neu );
 		}
 	}
