@@ -17,15 +17,13 @@ public class WidgetTruckMaintenance : UnityEngine.MonoBehaviour
 
 	public virtual void SetDistanceDelta(int delta)
 	{
-		WidgetTruckMaintenance self = this;
 		this.delta = delta;
-		self.Refresh();
+		this.Refresh();
 	}
 
 	public virtual void OnEnable()
 	{
-		WidgetTruckMaintenance self = this;
-		self.Refresh();
+		this.Refresh();
 	}
 
 	/// <summary>
@@ -65,12 +63,11 @@ public class WidgetTruckMaintenance : UnityEngine.MonoBehaviour
 
 	private void OnPurchase()
 	{
-		WidgetTruckMaintenance self = this;
 		Career.finances.Adjust(-this.price, Career.Finance.Category.TruckMaintenance);
 		// Listeners run before the refresh, so a listener that resets the delta is reflected
 		// immediately.
 		this.onPurchase.Invoke();
-		self.Refresh();
+		this.Refresh();
 	}
 
 	public virtual void Main()

@@ -21,32 +21,29 @@ public class WidgetTruckPurchase : UnityEngine.MonoBehaviour
 
 	public virtual void OnPurchase()
 	{
-		WidgetTruckPurchase self = this;
 		// Truck slots in truck_data are one-based while price tables are zero-based, hence the +1.
-		if (self.IsAffordable()) this.economy.Kauf_Truck(this.truckNumber + 1);
-		self.Refresh();
+		if (this.IsAffordable()) this.economy.Kauf_Truck(this.truckNumber + 1);
+		this.Refresh();
 	}
 
 	public virtual void OnEnable()
 	{
-		WidgetTruckPurchase self = this;
-		self.Refresh();
+		this.Refresh();
 	}
 
 	private void Refresh()
 	{
-		WidgetTruckPurchase self = this;
 		int price = this.economy.truck_preis[this.truckNumber];
 		this.priceLabel.text = LanguageScript.Currency(price);
-		this.priceLabel.color = (!self.IsAffordable() ? UnityEngine.Color.red : UnityEngine.Color.green);
+		this.priceLabel.color = (!this.IsAffordable() ? UnityEngine.Color.red : UnityEngine.Color.green);
 		// An owned truck shows white regardless of affordability, overriding the red or green just
 		// set.
-		this.priceLabel.color = (!self.IsPurchased() ? this.priceLabel.color : UnityEngine.Color.white);
+		this.priceLabel.color = (!this.IsPurchased() ? this.priceLabel.color : UnityEngine.Color.white);
 		this.powerLabel.text = this.economy.truck_kw[this.truckNumber].ToString();
 		this.capacityLabel.text = this.economy.truck_trailer_count[this.truckNumber].ToString();
 		// Before hiding the button of a bought truck that holds focus, focus moves to the next
 		// active affordable purchase button, or to the close button when none is found.
-		if (self.IsPurchased() && this.purchaseButton.gameObject == UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject) 
+		if (this.IsPurchased() && this.purchaseButton.gameObject == UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject) 
 		{
 			WidgetTruckPurchase other = this.next;
 			for (;(null != other); other = other.next) if (other.purchaseButton.gameObject.activeInHierarchy && other.IsAffordable())
@@ -56,8 +53,8 @@ public class WidgetTruckPurchase : UnityEngine.MonoBehaviour
 			}
 			if (null == other) SelectionManager.instance.Select(this.closeButton);
 		}
-		this.purchaseButtonObj.SetActive(!self.IsPurchased());
-		this.purchaseButton.interactable = self.IsAffordable();
+		this.purchaseButtonObj.SetActive(!this.IsPurchased());
+		this.purchaseButton.interactable = this.IsAffordable();
 	}
 
 	private bool IsAffordable()

@@ -44,19 +44,17 @@ public class WidgetTruckSelect : UnityEngine.MonoBehaviour
 
 	public virtual void SetTruck(int number)
 	{
-		WidgetTruckSelect self = this;
 		// Setting the same number again neither reloads the preview nor raises onValueChanged.
 		if (this.truckNumber != number)
 		{
 			this.truckNumber = number;
-			self.UpdateTruckPreview();
+			this.UpdateTruckPreview();
 			this.onValueChanged.Invoke(this.truckNumber);
 		}
 	}
 
 	public virtual void OnEnable()
 	{
-		WidgetTruckSelect self = this;
 		// The preview is looked up once; if not found, the lookup repeats on each enable.
 		if (null == this.truckPreview)
 		{
@@ -70,7 +68,7 @@ public class WidgetTruckSelect : UnityEngine.MonoBehaviour
 		if (null != this.truckPreview)
 		{
 			this.truckPreview.enabled = true;
-			self.UpdateTruckPreview();
+			this.UpdateTruckPreview();
 		}
 	}
 

@@ -16,7 +16,6 @@ public class WidgetTruckUpgrade : UnityEngine.MonoBehaviour
 
 	public virtual void SetLevelPurchased(int levelPurchased)
 	{
-		WidgetTruckUpgrade self = this;
 		// Levels up to the purchased one show as owned; only the next level shows a purchase
 		// button, e.g. purchased 2 shows the button on level 3.
 		this.purchasedMark.SetActive((this.level <= levelPurchased));
@@ -25,13 +24,12 @@ public class WidgetTruckUpgrade : UnityEngine.MonoBehaviour
 		// Interactable is set here and not in Refresh, so the label colour reflects the balance at
 		// the last SetLevelPurchased call.
 		this.purchaseButton.interactable = Career.finances.balance >= this.price;
-		self.Refresh();
+		this.Refresh();
 	}
 
 	public virtual void OnEnable()
 	{
-		WidgetTruckUpgrade self = this;
-		self.Refresh();
+		this.Refresh();
 	}
 
 	private void Refresh()
@@ -47,9 +45,8 @@ public class WidgetTruckUpgrade : UnityEngine.MonoBehaviour
 
 	private void OnPurchase()
 	{
-		WidgetTruckUpgrade self = this;
 		Career.finances.Adjust(-this.price, Career.Finance.Category.TruckUpgrade);
-		self.Refresh();
+		this.Refresh();
 		this.onPurchase.Invoke();
 	}
 
