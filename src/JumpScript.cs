@@ -69,7 +69,7 @@ public class JumpScript : MonoBehaviour
         // The truck name is read before destruction so the same truck can be rebuilt at the new
         // point.
         string alt_truck_name = truck_script . objTruck  .  name ;
-        GameObject alt_road_train = ((GameObject) GameObject . Find ( "ROAD_TRAIN" ) );
+        GameObject alt_road_train = GameObject . Find ( "ROAD_TRAIN" );
         UnityEngine.Object.Destroy ( alt_road_train );
         // Destroy only takes effect at the end of the frame. Waiting one frame keeps the old road
         // train from still being present when the truck is rebuilt.

@@ -36,12 +36,12 @@ public class _Sound : MonoBehaviour
 	/// </summary>
 	public static void Init_SoundCache()
 	{
-		clipCrash = ((AudioClip)Resources.Load("sound/crash_metall") as AudioClip);
-		clipCrashSmall = ((AudioClip)Resources.Load("sound/crash_small") as AudioClip);
-		clipCrashMid = ((AudioClip)Resources.Load("sound/crash_mid") as AudioClip);
-		clipCrashLarge = ((AudioClip)Resources.Load("sound/crash_large") as AudioClip);
-		clipFahren = ((AudioClip)Resources.Load("sound/car") as AudioClip);
-		clipCash = ((AudioClip)Resources.Load("sound/cash") as AudioClip);
+		clipCrash = (AudioClip)Resources.Load("sound/crash_metall");
+		clipCrashSmall = (AudioClip)Resources.Load("sound/crash_small");
+		clipCrashMid = (AudioClip)Resources.Load("sound/crash_mid");
+		clipCrashLarge = (AudioClip)Resources.Load("sound/crash_large");
+		clipFahren = (AudioClip)Resources.Load("sound/car");
+		clipCash = (AudioClip)Resources.Load("sound/cash");
 	}
 
 	public static void PlaySound(string was, GameObject wo)
@@ -51,10 +51,9 @@ public class _Sound : MonoBehaviour
 		if (Time.time >= last_sound_timer)
 		{
 			GameObject src = new GameObject("audio_" + was);
-			AudioSource asrc = (AudioSource)(src.AddComponent(typeof(AudioSource)) as AudioSource);
+			AudioSource asrc = (AudioSource)src.AddComponent(typeof(AudioSource));
 			asrc.rolloffMode = AudioRolloffMode.Linear;
-			string s = was;
-			switch (s)
+			switch (was)
 			{
 				case "crash_metall":
 				{
@@ -86,14 +85,14 @@ public class _Sound : MonoBehaviour
 			// throttle untouched.
 			if (asrc.clip == null)
 			{
-				UnityEngine.Object.Destroy((UnityEngine.Object)src);
+				UnityEngine.Object.Destroy(src);
 				return;
 			}
 			src.transform.position = wo.transform.position;
 			last_sound_timer = (float)(Time.time + 0.5);
 			asrc.Play();
 			// The temporary object lives as long as the clip does.
-			UnityEngine.Object.Destroy((UnityEngine.Object)src, asrc.clip.length);
+			UnityEngine.Object.Destroy(src, asrc.clip.length);
 		}
 	}
 
@@ -104,12 +103,11 @@ public class _Sound : MonoBehaviour
 	public static void PlaySound(string was)
 	{
 		GameObject src = new GameObject("audio_" + was);
-		AudioSource asrc = (AudioSource)(src.AddComponent(typeof(AudioSource)) as AudioSource);
+		AudioSource asrc = (AudioSource)src.AddComponent(typeof(AudioSource));
 		asrc.rolloffMode = AudioRolloffMode.Linear;
-		UnityEngine.Object tmp = Resources.Load("sound/" + was);
-		asrc.clip = tmp as AudioClip;
+		asrc.clip = Resources.Load("sound/" + was) as AudioClip;
 		asrc.Play();
-		UnityEngine.Object.Destroy((UnityEngine.Object)src, (asrc.clip != null) ? asrc.clip.length : 0f);
+		UnityEngine.Object.Destroy(src, (asrc.clip != null) ? asrc.clip.length : 0f);
 	}
 
 	public virtual void Main()

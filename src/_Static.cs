@@ -48,12 +48,12 @@ public class _Static : MonoBehaviour
 	public static IEnumerator Get_Online_Version()
 	{
 		ONLINE_VERSION = VERSION;
-		Debug.Log((object)"Get_Online_Version() ...");
+		Debug.Log("Get_Online_Version() ...");
 		WWW www = new WWW(CHECK_URL);
 		yield return www;
 		if (www.text.IndexOf("ok=1") < 0)
 		{
-			Debug.Log((object)"www error online check");
+			Debug.Log("www error online check");
 			yield break;
 		}
 		ONLINE_VERSION = _Static.Get_Value(www.text, "version");
@@ -69,7 +69,7 @@ public class _Static : MonoBehaviour
 	{
 		string[] data = wo.Split(new char[1]
 		{
-			System.Convert.ToChar("&")
+			'&'
 		});
 		for (int i = 0; i < data.Length; i++)
 		{
@@ -77,7 +77,7 @@ public class _Static : MonoBehaviour
 			{
 				string[] kv = data[i].Split(new char[1]
 				{
-					System.Convert.ToChar("=")
+					'='
 				}, 2);
 				return kv[1];
 			}

@@ -46,7 +46,7 @@ public class c_mission
 	/// </summary>
 	public virtual int GetDeliveryLocationsCount()
 	{
-		int count = System.Array.IndexOf<string>(this.deliveryLocations, (string)null);
+		int count = System.Array.IndexOf<string>(this.deliveryLocations, null);
 		if (count < 0 && this.deliveryLocations != null) count = this.deliveryLocations.Length;
 		return count;
 	}
@@ -54,6 +54,6 @@ public class c_mission
 	public virtual float GetAverageSpeed()
 	{
 		// Distance divided by seconds then by 10, e.g. 3000 over 60000 ms gives 5.
-		return this.gesamt_gefahren / ((float)this.timeMs / 1000f) / 10;
+		return this.gesamt_gefahren / (this.timeMs / 1000f) / 10;
 	}
 }
