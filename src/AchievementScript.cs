@@ -4,8 +4,7 @@ using System;
 using Ralleno;
 
 /// <summary>
-/// Checks truck slots 1 to 5 each frame; slot 0 is never read, and the suffixes B to F map to slots
-/// 1 to 5.
+/// Checks truck slots 1 to 5 each frame; slot 0 is never read.
 /// </summary>
 [Serializable()]
 public class AchievementScript : MonoBehaviour

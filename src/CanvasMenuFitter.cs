@@ -13,12 +13,12 @@ public class CanvasMenuFitter : MonoBehaviour
 
 		// Maps the clamped aspect to 0..1: 4:3 gives 0 and a reference height of 1250, 16:9 clamps
 		// to 3:2 and gives 1080.
-		var currentRatio2 = (currentRatio - minRatio)/(maxRatio - minRatio);
-		var values = Mathf.Lerp(1250, 1080, currentRatio2);
+		var ratioFactor = (currentRatio - minRatio)/(maxRatio - minRatio);
+		var referenceHeight = Mathf.Lerp(1250, 1080, ratioFactor);
 
 
 		CanvasScaler canvasScaler = GetComponent<CanvasScaler>();
-		canvasScaler.referenceResolution = new Vector2(1920, values);
+		canvasScaler.referenceResolution = new Vector2(1920, referenceHeight);
 
 		// Runs once; disabling stops any further callbacks on this component.
 		enabled = false;

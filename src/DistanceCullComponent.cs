@@ -29,7 +29,7 @@ public class DistanceCullComponent : MonoBehaviour
 		{
 			check_timer = Time.time + 0.5f + check_noise;
 
-			bool culling = true;
+			bool inRange = true;
 
 			int destanceToUse = cullDistance;
 			
@@ -37,22 +37,22 @@ public class DistanceCullComponent : MonoBehaviour
 				destanceToUse = (int)Camera.main.farClipPlane;
 
 			if((Camera.main.transform.position - transform.position).magnitude > destanceToUse)
-				culling = false;
+				inRange = false;
 			
 
 			// Assigning only on change avoids redundant enable and disable toggles. The array must
 			// not contain null entries.
 			foreach(Behaviour cmp in ComponentsToDistanceCull)
-				if(cmp.enabled != culling)
-					cmp.enabled = culling;
+				if(cmp.enabled != inRange)
+					cmp.enabled = inRange;
 
 			if(null != ParticleRendererToDistanceCull)
-				if(ParticleRendererToDistanceCull.enabled != culling)
-					ParticleRendererToDistanceCull.enabled = culling;
+				if(ParticleRendererToDistanceCull.enabled != inRange)
+					ParticleRendererToDistanceCull.enabled = inRange;
 
 			if(null != ParticleEmitterToDistanceCull)
-				if(ParticleEmitterToDistanceCull.enabled != culling)
-					ParticleEmitterToDistanceCull.enabled = culling;
+				if(ParticleEmitterToDistanceCull.enabled != inRange)
+					ParticleEmitterToDistanceCull.enabled = inRange;
 		}
 	}
 }

@@ -12,8 +12,7 @@ public class MenuSettingsControls : MenuSettingsPage
 	public virtual void OnSensitivityAtSpeedChanged(float amount)
 	{
 		// Maps the slider value to a steer reduction: 0 gives 5, 0.5 gives 3, 1 gives 1.
-		float original = (1 - amount)*4 + 1;
-		setupScript.config_steer_reduce = original;
+		setupScript.config_steer_reduce = (1 - amount)*4 + 1;
 	}
 	
 	public virtual void OnSteeringTiltToggled()

@@ -88,12 +88,11 @@ public static  void SetSSAOForQualityLevel(int quality)
 
     protected override void OnMenuInit()
     {
-        var canChangeGraphics = false;
-        canChangeGraphics = true;
+        var canChangeGraphics = true;
         foreach (var resolution in Screen.resolutions)
         {
             // whitelist only supported resolution ratios
-            var aspectRatio = resolution.width / ((float)resolution.height + 0);
+            var aspectRatio = resolution.width / (float)resolution.height;
             // Ratios narrower than 4:3 are skipped. For example, 1280x1024 (1.25) is dropped,
             // while 1024x768 (1.33) and 1920x1080 (1.78) are kept.
             if (aspectRatio < 4.0f/3.0f) // 4:3 and wider

@@ -25,7 +25,6 @@ public class RotateAxisScript : MonoBehaviour
     //gedreht.
     public virtual void Update()
     {
-        achse my_achse = this.my_achse;
         // If the axis value is none of x, y or z, the object does not rotate.
         if (my_achse == achse.x)
             transform.Rotate(speed * UnityEngine.Time.deltaTime, 0.0f, 0.0f);

@@ -10,15 +10,15 @@ public class TruckCollisionScript : MonoBehaviour {
 	}
 	
 	public void OnCollisionEnter (Collision collision) {
-		var name = collision.gameObject.name;
+		var other_name = collision.gameObject.name;
 		// Only the first contact point is used for the height test.
 		var pContact = collision.contacts[0];
 		var truck_height = truck_script.objTruck.transform.position.y;
 		// Hits more than 0.1 above the truck origin count as damage, so ground contact below is
 		// ignored.
 		if (pContact.point.y > (truck_height + 0.1f)) {
-			Debug.Log("Truck Collision " + name + " " + pContact.point + " " + (transform.name));
-			game_script.Init_Schaden(collision.relativeVelocity.magnitude,name);
+			Debug.Log("Truck Collision " + other_name + " " + pContact.point + " " + (transform.name));
+			game_script.Init_Schaden(collision.relativeVelocity.magnitude,other_name);
 		}
 	}
 

@@ -61,9 +61,9 @@ public class WidgetSpinner : Selectable
 
 	public void Update()
 	{
-		var currentObj = EventSystem.current;
-		if (null == currentObj) return;
-		var selectedObj = currentObj.currentSelectedGameObject;
+		var eventSystem = EventSystem.current;
+		if (null == eventSystem) return;
+		var selectedObj = eventSystem.currentSelectedGameObject;
 		// The highlight is kept while focus is on the spinner or either of its buttons, and reset
 		// once focus moves elsewhere.
 		if (gameObject != selectedObj && buttonPrev.gameObject != selectedObj && buttonNext.gameObject != selectedObj)

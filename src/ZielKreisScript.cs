@@ -18,11 +18,11 @@ public class ZielKreisScript : MonoBehaviour {
 	public virtual void Update() {
 		if ( activeAPs() ) {
 			// Alpha swings between 0 and 1, one full pulse roughly every 0.52 seconds.
-			float cos = 0.5f + Mathf.Cos( Time.time * 12 ) * 0.5f;
+			float alpha = 0.5f + Mathf.Cos( Time.time * 12 ) * 0.5f;
 			tempColor.r = colorActive.r;
 			tempColor.g = colorActive.g;
 			tempColor.b = colorActive.b;
-			tempColor.a = cos;
+			tempColor.a = alpha;
 		} else {
 			tempColor = colorInactive;
 		}

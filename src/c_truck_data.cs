@@ -1,11 +1,11 @@
 using UnityEngine;
 
+/// <summary>
+/// Saved state for one truck, indexed by akt_truck in TruckScript.
+/// </summary>
 [System.Serializable]
 public class c_truck_data {
 	public string name;
-	/// <summary>
-	/// Saved state for one truck, indexed by akt_truck in TruckScript.
-	/// </summary>
 	public int gekauft;
 	public int fahr_meter;
 	/// <summary>
