@@ -48,7 +48,7 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				dynamicSnowFade -= (Time.deltaTime * 0.0095f);
 				// The flare dims 0.0022 per call, so it goes from 1 to 0 in about 455 calls.
 				lightFlareObject.light.intensity -= 0.0022f;
-				// Clamps in this method are written as negated comparisons. Any comparison with
+				// Clamps in this method are mostly written as negated comparisons. Any comparison with
 				// NaN is false, so a form like !(x > 0) also resets a NaN value to the bound,
 				// which x <= 0 would not do.
 				if(!(lightFlareObject.light.intensity > 0))  lightFlareObject.light.intensity = 0;
@@ -67,17 +67,14 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				// material.color returns a Color struct, which is a copy. The alpha change takes
 				// effect only when it is written back on the next line. Reading renderer.material
 				// also gives this renderer its own material instance.
-				var cloudAlpha = fade;
 				var cloudColor = heavyClouds.renderer.material.color;
-				cloudColor.a = cloudAlpha;
+				cloudColor.a = fade;
 				heavyClouds.renderer.material.color = cloudColor;
-				var layer1Alpha = fade2;
 				var layer1Color = heavyCloudsLayer1.renderer.material.color;
-				layer1Color.a = layer1Alpha;
+				layer1Color.a = fade2;
 				heavyCloudsLayer1.renderer.material.color = layer1Color;
-				var layerLightAlpha = fade2;
 				var layerLightColor = heavyCloudsLayerLight.renderer.material.color;
-				layerLightColor.a = layerLightAlpha;
+				layerLightColor.a = fade2;
 				heavyCloudsLayerLight.renderer.material.color = layerLightColor;
 				// fade2 stops at 0.75, so the two upper heavy layers never become fully opaque. It
 				// is reached after 18.75 s at 0.04 per second.
@@ -119,9 +116,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					// yaw stays parked at 1 degree.
 					windZone.transform.rotation = Quaternion.AngleAxis(0, Vector3.up);
 					if (!(windZone.transform.eulerAngles.y > 0)) {
-						var windAngleY = 1;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 1;
 						windZone.transform.eulerAngles = windEuler;
 					}
 				}
@@ -131,9 +127,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					// it.
 					windZone.transform.Rotate(-Vector3.up * Time.deltaTime * 5);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 					}
 				}
@@ -190,7 +185,7 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					if(!(lightFlareObject.light.intensity > 0))  lightFlareObject.light.intensity = 0;
 					minHeavyRainMistIntensity -= 0.080f;
 					// The intensity is rolled once, on the first call after the forecast changes.
-					// lastWeatherType is updated only inside this block, so with
+					// lastWeatherType is updated only inside blocks like this one, so with
 					// randomizedPrecipitation off it keeps its old value, and a roll happens as
 					// soon as the flag is switched on. The cast truncates the roll to a whole
 					// number of at least 100.
@@ -215,22 +210,18 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					// 60 s. A yaw left just under 360 by a wrap already counts as 180 or more, so
 					// it snaps straight to 180.
 					if (!(windZone.transform.eulerAngles.y < 180)) {
-						var windAngleY = 180;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 180;
 						windZone.transform.eulerAngles = windEuler;
 					}
-					var cloudAlpha = fade;
 					var cloudColor = heavyClouds.renderer.material.color;
-					cloudColor.a = cloudAlpha;
+					cloudColor.a = fade;
 					heavyClouds.renderer.material.color = cloudColor;
-					var layer1Alpha = fade2;
 					var layer1Color = heavyCloudsLayer1.renderer.material.color;
-					layer1Color.a = layer1Alpha;
+					layer1Color.a = fade2;
 					heavyCloudsLayer1.renderer.material.color = layer1Color;
-					var layerLightAlpha = fade2;
 					var layerLightColor = heavyCloudsLayerLight.renderer.material.color;
-					layerLightColor.a = layerLightAlpha;
+					layerLightColor.a = fade2;
 					heavyCloudsLayerLight.renderer.material.color = layerLightColor;
 					if (!(fade2 < 0.75f)) fade2 = 0.75f;
 					if (!(dynamicSnowFade < 0.59f)) dynamicSnowFade = 0.59f;
@@ -246,8 +237,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					mistFog.particleEmitter.minEmission = minFogIntensity;
 					mistFog.particleEmitter.maxEmission = minFogIntensity;
 					windyLeaves.emissionRate = windyLeavesFade;
-					// This branch's floor is 0.0006, not the 0.0005 used elsewhere. Reaching it is
-					// what lets the GlobalFog changes below begin.
+					// This branch's floor is 0.0006; some other branches stop at 0.0005. Reaching it
+					// is what lets the GlobalFog changes below begin.
 					RenderSettings.fogDensity -= ((0.00012f * (Time.deltaTime)));
 					// GlobalFog changes only after RenderSettings.fogDensity sits at its 0.0006
 					// floor. Worked: without overrideFog, globalDensity rises 0.0008 + 0.0005 =
@@ -330,17 +321,14 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					minHeavyRainMistIntensity -= 0.080f;
 					rainMist.emissionRate = minHeavyRainMistIntensity;
 					if(!(minHeavyRainMistIntensity > 0)) minHeavyRainMistIntensity = 0;
-					var cloudAlpha = fade;
 					var cloudColor = heavyClouds.renderer.material.color;
-					cloudColor.a = cloudAlpha;
+					cloudColor.a = fade;
 					heavyClouds.renderer.material.color = cloudColor;
-					var layer1Alpha = fade2;
 					var layer1Color = heavyCloudsLayer1.renderer.material.color;
-					layer1Color.a = layer1Alpha;
+					layer1Color.a = fade2;
 					heavyCloudsLayer1.renderer.material.color = layer1Color;
-					var layerLightAlpha = fade2;
 					var layerLightColor = heavyCloudsLayerLight.renderer.material.color;
-					layerLightColor.a = layerLightAlpha;
+					layerLightColor.a = fade2;
 					heavyCloudsLayerLight.renderer.material.color = layerLightColor;
 					lightFlareObject.light.intensity -= 0.0022f;
 					if(!(lightFlareObject.light.intensity > 0))  lightFlareObject.light.intensity = 0;
@@ -392,9 +380,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					// In light rain, a yaw of 10 degrees or less is parked at 1 while rain of 1 or
 					// more turns it back 3 degrees per second.
 					if (!(windZone.transform.eulerAngles.y > 10)) {
-						var windAngleY = 1;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 1;
 						windZone.transform.eulerAngles = windEuler;
 					}				
 					sunShaftScript = (SunShafts)cameraThing.camera.GetComponent(typeof(SunShafts));
@@ -460,22 +447,18 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 						windZone.gameObject.SetActive(true);
 					}				
 					if (!(windZone.transform.eulerAngles.y < 180)) {
-						var windAngleY = 180;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 180;
 						windZone.transform.eulerAngles = windEuler;
 					}
-					var cloudAlpha = fade;
 					var cloudColor = heavyClouds.renderer.material.color;
-					cloudColor.a = cloudAlpha;
+					cloudColor.a = fade;
 					heavyClouds.renderer.material.color = cloudColor;
-					var layer1Alpha = fade2;
 					var layer1Color = heavyCloudsLayer1.renderer.material.color;
-					layer1Color.a = layer1Alpha;
+					layer1Color.a = fade2;
 					heavyCloudsLayer1.renderer.material.color = layer1Color;
-					var layerLightAlpha = fade2;
 					var layerLightColor = heavyCloudsLayerLight.renderer.material.color;
-					layerLightColor.a = layerLightAlpha;
+					layerLightColor.a = fade2;
 					heavyCloudsLayerLight.renderer.material.color = layerLightColor;
 					if (!(fade2 < 0.75f)) fade2 = 0.75f;
 					butterflies.particleEmitter.minEmission = butterfliesFade;
@@ -570,23 +553,19 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 						windZone.gameObject.SetActive(true);
 					}				
 					if (!(windZone.transform.eulerAngles.y < 180)) {
-						var windAngleY = 180;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 180;
 						windZone.transform.eulerAngles = windEuler;
 					}				
 					if (!(dynamicSnowFade > 0.25f)) dynamicSnowFade = 0.25f;
-					var cloudAlpha = fade;
 					var cloudColor = heavyClouds.renderer.material.color;
-					cloudColor.a = cloudAlpha;
+					cloudColor.a = fade;
 					heavyClouds.renderer.material.color = cloudColor;
-					var layer1Alpha = fade2;
 					var layer1Color = heavyCloudsLayer1.renderer.material.color;
-					layer1Color.a = layer1Alpha;
+					layer1Color.a = fade2;
 					heavyCloudsLayer1.renderer.material.color = layer1Color;
-					var layerLightAlpha = fade2;
 					var layerLightColor = heavyCloudsLayerLight.renderer.material.color;
-					layerLightColor.a = layerLightAlpha;
+					layerLightColor.a = fade2;
 					heavyCloudsLayerLight.renderer.material.color = layerLightColor;
 					if (!(fade2 < 0.75f)) fade2 = 0.75f;
 					butterflies.particleEmitter.minEmission = butterfliesFade;
@@ -671,17 +650,14 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				// The flare brightens 0.0022 per call up to 1.
 				lightFlareObject.light.intensity += 0.0022f;
 				if(!(lightFlareObject.light.intensity < 1f))  lightFlareObject.light.intensity = 1f;
-				var cloudAlpha = fade;
 				var cloudColor = heavyClouds.renderer.material.color;
-				cloudColor.a = cloudAlpha;
+				cloudColor.a = fade;
 				heavyClouds.renderer.material.color = cloudColor;
-				var layer1Alpha = fade2;
 				var layer1Color = heavyCloudsLayer1.renderer.material.color;
-				layer1Color.a = layer1Alpha;
+				layer1Color.a = fade2;
 				heavyCloudsLayer1.renderer.material.color = layer1Color;
-				var layerLightAlpha = fade2;
 				var layerLightColor = heavyCloudsLayerLight.renderer.material.color;
-				layerLightColor.a = layerLightAlpha;
+				layerLightColor.a = fade2;
 				heavyCloudsLayerLight.renderer.material.color = layerLightColor;
 				// In clear forecasts the linear distances climb 0.75 per call back to the
 				// fogStartDistance and fogEndDistance fields.
@@ -747,9 +723,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					windZone.transform.rotation = Quaternion.AngleAxis(0, Vector3.up);
 					windZone.gameObject.SetActive(false);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 						windZone.gameObject.SetActive(false);
 					}
@@ -757,9 +732,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				if (!(minRainIntensity < 1)) {
 					windZone.transform.Rotate(-Vector3.up * Time.deltaTime * 12);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 					}
 				}
@@ -801,17 +775,14 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				sun.enabled = true;
 				dynamicSnowFade -= ((Time.deltaTime * 0.0095f));
 				overrideFog = false;
-				var cloudAlpha = fade;
 				var cloudColor = heavyClouds.renderer.material.color;
-				cloudColor.a = cloudAlpha;
+				cloudColor.a = fade;
 				heavyClouds.renderer.material.color = cloudColor;
-				var layer1Alpha = fade2;
 				var layer1Color = heavyCloudsLayer1.renderer.material.color;
-				layer1Color.a = layer1Alpha;
+				layer1Color.a = fade2;
 				heavyCloudsLayer1.renderer.material.color = layer1Color;
-				var layerLightAlpha = fade2;
 				var layerLightColor = heavyCloudsLayerLight.renderer.material.color;
-				layerLightColor.a = layerLightAlpha;
+				layerLightColor.a = fade2;
 				heavyCloudsLayerLight.renderer.material.color = layerLightColor;
 				lightFlareObject.light.intensity += 0.0022f;
 				if(!(lightFlareObject.light.intensity < 1f))  lightFlareObject.light.intensity = 1f;
@@ -866,9 +837,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					windZone.transform.rotation = Quaternion.AngleAxis(0, Vector3.up);
 					windZone.gameObject.SetActive(false);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 						windZone.gameObject.SetActive(false);
 					}
@@ -876,9 +846,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				if (!(minRainIntensity < 1)) {
 					windZone.transform.Rotate(-Vector3.up * Time.deltaTime * 12);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 					}
 				}
@@ -917,17 +886,14 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				sun.enabled = true;
 				dynamicSnowFade -= ((Time.deltaTime * 0.0095f));
 				overrideFog = false;
-				var cloudAlpha = fade;
 				var cloudColor = heavyClouds.renderer.material.color;
-				cloudColor.a = cloudAlpha;
+				cloudColor.a = fade;
 				heavyClouds.renderer.material.color = cloudColor;
-				var layer1Alpha = fade2;
 				var layer1Color = heavyCloudsLayer1.renderer.material.color;
-				layer1Color.a = layer1Alpha;
+				layer1Color.a = fade2;
 				heavyCloudsLayer1.renderer.material.color = layer1Color;
-				var layerLightAlpha = fade2;
 				var layerLightColor = heavyCloudsLayerLight.renderer.material.color;
-				layerLightColor.a = layerLightAlpha;
+				layerLightColor.a = fade2;
 				heavyCloudsLayerLight.renderer.material.color = layerLightColor;
 				lightFlareObject.light.intensity += 0.0022f;
 				if(!(lightFlareObject.light.intensity < 1f))  lightFlareObject.light.intensity = 1f;
@@ -983,9 +949,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					windZone.transform.rotation = Quaternion.AngleAxis(0, Vector3.up);
 					windZone.gameObject.SetActive(false);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 						windZone.gameObject.SetActive(false);
 					}
@@ -993,9 +958,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				if (!(minRainIntensity < 1)) {
 					windZone.transform.Rotate(-Vector3.up * Time.deltaTime * 12);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 					}
 				}
@@ -1034,17 +998,14 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				clearClouds += ((Time.deltaTime * 1f));
 				overrideFog = false;
 				dynamicSnowFade -= ((Time.deltaTime * 0.0095f));
-				var cloudAlpha = fade;
 				var cloudColor = heavyClouds.renderer.material.color;
-				cloudColor.a = cloudAlpha;
+				cloudColor.a = fade;
 				heavyClouds.renderer.material.color = cloudColor;
-				var layer1Alpha = fade2;
 				var layer1Color = heavyCloudsLayer1.renderer.material.color;
-				layer1Color.a = layer1Alpha;
+				layer1Color.a = fade2;
 				heavyCloudsLayer1.renderer.material.color = layer1Color;
-				var layerLightAlpha = fade2;
 				var layerLightColor = heavyCloudsLayerLight.renderer.material.color;
-				layerLightColor.a = layerLightAlpha;
+				layerLightColor.a = fade2;
 				heavyCloudsLayerLight.renderer.material.color = layerLightColor;
 				lightFlareObject.light.intensity += 0.0022f;
 				if(!(lightFlareObject.light.intensity < 1f))  lightFlareObject.light.intensity = 1f;
@@ -1106,18 +1067,16 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					minRainIntensity = 0;
 					windZone.transform.rotation = Quaternion.AngleAxis(0, Vector3.up);
 					if (!(windZone.transform.eulerAngles.y > 0)) {
-						var windAngleY = 1;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 1;
 						windZone.transform.eulerAngles = windEuler;
 					}
 				}
 				if (!(minRainIntensity < 1)) {
 					windZone.transform.Rotate(-Vector3.up * Time.deltaTime * 5);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 					}
 				}
@@ -1159,17 +1118,14 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				clearClouds += ((Time.deltaTime * 1f));
 				overrideFog = false;
 				dynamicSnowFade -= ((Time.deltaTime * 0.0095f));
-				var cloudAlpha = fade;
 				var cloudColor = heavyClouds.renderer.material.color;
-				cloudColor.a = cloudAlpha;
+				cloudColor.a = fade;
 				heavyClouds.renderer.material.color = cloudColor;
-				var layer1Alpha = fade2;
 				var layer1Color = heavyCloudsLayer1.renderer.material.color;
-				layer1Color.a = layer1Alpha;
+				layer1Color.a = fade2;
 				heavyCloudsLayer1.renderer.material.color = layer1Color;
-				var layerLightAlpha = fade2;
 				var layerLightColor = heavyCloudsLayerLight.renderer.material.color;
-				layerLightColor.a = layerLightAlpha;
+				layerLightColor.a = fade2;
 				heavyCloudsLayerLight.renderer.material.color = layerLightColor;
 				lightFlareObject.light.intensity += 0.0022f;
 				if(!(lightFlareObject.light.intensity < 1f))  lightFlareObject.light.intensity = 1f;
@@ -1227,18 +1183,16 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					minRainIntensity = 0;
 					windZone.transform.rotation = Quaternion.AngleAxis(0, Vector3.up);
 					if (!(windZone.transform.eulerAngles.y > 0)) {
-						var windAngleY = 1;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 1;
 						windZone.transform.eulerAngles = windEuler;
 					}
 				}
 				if (!(minRainIntensity < 1)) {
 					windZone.transform.Rotate(-Vector3.up * Time.deltaTime * 5);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 					}
 				}
@@ -1278,17 +1232,14 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				sun.enabled = true;
 				dynamicSnowFade -= ((Time.deltaTime * 0.0095f));
 				overrideFog = false;
-				var cloudAlpha = fade;
 				var cloudColor = heavyClouds.renderer.material.color;
-				cloudColor.a = cloudAlpha;
+				cloudColor.a = fade;
 				heavyClouds.renderer.material.color = cloudColor;
-				var layer1Alpha = fade2;
 				var layer1Color = heavyCloudsLayer1.renderer.material.color;
-				layer1Color.a = layer1Alpha;
+				layer1Color.a = fade2;
 				heavyCloudsLayer1.renderer.material.color = layer1Color;
-				var layerLightAlpha = fade2;
 				var layerLightColor = heavyCloudsLayerLight.renderer.material.color;
-				layerLightColor.a = layerLightAlpha;
+				layerLightColor.a = fade2;
 				heavyCloudsLayerLight.renderer.material.color = layerLightColor;
 				lightFlareObject.light.intensity += 0.0022f;
 				if(!(lightFlareObject.light.intensity < 1f))  lightFlareObject.light.intensity = 1f;
@@ -1342,9 +1293,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					windZone.transform.rotation = Quaternion.AngleAxis(0, Vector3.up);
 					windZone.gameObject.SetActive(false);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 						windZone.gameObject.SetActive(false);
 					}
@@ -1352,9 +1302,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				if (!(minRainIntensity < 1)) {
 					windZone.transform.Rotate(-Vector3.up * Time.deltaTime * 12);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 					}
 				}
@@ -1393,17 +1342,14 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				stormClouds -= ((Time.deltaTime * 0.011f));
 				overrideFog = false;
 				dynamicSnowFade -= ((Time.deltaTime * 0.0095f));
-				var cloudAlpha = fade;
 				var cloudColor = heavyClouds.renderer.material.color;
-				cloudColor.a = cloudAlpha;
+				cloudColor.a = fade;
 				heavyClouds.renderer.material.color = cloudColor;
-				var layer1Alpha = fade2;
 				var layer1Color = heavyCloudsLayer1.renderer.material.color;
-				layer1Color.a = layer1Alpha;
+				layer1Color.a = fade2;
 				heavyCloudsLayer1.renderer.material.color = layer1Color;
-				var layerLightAlpha = fade2;
 				var layerLightColor = heavyCloudsLayerLight.renderer.material.color;
-				layerLightColor.a = layerLightAlpha;
+				layerLightColor.a = fade2;
 				heavyCloudsLayerLight.renderer.material.color = layerLightColor;
 				lightFlareObject.light.intensity -= 0.0022f;
 				if(!(lightFlareObject.light.intensity > 0))  lightFlareObject.light.intensity = 0;
@@ -1444,18 +1390,16 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					minRainIntensity = 0;
 					windZone.transform.rotation = Quaternion.AngleAxis(0, Vector3.up);
 					if (!(windZone.transform.eulerAngles.y > 0)) {
-						var windAngleY = 1;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 1;
 						windZone.transform.eulerAngles = windEuler;
 					}
 				}
 				if (!(minRainIntensity < 1)) {
 					windZone.transform.Rotate(-Vector3.up * Time.deltaTime * 5);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 					}
 				}
@@ -1499,17 +1443,14 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				sun.enabled = true;
 				dynamicSnowFade -= ((Time.deltaTime * 0.0095f));
 				overrideFog = false;
-				var cloudAlpha = fade;
 				var cloudColor = heavyClouds.renderer.material.color;
-				cloudColor.a = cloudAlpha;
+				cloudColor.a = fade;
 				heavyClouds.renderer.material.color = cloudColor;
-				var layer1Alpha = fade2;
 				var layer1Color = heavyCloudsLayer1.renderer.material.color;
-				layer1Color.a = layer1Alpha;
+				layer1Color.a = fade2;
 				heavyCloudsLayer1.renderer.material.color = layer1Color;
-				var layerLightAlpha = fade2;
 				var layerLightColor = heavyCloudsLayerLight.renderer.material.color;
-				layerLightColor.a = layerLightAlpha;
+				layerLightColor.a = fade2;
 				heavyCloudsLayerLight.renderer.material.color = layerLightColor;
 				(rainMist.emissionRate) = minHeavyRainMistIntensity;
 				if(!(minHeavyRainMistIntensity > 0)) minHeavyRainMistIntensity = 0;				
@@ -1560,9 +1501,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					windZone.transform.rotation = Quaternion.AngleAxis(0, Vector3.up);
 					windZone.gameObject.SetActive(false);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 							windZone.gameObject.SetActive(false);
 					}
@@ -1570,9 +1510,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				if (!(minRainIntensity < 1)) {
 					windZone.transform.Rotate(-Vector3.up * Time.deltaTime * 12);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 					}
 				}
@@ -1630,22 +1569,18 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					windZone.gameObject.SetActive(true);
 				}				
 				if (!(windZone.transform.eulerAngles.y < 180)) {
-					var windAngleY = 180;
 					var windEuler = windZone.transform.eulerAngles;
-					windEuler.y = windAngleY;
+					windEuler.y = 180;
 					windZone.transform.eulerAngles = windEuler;
 				}
-				var cloudAlpha = fade;
 				var cloudColor = heavyClouds.renderer.material.color;
-				cloudColor.a = cloudAlpha;
+				cloudColor.a = fade;
 				heavyClouds.renderer.material.color = cloudColor;
-				var layer1Alpha = fade2;
 				var layer1Color = heavyCloudsLayer1.renderer.material.color;
-				layer1Color.a = layer1Alpha;
+				layer1Color.a = fade2;
 				heavyCloudsLayer1.renderer.material.color = layer1Color;
-				var layerLightAlpha = fade2;
 				var layerLightColor = heavyCloudsLayerLight.renderer.material.color;
-				layerLightColor.a = layerLightAlpha;
+				layerLightColor.a = fade2;
 				heavyCloudsLayerLight.renderer.material.color = layerLightColor;
 				if (!(fade2 < 0.75f)) fade2 = 0.75f;
 				butterflies.particleEmitter.minEmission = butterfliesFade;
@@ -1725,17 +1660,14 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				sun.enabled = true;
 				dynamicSnowFade -= ((Time.deltaTime * 0.0095f));
 				overrideFog = false;
-				var cloudAlpha = fade;
 				var cloudColor = heavyClouds.renderer.material.color;
-				cloudColor.a = cloudAlpha;
+				cloudColor.a = fade;
 				heavyClouds.renderer.material.color = cloudColor;
-				var layer1Alpha = fade2;
 				var layer1Color = heavyCloudsLayer1.renderer.material.color;
-				layer1Color.a = layer1Alpha;
+				layer1Color.a = fade2;
 				heavyCloudsLayer1.renderer.material.color = layer1Color;
-				var layerLightAlpha = fade2;
 				var layerLightColor = heavyCloudsLayerLight.renderer.material.color;
-				layerLightColor.a = layerLightAlpha;
+				layerLightColor.a = fade2;
 				heavyCloudsLayerLight.renderer.material.color = layerLightColor;
 				lightFlareObject.light.intensity += 0.0022f;
 				if(!(lightFlareObject.light.intensity < 1f))  lightFlareObject.light.intensity = 1f;
@@ -1789,9 +1721,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					windZone.transform.rotation = Quaternion.AngleAxis(0, Vector3.up);
 					windZone.gameObject.SetActive(false);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 							windZone.gameObject.SetActive(false);
 					}
@@ -1799,9 +1730,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				if (!(minRainIntensity < 1)) {
 					windZone.transform.Rotate(-Vector3.up * Time.deltaTime * 12);
 					if (!(windZone.transform.eulerAngles.y > 1)) {
-						var windAngleY = 0;
 						var windEuler = windZone.transform.eulerAngles;
-						windEuler.y = windAngleY;
+						windEuler.y = 0;
 						windZone.transform.eulerAngles = windEuler;
 					}
 				}
