@@ -96,14 +96,14 @@ public class MyTerrainCullingScript : UnityEngine.MonoBehaviour
             // Measures to the tile's corner offset by 1500 on x and z, not to the corner itself.
             float xt = t_terrain[i].obj.transform.position.x + 1500;
             float zt = t_terrain[i].obj.transform.position.z + 1500;
-            float x2 = main_cam.transform.position.x;
-            float y2 = main_cam.transform.position.z;
-            float td = UnityEngine.Vector2.Distance(new UnityEngine.Vector2(xt, zt), new UnityEngine.Vector2(x2, y2));
+            float xc = main_cam.transform.position.x;
+            float zc = main_cam.transform.position.z;
+            float td = UnityEngine.Vector2.Distance(new UnityEngine.Vector2(xt, zt), new UnityEngine.Vector2(xc, zc));
             if (td < dist)
             {
                 nret = i;
-                // Truncated to int, so a later tile within under one unit of the current best can
-                // still replace it.
+                // Truncated to int, so a later tile less than one unit nearer than the current best
+                // may not replace it.
                 dist = (int)td;
             }
         }
@@ -113,11 +113,9 @@ public class MyTerrainCullingScript : UnityEngine.MonoBehaviour
     {
         UnityEngine.Debug.Log("MyTerrainCullingScript.Init_Terrains() ...");
         UnityEngine.GameObject objt = null;
-        int c = 0;
         objt = UnityEngine.GameObject.Find ("MAP/Terrains");
         if (objt == null) return;
-        c = objt.transform.childCount;
-        t_terrain = new c_terrain[c];
+        t_terrain = new c_terrain[objt.transform.childCount];
         int cnt = 0;
         TerrainNeighbors tn;
         // Child order under MAP/Terrains sets the grid index. Every child must carry
