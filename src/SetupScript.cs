@@ -782,7 +782,8 @@ public class SetupScript : MonoBehaviour
 
 	/// <summary>
 	/// This applies all stored weather settings in one call. Setze_Day_Period runs again after the
-	/// coroutines have started, and Setze_Nebel after it, so dayLength and fog are set straight away.
+	/// coroutines have started, and Setze_Nebel after it, so dayLength and fog are set straight
+	/// away.
 	/// </summary>
 	public virtual void Setze_Wetter()
 	{

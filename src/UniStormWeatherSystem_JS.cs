@@ -48,8 +48,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 				dynamicSnowFade -= (Time.deltaTime * 0.0095f);
 				// The flare dims 0.0022 per call, so it goes from 1 to 0 in about 455 calls.
 				lightFlareObject.light.intensity -= 0.0022f;
-				// Clamps in this method are mostly written as negated comparisons. Any comparison with
-				// NaN is false, so a form like !(x > 0) also resets a NaN value to the bound,
+				// Clamps in this method are mostly written as negated comparisons. Any comparison
+				// with NaN is false, so a form like !(x > 0) also resets a NaN value to the bound,
 				// which x <= 0 would not do.
 				if(!(lightFlareObject.light.intensity > 0))  lightFlareObject.light.intensity = 0;
 				if(!(minHeavyRainMistIntensity > 0)) minHeavyRainMistIntensity = 0;
@@ -237,8 +237,8 @@ public partial class UniStormWeatherSystem_JS : MonoBehaviour
 					mistFog.particleEmitter.minEmission = minFogIntensity;
 					mistFog.particleEmitter.maxEmission = minFogIntensity;
 					windyLeaves.emissionRate = windyLeavesFade;
-					// This branch's floor is 0.0006; some other branches stop at 0.0005. Reaching it
-					// is what lets the GlobalFog changes below begin.
+					// This branch's floor is 0.0006; some other branches stop at 0.0005. Reaching
+					// it is what lets the GlobalFog changes below begin.
 					RenderSettings.fogDensity -= ((0.00012f * (Time.deltaTime)));
 					// GlobalFog changes only after RenderSettings.fogDensity sits at its 0.0006
 					// floor. Worked: without overrideFog, globalDensity rises 0.0008 + 0.0005 =
